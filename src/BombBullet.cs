@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.Events;
+using DG.Tweening;
+
+/// <summary>
+/// Adds nothing to Bullet.
+/// </summary>
+public class BombBullet : Bullet
+{
+    
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+using ClassLibrary1;
+
+/// <summary>
+/// Head style 1 has no behaviour; StartAct is empty and the boss only toggles this object.
+/// </summary>
+public class BossLizardHeadStyle1 : MonoBehaviour {
+	public void StartAct() {
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Behaviour comes entirely from EnemyGoBack.
+/// </summary>
+public class EnemyMoneyStar : EnemyGoBack
+{
+}

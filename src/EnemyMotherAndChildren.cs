@@ -1,0 +1,242 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// An enemy that releases its Children, each inside its own wrap, at the time set by BornStyle.
+/// </summary>
+public class EnemyMotherAndChildren : Enemy
+{
+	public Enemy[] Children;
+
+	public Transform[] ChildrenBornDeltaPoints;
+
+	public EnemyWrapBase TheWrap;
+
+	public EnemyWrapBase SourceWrap;
+
+	protected int _seqIdx;
+
+	public EnemyMotherAndChildren.EBornStyle BornStyle;
+
+	public bool UseRandomChildren;
+
+	public int MinRandomChildrenCnt;
+
+	public bool UseCloneChildren;
+
+	public EnemyMotherAndChildren.ESpawnPointStyle SpawnPointStyle = EnemyMotherAndChildren.ESpawnPointStyle.Seq;
+
+	public float BornDelay = 2f;
+
+	public EnemyMotherAndChildren()
+	{
+	}
+
+	protected override void Awake()
+	{
+		base.Awake();
+		if (this.Children != null)
+		{
+			for (int i = 0; i < this.Children.Length; i++)
+			{
+				// Children are hidden until spawned, and only spawn if a wrap exists.
+				this.Children[i].gameObject.SetActive(false);
+			}
+		}
+		if (this.TheWrap == null)
+		{
+			this.TheWrap = base.GetComponentInParent<EnemyWrapBase>();
+		}
+		// A MinRandomChildrenCnt of 0 means every child is always spawned.
+		if (this.Children != null && this.MinRandomChildrenCnt == 0)
+		{
+			this.MinRandomChildrenCnt = this.Children.Length;
+		}
+		if (this.BornStyle == EnemyMotherAndChildren.EBornStyle.Delay)
+		{
+			base.Invoke("SpawnChildrenAndWrapAfterDelay", this.BornDelay);
+		}
+	}
+
+	/// <summary>
+	/// Seq cycles through the points in order; Random picks one each call. With no points, the
+	/// mother's own local position is used.
+	/// </summary>
+	public Vector3 GetNextSpawnLocalPosition()
+	{
+		if (this.ChildrenBornDeltaPoints == null || this.ChildrenBornDeltaPoints.Length == 0)
+		{
+			return base.transform.localPosition;
+		}
+		if (this.SpawnPointStyle == EnemyMotherAndChildren.ESpawnPointStyle.Random)
+		{
+			int num = RandomUtil.RandomIdx(this.ChildrenBornDeltaPoints.Length, false);
+			return base.transform.localPosition + this.ChildrenBornDeltaPoints[num].localPosition;
+		}
+		if (this.SpawnPointStyle == EnemyMotherAndChildren.ESpawnPointStyle.Seq)
+		{
+			Vector3 result = base.transform.localPosition + this.ChildrenBornDeltaPoints[this._seqIdx].localPosition;
+			this._seqIdx++;
+			if (this._seqIdx == this.ChildrenBornDeltaPoints.Length)
+			{
+				this._seqIdx = 0;
+			}
+			return result;
+		}
+		return Vector3.zero;
+	}
+
+	/// <summary>
+	/// Turns the wrap so the enemy lies on its local Y axis, then zeroes its local X.
+	/// </summary>
+	public void FixEnemyLocalXPosition(EnemyWrapBase finalWrap)
+	{
+		if (finalWrap.TheEnemy.transform.localPosition.x != 0f)
+		{
+			float z = MiscUtils.FindDegree(finalWrap.TheEnemy.transform.localPosition.y, -finalWrap.TheEnemy.transform.localPosition.x);
+			finalWrap.transform.Rotate(new Vector3(0f, 0f, z - 90f));
+			finalWrap.TheEnemy.transform.localPosition = new Vector3(0f, finalWrap.TheEnemy.transform.localPosition.y, finalWrap.TheEnemy.transform.localPosition.z);
+		}
+	}
+
+	public void FixRotaterRel(EnemyWrapBase finalWrap)
+	{
+		if (typeof(LinarMovement).IsInstanceOfType(finalWrap.TheEnemy.BodyMovement))
+		{
+			LinarMovement linarMovement = (LinarMovement)finalWrap.TheEnemy.BodyMovement;
+			Rotater component = finalWrap.GetComponent<Rotater>();
+			if (component != null)
+			{
+				linarMovement.LRotater = component;
+			}
+		}
+	}
+
+	public virtual void SpawnChildrenAndWrapAfterDelay()
+	{
+		if (this.HasDead())
+		{
+			return;
+		}
+		this.SpawnChildrenAndWrap();
+	}
+
+	public void SpawnChildrenAndWrap()
+	{
+		if (this.TheWrap == null)
+		{
+			this.TheWrap = base.GetComponentInParent<EnemyWrapBase>();
+		}
+		if (this.Children != null)
+		{
+			int num = this.Children.Length;
+			if (this.UseRandomChildren)
+			{
+				// Example: 5 children with a minimum of 2 spawn 2 plus a random extra, if
+				// RandomIdx(3, true) includes 3.
+				int num2 = this.Children.Length - this.MinRandomChildrenCnt;
+				if (num2 > 0)
+				{
+					int num3 = RandomUtil.RandomIdx(num2, true);
+					num = this.MinRandomChildrenCnt + num3;
+				}
+			}
+			for (int i = 0; i < num; i++)
+			{
+				Enemy enemy = this.Children[i];
+				if (this.UseCloneChildren)
+				{
+					GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.Children[i].gameObject, base.transform.parent);
+					enemy = gameObject.GetComponent<Enemy>();
+				}
+				enemy.gameObject.SetActive(true);
+				enemy.transform.localPosition = base.transform.localPosition;
+				// Children take over the mother's latest bullet index.
+				enemy.AddBulletIdx(this.GetLatestBulletIdx());
+				if (this.TheWrap != null)
+				{
+					if (this.SourceWrap == null)
+					{
+						GameObject gameObject2 = new GameObject("SpawnWrapBy_" + this.TheWrap.gameObject.name);
+						gameObject2.transform.SetParent(MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.transform);
+						gameObject2.transform.localPosition = this.TheWrap.transform.localPosition;
+						gameObject2.transform.localRotation = this.TheWrap.transform.localRotation;
+						gameObject2.layer = this.TheWrap.gameObject.layer;
+						enemy.transform.SetParent(gameObject2.transform);
+						enemy.transform.localPosition = this.GetNextSpawnLocalPosition();
+						enemy.Idx = IdxMgr.GetNextMonsterIdx();
+						// Sorting order follows the new monster index, so later spawns draw on
+						// top.
+						enemy.SR.sortingOrder = enemy.Idx;
+						gameObject2.AddComponent(typeof(EnemyWrapBase));
+						EnemyWrapBase component = gameObject2.GetComponent<EnemyWrapBase>();
+						component.TheEnemy = enemy;
+						this.FixEnemyLocalXPosition(component);
+						TempMoveCtrl component2 = enemy.GetComponent<TempMoveCtrl>();
+						if (component2 != null)
+						{
+							component2.StartTempMove();
+						}
+					}
+					else
+					{
+						GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(this.SourceWrap.gameObject, MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.transform);
+						// The cloned wrap's own children are destroyed, so only the spawned enemy
+						// stays inside it.
+						for (int j = gameObject3.transform.childCount - 1; j >= 0; j--)
+						{
+							UnityEngine.Object.Destroy(gameObject3.transform.GetChild(j).gameObject);
+						}
+						gameObject3.transform.localPosition = this.TheWrap.transform.localPosition;
+						gameObject3.transform.localRotation = this.TheWrap.transform.localRotation;
+						gameObject3.SetActive(true);
+						enemy.transform.SetParent(gameObject3.transform);
+						enemy.transform.localPosition = this.GetNextSpawnLocalPosition();
+						enemy.Idx = IdxMgr.GetNextMonsterIdx();
+						enemy.SR.sortingOrder = enemy.Idx;
+						EnemyWrapBase component3 = gameObject3.GetComponent<EnemyWrapBase>();
+						component3.TheEnemy = enemy;
+						component3.TheEnemy.gameObject.SetActive(true);
+						this.FixEnemyLocalXPosition(component3);
+						this.FixRotaterRel(component3);
+						TempMoveCtrl component4 = enemy.GetComponent<TempMoveCtrl>();
+						if (component4 != null)
+						{
+							component4.StartTempMove();
+						}
+					}
+				}
+			}
+		}
+	}
+
+	public override void OnDead(Bullet bullet)
+	{
+		// OnDead children spawn even though the mother is dead; a pending Delay spawn is
+		// cancelled.
+		base.OnDead(bullet);
+		if (this.BornStyle == EnemyMotherAndChildren.EBornStyle.OnDead)
+		{
+			this.SpawnChildrenAndWrap();
+		}
+		if (this.BornStyle == EnemyMotherAndChildren.EBornStyle.Delay)
+		{
+			// CancelInvoke with no arguments cancels every pending Invoke on this component.
+			base.CancelInvoke();
+		}
+	}
+
+	public enum EBornStyle
+	{
+		OnDead,
+		Continuous,
+		Delay,
+		OnStart
+	}
+
+	public enum ESpawnPointStyle
+	{
+		Random,
+		Seq
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component; light is detected when a collider carrying it is present.
+/// </summary>
+public class LightDetectArea : MonoBehaviour
+{
+	public LightDetectArea()
+	{
+	}
+
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+}

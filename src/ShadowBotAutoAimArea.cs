@@ -1,0 +1,96 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class ShadowBotAutoAimArea : MonoBehaviour {
+
+    public ShadowBot Owner;
+
+    private List<Transform> _findMinTrans = new List<Transform>();
+
+    public void Start ()
+    {
+        InvokeRepeating("RefreshAimTarget", 0, 0.1f);
+    }
+
+    /// <summary>
+    /// The list is cleared of destroyed entries first, and the index steps back after each removal.
+    /// With no targets left, the gun falls back to its original target.
+    /// </summary>
+    public void RefreshAimTarget()
+    {
+        // clean null
+        for (int i = 0; i < _findMinTrans.Count; i++)
+        {
+            if (_findMinTrans[i] == null || _findMinTrans[i].gameObject == null )
+            {
+                _findMinTrans.Remove(_findMinTrans[i]);
+                i--;
+            }
+        }
+
+        if (_findMinTrans.Count == 0)
+        {
+            Owner.CopyGun.ShootTarget = Owner.CopyGunOrgTarget;
+            return;
+        }
+
+        float minDistance = 99999;
+        int minTransIdx = 0;
+        for (var i = 0; i < _findMinTrans.Count; i++)
+        {
+            if (_findMinTrans[i] != null)
+            {
+                // The distance is from the world origin, not from the bot. The nearest target to
+                // the origin is picked.
+                if (_findMinTrans[i].position.magnitude < minDistance)
+                {
+                    minDistance = _findMinTrans[i].position.magnitude;
+                    minTransIdx = i;
+                }
+            }
+        }
+
+        Owner.CopyGun.ShootTarget = _findMinTrans[minTransIdx];
+    }
+
+    /// <summary>
+    /// A target enters the list on enter and leaves on exit. The same transform can be added twice
+    /// if it enters again.
+    /// </summary>
+    protected void OnTriggerEnter2D(Collider2D collision)
+    {
+        Enemy enter = collision.gameObject.GetComponent<Enemy>();
+        if (enter != null)
+        {
+            _findMinTrans.Add(enter.transform);
+            return;
+        }
+
+        EnemyBodyPart p = collision.gameObject.GetComponent<EnemyBodyPart>();
+        if (p != null)
+        {
+            _findMinTrans.Add(p.transform);
+
+            return;
+        }
+    }
+
+    protected void OnTriggerExit2D(Collider2D collision)
+    {
+        Enemy enter = collision.gameObject.GetComponent<Enemy>();
+        if (enter != null)
+        {
+            _findMinTrans.Remove(enter.transform);
+            return;
+        }
+
+        EnemyBodyPart p = collision.gameObject.GetComponent<EnemyBodyPart>();
+        if (p != null)
+        {
+            _findMinTrans.Remove(p.transform);
+
+            return;
+        }
+    }
+
+}

@@ -1,0 +1,53 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UICautionsCtrl : MonoBehaviour
+{
+    public UICautionTips GetCautionTipByName(string name)
+    {
+        Transform find = this.transform.Find(name);
+        if(find != null)
+        {
+            UICautionTips ucp = find.GetComponent<UICautionTips>();
+            return ucp;
+        }
+        return null;
+    }
+    public void ShowTutorial(string maskPanelName, float delayTime = 0)
+    {
+        UICautionTips tm = GetCautionTipByName(maskPanelName);
+        if (tm == null)
+        {
+            Debug.LogError("bad caution tip panel name");
+            return;
+        }
+        if (delayTime > 0)
+        {
+            StartCoroutine(DelayShow(tm, delayTime));
+        }
+        else
+        {
+            tm.OpenPanel();
+        }
+    }
+    IEnumerator DelayShow(UICautionTips tm, float delayTime)
+    {
+        yield return new WaitForSeconds(delayTime);
+        tm.OpenPanel();
+    }
+    /// <summary>
+    /// A tip is shown only while its PlayerPrefs key "CAUTION_&lt;name&gt;" is still 0 or absent.
+    /// </summary>
+    public void CheckAndShowTip(string cautionName, float delayTime = 0)
+    {
+        if (PlayerPrefs.GetInt("CAUTION_" + cautionName, 0) == 0)
+        {
+            ShowTutorial(cautionName, delayTime);
+        }
+    }
+    public static void SetCautionNeverShow(string cautionName)
+    {
+        PlayerPrefs.SetInt("CAUTION_" + cautionName, 1);
+    }
+}
