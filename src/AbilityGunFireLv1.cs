@@ -20,7 +20,7 @@ public class AbilityGunFireLv1 : Ability
     }
 
     /// <summary>
-    /// Fires only inside an open window. If either player gun slot uses continuous fire, the window
+    /// Fires only inside an open window. If either player gun slot has fire type None, the window
     /// closes at once and no shot happens.
     /// </summary>
     public void StartFire()
@@ -31,13 +31,13 @@ public class AbilityGunFireLv1 : Ability
         }
 
         if (GamePlayCtrl.Instance.Player.GunPackage.Slot0 != null 
-            && GamePlayCtrl.Instance.Player.GunPackage.Slot0.GunFireType == Gun.EGunFireType.Continues)
+            && GamePlayCtrl.Instance.Player.GunPackage.Slot0.GunFireType == Gun.EGunFireType.None)
         {
             _canFire = false;
         }
 
         if (GamePlayCtrl.Instance.Player.GunPackage.Slot1 != null
-                    && GamePlayCtrl.Instance.Player.GunPackage.Slot1.GunFireType == Gun.EGunFireType.Continues)
+                    && GamePlayCtrl.Instance.Player.GunPackage.Slot1.GunFireType == Gun.EGunFireType.None)
         {
             _canFire = false;
         }

@@ -62,6 +62,8 @@ public class AdvancedFloatingJoystick : Joystick
         inputVector = (direction.magnitude > background.sizeDelta.x / 2f) ? direction.normalized : direction / (background.sizeDelta.x / 2f);
         ClampJoystick();
         handle.anchoredPosition = (inputVector * background.sizeDelta.x / 2f) * handleLimit;
+        // The light sector faces the stick: it points along its local up, so up is 0 and right -90.
+        GamePlayCtrl.Instance.LightSector.transform.localEulerAngles = new Vector3(0, 0, Mathf.Atan2(-inputVector.x, inputVector.y) * Mathf.Rad2Deg);
     }
 
     public override void OnPointerDown(PointerEventData eventData)

@@ -722,7 +722,7 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 	public void FillSpAbilityToPool(List<ArcadeLevelRewardConf.ItemRewardConf> readyConfList)
 	{
 		AbilityItem abilityItemByNameString = DevCtrl.GetAbilityItemByNameString("AISilverBulletLv1");
-		if (abilityItemByNameString != null && abilityItemByNameString.HasUnlocked() && LevelNumber >= 8 && ((MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0Item != null && MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0Item.GetType().Name == "WIRifleGun") || (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item != null && MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item.GetType().Name == "WIRifleGun")) && MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.SilverBulletLv1.State == Ability.EState.NotUsed)
+		if (abilityItemByNameString != null && abilityItemByNameString.HasUnlocked() && LevelNumber >= 8 && ((MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0Item != null && MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0Item.GetType().Name == "WIRifleGun") || (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item != null && MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item.GetType().Name == "WIRifleGun")) && MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.SilverBulletLv1.State == Ability.EState.NotUsing)
 		{
 			ArcadeLevelRewardConf.ItemRewardConf itemRewardConf = new ArcadeLevelRewardConf.ItemRewardConf();
 			itemRewardConf.ItemClassName = "AISilverBulletLv1";

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using ClassLibrary1;
 using DG.Tweening;
 
 public class BossLizard : EnemyBoss {
@@ -137,10 +136,10 @@ public class BossLizard : EnemyBoss {
 			// 過半，啟動生成新一批small monster
 			if (_hpCurrent < HPMax / 2) {
 				if (MonoSingleton<GamePlayCtrl>.Instance.GamePlayMode == GameDef.EGamePlayMode.Arcade) {
-					if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Easy) {
+					if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Normal) {
 						if (HalfLifeNewSpawn.activeSelf == false) {
 							HalfLifeNewSpawn.SetActive(true);
-							// In easy arcade, bite intervals shrink to 80% and circle speed rises
+							// In Normal arcade, bite intervals shrink to 80% and circle speed rises
 							// 20%, so a 2s bite interval becomes 1.6s.
 							this.HeadStyle2.BiteInterval *= 0.80f;
 							this.HeadStyle2.DoubleBiteInterval *= 0.80f;

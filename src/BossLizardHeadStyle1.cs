@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using ClassLibrary1;
 
 /// <summary>
 /// Head style 1 has no behaviour; StartAct is empty and the boss only toggles this object.

@@ -512,10 +512,10 @@ public class BossMillipede : EnemyBoss {
 		CreateSmokeAtPoint(transform.position, 0);
 
 		float spawnDelay = 1.3f;
-		// Ground holes spawn only in easy or hard arcade and in the two endless boss stages; any
+		// Ground holes spawn only in Normal or Hard arcade and in the two endless boss stages; any
 		// other mode opens no holes while drilling. Each hole waits for the body to finish passing
 		// (bodyLen / speed) plus 1.3 s; at speed 3 that is about 2.97 s.
-		if (MonoSingleton<GamePlayCtrl>.Instance.GamePlayMode == GameDef.EGamePlayMode.Arcade && MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Easy) {
+		if (MonoSingleton<GamePlayCtrl>.Instance.GamePlayMode == GameDef.EGamePlayMode.Arcade && MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Normal) {
 			SpawnAGroundHole(transform.position, (bodyLen / _crossSpeed) + spawnDelay, 2f, 3.5f);
 		} else if (MonoSingleton<GamePlayCtrl>.Instance.GamePlayMode == GameDef.EGamePlayMode.Arcade && MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Hard) {
 			SpawnAGroundHole(transform.position, (bodyLen / _crossSpeed) + spawnDelay, 2f, 4.2f);
@@ -529,7 +529,7 @@ public class BossMillipede : EnemyBoss {
 
 		transform.DOMove(endPoint, distance/_crossSpeed).SetEase(Ease.Linear).OnComplete(() => {
 
-			if (MonoSingleton<GamePlayCtrl>.Instance.GamePlayMode == GameDef.EGamePlayMode.Arcade && MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Easy) {
+			if (MonoSingleton<GamePlayCtrl>.Instance.GamePlayMode == GameDef.EGamePlayMode.Arcade && MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Normal) {
 				SpawnAGroundHole(transform.position, (bodyLen / _crossSpeed) + spawnDelay, 2f, 3.5f);
 			} else if (MonoSingleton<GamePlayCtrl>.Instance.GamePlayMode == GameDef.EGamePlayMode.Arcade && MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Hard) {
 				SpawnAGroundHole(transform.position, (bodyLen / _crossSpeed) + spawnDelay, 2f, 4.2f);
@@ -846,7 +846,7 @@ public class BossMillipede : EnemyBoss {
 		// The point is pushed outward by 1.6 along its own direction, so the radius falls between
 		// 1.6 and 5.0; for example, a point at radius 1 moves to 2.6.
 		spawnPoint = spawnPoint + spawnPoint * (1.6f / spawnPoint.magnitude);
-		if (MonoSingleton<GamePlayCtrl>.Instance.GamePlayMode == GameDef.EGamePlayMode.Arcade && MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Easy) {
+		if (MonoSingleton<GamePlayCtrl>.Instance.GamePlayMode == GameDef.EGamePlayMode.Arcade && MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Normal) {
 			SpawnAGroundHole(spawnPoint, 3f, 2f, 3.5f);
 		} else if (MonoSingleton<GamePlayCtrl>.Instance.GamePlayMode == GameDef.EGamePlayMode.Arcade && MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Hard) {
 			// On the harder settings the one-point hole opens with no start delay.

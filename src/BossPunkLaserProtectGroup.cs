@@ -1,5 +1,4 @@
 using UnityEngine;
-using Garvirex.Common;
 
 public class BossPunkLaserProtectGroup : MonoBehaviour
 {

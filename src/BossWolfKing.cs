@@ -152,7 +152,7 @@ public class BossWolfKing : EnemyBoss
 		// it begins to move.
 		base.Invoke("ActionStart", this.StartActionDelay);
 		MonoSingleton<UICanvas>.Instance.CautionsCtrl.CheckAndShowTip("BossWolfKing", this.StartActionDelay - 0.5f);
-		if (MonoSingleton<GamePlayCtrl>.Instance.GamePlayMode == GameDef.EGamePlayMode.Arcade && MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Classic)
+		if (MonoSingleton<GamePlayCtrl>.Instance.GamePlayMode == GameDef.EGamePlayMode.Arcade && MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Normal)
 		{
 			this.DashSpeedMulti *= 0.85f;
 		}
@@ -170,7 +170,7 @@ public class BossWolfKing : EnemyBoss
 			this.HPMax += (int)(0.1f * (float)this.HPMax);
 			this._hpCurrent = this.HPMax;
 		}
-		// Applied after the difficulty scaling, so Classic arcade gets 16*0.85-4 = 9.6 and other
+		// Applied after the difficulty scaling, so Normal arcade gets 16*0.85-4 = 9.6 and other
 		// modes get 16-4 = 12.
 		this.DashSpeedMulti -= 4f;
 		int statNumber = GameStatistic.GetStatNumber(GameStatistic.EItem.BossWolfKingNormalKillCnt);
@@ -525,7 +525,7 @@ public class BossWolfKing : EnemyBoss
 		{
 			if (MonoSingleton<GamePlayCtrl>.Instance.GamePlayMode == GameDef.EGamePlayMode.Arcade)
 			{
-				if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Classic)
+				if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Normal)
 				{
 					this.SecondSummonGO.SetActive(true);
 				}

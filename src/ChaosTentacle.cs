@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using ClassLibrary1;
 using DG.Tweening;
 
 public class ChaosTentacle : EnemyBodyPart {

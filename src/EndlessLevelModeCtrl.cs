@@ -768,7 +768,7 @@ public class EndlessLevelModeCtrl : MonoBehaviour
 
                 if (has_gun)
                 {
-                    if (GamePlayCtrl.Instance.Player.AbilityPacakge.SilverBulletLv1.State == Ability.EState.State_Empty)
+                    if (GamePlayCtrl.Instance.Player.AbilityPacakge.SilverBulletLv1.State == Ability.EState.NotUsing)
                     {
                         var cr = new ArcadeLevelRewardConf.ItemRewardConf();
                         cr.ItemClassName = "AISilverBulletLv1";
@@ -933,11 +933,11 @@ public class EndlessLevelModeCtrl : MonoBehaviour
                 {
                     tahas = false;
                 }
-                if (GamePlayCtrl.Instance.Player.GunPackage.Slot0 != null && GamePlayCtrl.Instance.Player.GunPackage.Slot0.GunFireType == GunFireBase.EGunFireType.Air)
+                if (GamePlayCtrl.Instance.Player.GunPackage.Slot0 != null && GamePlayCtrl.Instance.Player.GunPackage.Slot0.GunFireType == Gun.EGunFireType.None)
                 {
                     tahas = false;
                 }
-                if (GamePlayCtrl.Instance.Player.GunPackage.Slot1 != null && GamePlayCtrl.Instance.Player.GunPackage.Slot1.GunFireType == GunFireBase.EGunFireType.Air)
+                if (GamePlayCtrl.Instance.Player.GunPackage.Slot1 != null && GamePlayCtrl.Instance.Player.GunPackage.Slot1.GunFireType == Gun.EGunFireType.None)
                 {
                     tahas = false;
                 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using ClassLibrary1;
 
 public class EnemyBullet : MonoBehaviour {
 	public Enemy Owner;

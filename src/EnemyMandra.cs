@@ -1,5 +1,4 @@
 using UnityEngine;
-using Torbedex.Util;
 
 /// <summary>
 /// Flees the level when it is lit: a first light contact slows it, after LightShockTime it

@@ -1,8 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Garvirex.Common;
-using Garvirex;
-using Message;
 using System;
 
 public class EnemyPunkMissile : Enemy

@@ -1,10 +1,7 @@
 using System;
-using Highlight_JohnW;
 using UnityEngine.Events;
 using UnityEngine;
 using DG.Tweening;
-using Garvirex.Common;
-using Garvirex;
 
 public class EnemySpawnerStyle02 : GamePlayObjPool, IEnemySpawner
 {

@@ -49,6 +49,12 @@ public class GameDef
         GameOver,
     }
 
+    // Layers set from code. The layer settings are not in the sources: 8, the first user layer, is a guess.
+    public enum EGameLayer
+    {
+        BattleDeadThings = 8,
+    }
+
     /// <summary>
     /// Best results ever reached, stored as the highest index rather than as a running count.
     /// </summary>

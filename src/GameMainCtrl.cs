@@ -49,7 +49,7 @@ public class GameMainCtrl : MonoSingleton<GameMainCtrl>
     public void StartDemoGame() {
     
         MainState = EMainState.GamePlaying;
-        // The dev mode chooses the start; in menu mode the game is cleared and the main panel
+        // The dev mode chooses the start; with no dev mode the game is cleared and the main panel
         // shown while the state stays playing.
         if (GamePlayCtrl.Instance.Dev.DevMode == DevCtrl.EDevMode.ArcadeModeDev)
         {
@@ -59,7 +59,7 @@ public class GameMainCtrl : MonoSingleton<GameMainCtrl>
         {
             GamePlayCtrl.Instance.StartGame(GameDef.EGamePlayMode.Mission);
         }
-        else if (GamePlayCtrl.Instance.Dev.DevMode == DevCtrl.EDevMode.MenuMode)
+        else if (GamePlayCtrl.Instance.Dev.DevMode == DevCtrl.EDevMode.NoDev)
         {
             GamePlayCtrl.Instance.DestroyCurrentGamePlay();
             UICanvas.Instance.EnterMainPanel();

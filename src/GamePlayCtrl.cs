@@ -42,7 +42,7 @@ public class GamePlayCtrl : MonoSingleton<GamePlayCtrl>
     #endregion
 
     public bool PlayCtrlAble = true;
-    protected GameDef.EGamePlayState GamePlayState = GameDef.EGamePlayState.NotRun;
+    protected GameDef.EGamePlayState GamePlayState = GameDef.EGamePlayState.NotPlay;
     public GameDef.EGamePlayMode GamePlayMode;      // 游戏的模式
     public ArcadeLevelModeCtrl.EDifficulty ArcadeDifficulty;
     public ArcadeLevelModeCtrl.ECharactor ArcadeCharactor;
@@ -231,7 +231,7 @@ public class GamePlayCtrl : MonoSingleton<GamePlayCtrl>
 
         // 玩家Item道具已经由外部给予
         // 如果是在开发者模式中，则覆盖相关值
-        if (Dev.DevMode == DevCtrl.EDevMode.Off) {
+        if (Dev.DevMode == DevCtrl.EDevMode.NoDev) {
 			// Outside developer mode, the items the player owns have already been given, and only
 			// the chosen mode is started.
 			if(mode == GameDef.EGamePlayMode.Arcade){

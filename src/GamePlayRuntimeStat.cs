@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Torbedex.Util;
 
 /// <summary>
 /// Counts statistics during a run and writes them out with SaveCaches.
@@ -109,7 +108,7 @@ public class GamePlayRuntimeStat
     /// Adds to the run count, creating it on first use, and passes the same increment to the
     /// achievement check at once.
     /// </summary>
-    public void AddToCache(GameStatistic.EItem item, int addition)
+    public void AddToCache(GameStatistic.EItem item, int addition = 1)
     {
         if(CacheNumDict.ContainsKey(item))
         {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameUtil;
 
 /// <summary>
 /// Empty result type deriving from the shared statistic base.

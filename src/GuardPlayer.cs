@@ -68,7 +68,7 @@ public class GuardPlayer : MonoBehaviour {
 
 
 	public void Aim(){
-        CurrGun.ShootTarget = MonoSingleton<GamePlayCtrl>.Instance.LightSector.ShootAtPoint;
+        CurrGun.ShootTarget = MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.RuntimeExtra.ReverseAim ? MonoSingleton<GamePlayCtrl>.Instance.LightSector.BackShootAtPoint : MonoSingleton<GamePlayCtrl>.Instance.LightSector.ShootAtPoint;
 	}
 
 	public void Fire(){

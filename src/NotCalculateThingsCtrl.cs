@@ -260,7 +260,7 @@ public class NotCalculateThingsCtrl : MonoBehaviour
     /// </summary>
     public void CalculateAndReleaseThings()
     {
-        if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NextToGoType == EndlessLevelModeCtrl.ENextToGoType.Start)
+        if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NextToGoType == EndlessLevelModeCtrl.ENextToGoType.Normal)
         {
             if (NextExtraStick)
             {
@@ -275,7 +275,7 @@ public class NotCalculateThingsCtrl : MonoBehaviour
             // The 3 second delay is a string Invoke, so renaming ReleaseSekiro silently breaks it.
             Invoke("ReleaseSekiro", 3.0f);
         }
-        else if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NextToGoType == EndlessLevelModeCtrl.ENextToGoType.Start
+        else if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NextToGoType == EndlessLevelModeCtrl.ENextToGoType.Normal
             && RandomUtil.RandomIdx(100) < 18)
         {
             // Release Things
@@ -327,7 +327,7 @@ public class NotCalculateThingsCtrl : MonoBehaviour
             }
         }
 
-        if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NextToGoType == EndlessLevelModeCtrl.ENextToGoType.Start
+        if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NextToGoType == EndlessLevelModeCtrl.ENextToGoType.Normal
             && ThisLevelNeedChest)
         {
             ThisLevelNeedChest = false;

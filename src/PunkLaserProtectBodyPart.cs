@@ -1,6 +1,4 @@
-using Garvirex;
 using DG.Tweening;
-using Message;
 
 public class PunkLaserProtectBodyPart : EnemyBodyPart
 {

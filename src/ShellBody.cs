@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using ClassLibrary1;
 using System.Collections.Generic;
 
 using DG.Tweening;

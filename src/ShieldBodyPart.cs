@@ -1,8 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Garvirex.Common;
-using Garvirex;
-using Message;
 
 public class ShieldBodyPart : EnemyBodyPart
 {

@@ -102,7 +102,7 @@ public class SkillButton : MonoBehaviour
         // Re-shown here because the null branch hides it.
         SkillImage.gameObject.SetActive(true);
 
-        if (s.State == Skill.EState.Available)
+        if (s.State == Skill.EState.Idle)
         {
             UIButton.interactable = true;
             SkillImage.color = new Color(0.7686f, 0.8274f, 0.996f);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Torbedex.Util;
 
 /// <summary>
 /// Spawns a temporary copy of the player's current gun that fires from a drifting start point for

@@ -8,7 +8,7 @@ public class TwoStateItemCtrl : MonoBehaviour {
 	/// </summary>
 	public void SetInitItems(Transform parentTrans, int maxItemAmount)
 	{
-		TwoStateItem[] items = parentTrans.GetComponentsInChildren<TwoStateItem>();
+		TwoStateItem[] items = parentTrans.GetComponentsInChildren<TwoStateItem>(true);
 		if(maxItemAmount > items.Length)
 		{
 			maxItemAmount = items.Length;

@@ -94,7 +94,7 @@ public class UIPanelEndlessLevelComplete : UIPanel
 		// Resets layout each time it opens, because the Gambler branch changes the top padding.
 		this.CommBtnLayoutGrp.cellSize = new Vector2(this.CommBtnLayoutGrp.cellSize.x, 110f);
 		this.CommBtnLayoutGrp.padding.top = 0;
-		if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.SubMode == EndlessLevelModeCtrl.ESubMode.Normal)
+		if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.SubMode == EndlessLevelModeCtrl.ESubMode.Arcade)
 		{
 			if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.Charactor == ArcadeLevelModeCtrl.ECharactor.Gambler)
 			{
@@ -398,7 +398,7 @@ public class UIPanelEndlessLevelComplete : UIPanel
 		MonoSingleton<GamePlayCtrl>.Instance.RuntimeStat.AddToCache(GameStatistic.EItem.UseHPRestoreCnt, 1);
 		// Normal characters also get a free ability: the first offered, or the second when the
 		// first is the milk ability.
-		if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.Charactor == ArcadeLevelModeCtrl.ECharactor.Normal)
+		if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.Charactor == ArcadeLevelModeCtrl.ECharactor.Soldier)
 		{
 			Item[] abilityCategoryItems = MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.GetAbilityCategoryItems(2);
 			if (abilityCategoryItems != null && abilityCategoryItems.Length > 0)

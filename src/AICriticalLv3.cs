@@ -1,0 +1,27 @@
+public class AICriticalLv3 : AbilityItem
+{
+	public override string GetName()
+	{
+		return "ai_critical_lv3";
+	}
+
+	public override string GetDescribe()
+	{
+		return "itemdesc_ai_critical_lv3";
+	}
+
+	public override string GetIconPath()
+	{
+		return "Sprites/UI/Icons/Abilities/Critical";
+	}
+
+	public override Ability GetAbility()
+	{
+		return MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.CriticalLv3;
+	}
+
+	public override string GetExplanation()
+	{
+		return "( " + MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.CriticalLv3.CriticalPercent + "%  )";
+	}
+}

@@ -1,0 +1,27 @@
+public class AILightningStrikeLv1 : AbilityItem
+{
+	public override string GetName()
+	{
+		return "ai_lightning_strike_lv1";
+	}
+
+	public override string GetDescribe()
+	{
+		return "itemdesc_ai_lightning_strike_lv1";
+	}
+
+	public override string GetIconPath()
+	{
+		return "Sprites/UI/Icons/Abilities/LightningStrike";
+	}
+
+	public override Ability GetAbility()
+	{
+		return MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.LightningStrikeLv1;
+	}
+
+	public override int GetUnlockPrice()
+	{
+		return 500;
+	}
+}

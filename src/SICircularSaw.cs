@@ -1,0 +1,28 @@
+public class SICircularSaw : SkillItem
+{
+    public override string GetName()
+    {
+        return "si_circular_saw";
+    }
+
+    public override string GetDescribe()
+    {
+        return "itemdesc_si_circular_saw";
+    }
+
+    public override string GetIconPath()
+    {
+        return "Sprites/UI/Icons/Skills/CircularSaw";
+    }
+
+    public override Skill GetSkill()
+    {
+        return MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.CircularSaw;
+    }
+
+    // 教学关卡给出的技能，开局即可使用
+    public override int GetUnlockPrice()
+    {
+        return 0;
+    }
+}

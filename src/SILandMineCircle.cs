@@ -1,0 +1,22 @@
+public class SILandMineCircle : SkillItem
+{
+    public override string GetName()
+    {
+        return "si_land_mine_circle";
+    }
+
+    public override string GetDescribe()
+    {
+        return "itemdesc_si_land_mine_circle";
+    }
+
+    public override string GetIconPath()
+    {
+        return "Sprites/UI/Icons/Skills/LandMineCircle";
+    }
+
+    public override Skill GetSkill()
+    {
+        return MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.LandMineCircle;
+    }
+}

@@ -1,0 +1,80 @@
+using UnityEngine;
+
+/// <summary>
+/// Asks which equipped skill to drop so a new one can take its slot.
+/// </summary>
+public class UIPanelChooseItemSkillSwitch : UIPanel
+{
+	public Transform NewItemParent;
+
+	public UIItem NewItem;
+
+	public UITabCtrl TabCtrl;
+
+	public bool IsUseForEndless;
+
+	public GameObject CancelBtn;
+
+	public bool HideCancelBtn;
+
+	public void Awake()
+	{
+		this.TabCtrl.OnSelectedDoOut = new UnityEngine.Events.UnityAction(this.ConfirmChooseAndSwitch);
+	}
+
+	public void RefreshSwitchThings(Item toSwitch)
+	{
+		base.gameObject.SetActive(true);
+		if (this.NewItem != null)
+		{
+			UnityEngine.Object.DestroyImmediate(this.NewItem.gameObject);
+		}
+		this.NewItem = this.CreateUIItem(toSwitch, this.NewItemParent);
+		this.TabCtrl.DestroyAllHeads();
+		// The heads hold the slot items themselves, so TakeOffSkill finds them by reference.
+		this.CreateUIItem(MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot0Item, this.TabCtrl.HeadItemParent);
+		this.CreateUIItem(MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot1Item, this.TabCtrl.HeadItemParent);
+		this.TabCtrl.ReloadAllHeads();
+		if (this.CancelBtn != null)
+		{
+			// Cancel is shown by default; HideCancelBtn hides it for this one opening and is
+			// reset.
+			this.CancelBtn.SetActive(true);
+		}
+		if (this.HideCancelBtn)
+		{
+			this.HideCancelBtn = false;
+			if (this.CancelBtn != null)
+			{
+				this.CancelBtn.SetActive(false);
+			}
+		}
+	}
+
+	private UIItem CreateUIItem(Item item, Transform parent)
+	{
+		UIItem uiitem = Resources.Load<UIItem>("Prefabs/UI/UIItem");
+		uiitem = UnityEngine.Object.Instantiate<UIItem>(uiitem);
+		uiitem.transform.SetParent(parent);
+		uiitem.transform.localScale = Vector3.one;
+		uiitem.theItem = item;
+		uiitem.NeedShowName = true;
+		return uiitem;
+	}
+
+	public void ConfirmChooseAndSwitch()
+	{
+		UIItem uiitem = (UIItem)this.TabCtrl.CurrentSelected;
+		// Takes the chosen skill off first so the confirm that follows finds a free slot.
+		MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.TakeOffSkill((SkillItem)uiitem.theItem);
+		if (this.IsUseForEndless)
+		{
+			MonoSingleton<UICanvas>.Instance.PanelEndlessLevelComplete.DoConfirmUseCurrentItem();
+		}
+		else
+		{
+			MonoSingleton<UICanvas>.Instance.PanelChooseItem.DoConfirmUseCurrentItem();
+		}
+		this.ClosePanel();
+	}
+}

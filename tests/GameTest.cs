@@ -1,0 +1,25 @@
+using System;
+using System.IO;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts on a fresh stand-in engine with its own empty save folder.</summary>
+public abstract class GameTest : IDisposable
+{
+	protected GameTest()
+	{
+		Engine.Reset();
+		Engine.Echo = false;
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		PlayerPrefs.DeleteAll();
+		JsonLocalization.SetUseLan("English");
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+	}
+}
