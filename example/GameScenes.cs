@@ -1,12 +1,13 @@
 using StandIn;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The host's part of the scenes: the roots that Unity would load for scene 0 (the splash) and
 /// scene 1 (the menu and the game), and the GamePlay prefab that GamePlayCtrl instantiates. Every
 /// serialized reference left empty here gets the engine stand-in's blank placeholder.
 /// </summary>
-public static class GameScenes
+public static partial class GameScenes
 {
 	public static void Install()
 	{
@@ -37,12 +38,35 @@ public static class GameScenes
 		var ads = new GameObject("ADUtil", typeof(UnityADWrap), typeof(VungleADWrap), typeof(ADUtil));
 		new GameObject("GameBGMCtrl", typeof(GameBGMCtrl));
 		var canvas = new GameObject("UICanvas", typeof(UICanvas));
+		UICanvas ui = canvas.GetComponent<UICanvas>();
+		// the floating stick of the play screen, the masks that the tutorial asks for by name, and
+		// the prefab of an item to choose
+		ui.PanelGamePlay = Child<UIPanelGamePlay>(canvas);
+		ui.PanelGamePlay.FloatJoysticks = new[] { Child<AdvancedFloatingJoystick>(ui.PanelGamePlay.gameObject).gameObject };
+		ui.PanelGamePlay.FixedJoysticks = new GameObject[0];
+		ui.TutorialCtrl = Child<UITutorialCtrl>(canvas);
+		foreach (string mask in new[] { "ChooseGun", "ChooseSkill", "ChooseAbility", "OnInjured" })
+		{
+			Child<TutorialMask>(ui.TutorialCtrl.gameObject).name = mask;
+		}
+		GameObject uiItem = Engine.NewPrefab("UIItem");
+		uiItem.AddComponent<UIItem>();
+		Engine.RegisterResource("Prefabs/UI/UIItem", uiItem);
 		// the panels wait closed until a screen opens them
 		Engine.Fill(canvas);
 		foreach (UIPanel panel in canvas.GetComponentsInChildren<UIPanel>(true))
 		{
 			panel.gameObject.SetActive(false);
 		}
+		// what the scene's UI objects hold: the stick's size, the tip's rect, the icon's image
+		ui.PanelGamePlay.FloatJoysticks[0].GetComponent<AdvancedFloatingJoystick>().background.sizeDelta = new Vector2(200f, 200f);
+		ui.AchGotTipCtrl.Template.gameObject.AddComponent<RectTransform>();
+		foreach (UIPanelAbilityList list in canvas.GetComponentsInChildren<UIPanelAbilityList>(true))
+		{
+			list.IconTemplate.AddComponent<Image>();
+			list.IconTemplate.SetActive(false);
+		}
+		MenuScene(ui);
 
 		Engine.NotFilled.Add(typeof(GamePlayCtrl));
 		var main = new GameObject("GamePlayCtrl", typeof(GamePlayCtrl), typeof(DevCtrl));
@@ -54,29 +78,196 @@ public static class GameScenes
 		new GameObject("GameMainCtrl", typeof(GameMainCtrl));
 	}
 
-	/// <summary>The GamePlay prefab: the three mode controllers on the root, the rest in children.</summary>
+	/// <summary>The GamePlay prefab: the three mode controllers on the root, the rest in children,
+	/// and the smallest data to play a level: one enemy, its tutorial, Arcade, mission and endless
+	/// setups, one bullet that every gun fires.</summary>
 	public static GameObject GamePlayPrefab()
 	{
 		GameObject root = Engine.NewPrefab("GamePlay");
-		root.AddComponent<ArcadeLevelModeCtrl>();
-		root.AddComponent<MissionModeCtrl>();
-		root.AddComponent<EndlessLevelModeCtrl>();
-		Child<PlayerLightSector>(root);
+		ArcadeLevelModeCtrl arcade = root.AddComponent<ArcadeLevelModeCtrl>();
+		MissionModeCtrl mission = root.AddComponent<MissionModeCtrl>();
+		EndlessLevelModeCtrl endless = root.AddComponent<EndlessLevelModeCtrl>();
+		PlayerLightSector sector = Child<PlayerLightSector>(root);
+		sector.TheLight = sector.gameObject.AddComponent<DynamicLight2D.DynamicLight>();
+		sector.TheLight.LightRadius = 8f;
+		sector.ShootAtPoint = Node("ShootAtPoint", sector.transform, new Vector3(0f, 4f, 0f));
 		Child<PlayerCenterLight>(root);
-		Child<GamePlayObjMgr>(root);
+		GamePlayObjMgr objMgr = Child<GamePlayObjMgr>(root);
 		Child<EnemyRuntimeParent>(root);
 		Child<DeadBodyPool>(root);
 		Child<FXCtrl>(root);
 		Child<SoundEffectObjMgr>(root);
 		Child<BGMMgr>(root);
-		Child<GuardPlayer>(root);
+		GuardPlayer player = Child<GuardPlayer>(root);
 		Child<AutoAimDetectArea>(root);
-		new GameObject("BulletRuntimeParent").transform.SetParent(root.transform, false);
-		Child<EnemyTypeList>(root);
-		Child<WaveCategoryList>(root);
-		Child<MissionWaveList>(root);
-		Child<EndlessLevelConfs>(root);
+		Node("BulletRuntimeParent", root.transform, Vector3.zero);
+		EnemyTypeList enemyList = Child<EnemyTypeList>(root);
+		WaveCategoryList waves = Child<WaveCategoryList>(root);
+		MissionWaveList missions = Child<MissionWaveList>(root);
+		EndlessLevelConfs endlessConfs = Child<EndlessLevelConfs>(root);
+
+		// the pools: one bullet that every gun fires, the blood and the hit particle of a flesh enemy
+		GamePlayObjPool bulletPool = Pool<Bullet>(objMgr, GamePlayObjMgr.BULLETS_POOLS_DIR, "Bullet");
+		bulletPool.Template.AddComponent<Rigidbody2D>();
+		bulletPool.Template.AddComponent<Movement>();
+		bulletPool.Template.AddComponent<CircleCollider2D>().isTrigger = true;
+		bulletPool.Template.GetComponent<CircleCollider2D>().radius = 0.1f;
+		Pool<SimpleAnimFX>(objMgr, GamePlayObjMgr.FX_BLOOD_POOLS_DIR, "BloodStyle01");
+		Pool<SimpleAnimFX>(objMgr, GamePlayObjMgr.FX_BLOOD_POOLS_DIR, "BloodStyle02");
+		Pool<SimpleParticleItem>(objMgr, "ParticleOnHitPools", "BodyOnHit2");
+
+		EnemyWrapBase enemy = Enemy();
+		enemyList.EnemyTypes = new[] { new EnemyTypeList.EnemyRuntimeData { EnemyWrap = enemy } };
+		Transform tutorial = Node("ArcadeTutorialLevels", waves.transform, Vector3.zero);
+		for (int level = 1; level <= 4; level++)
+		{
+			Wave<TutorialWaveCtrl>(level + "_1", tutorial, enemy, 2);
+		}
+		waves.ComputerWaveCtrlTemplate = Wave<WaveCtrl>("ComputerWave", null, null, 0);
+		waves.ComputerWaveCtrlTemplate.Steps[0].Spawner.AddComponent<EnemySpawnerComputerStyle01>();
+		// a pick for each level that a run starts before the player can leave it (the item chosen
+		// after level 1 starts level 2), a reward for each level that the tutorial and a run choose after
+		PickConf(Node("ArcadeLevelPickConf", waves.transform, Vector3.zero), "Level_1", enemy);
+		PickConf(waves.transform.Find("ArcadeLevelPickConf"), "Level_2", enemy);
+		Transform rewards = Node("ArcadeLevelRewardConf", waves.transform, Vector3.zero);
+		for (int level = 1; level <= 3; level++)
+		{
+			RewardConf(rewards, "Level_" + level);
+		}
+		Transform mission1 = Node("missions_1", missions.transform, Vector3.zero);
+		mission1.gameObject.AddComponent<MissionConfig>();
+		Wave<WaveCtrl>("Wave_1", mission1, enemy, 2);
+		PickConf(Node("EndlessArcadePickConf", endlessConfs.transform, Vector3.zero), "Level_1", enemy);
+		RewardConf(Node("ArcadeLevelRewardConf", endlessConfs.transform, Vector3.zero), "Level_Reg");
+
+		Engine.Fill(root);
+		// what is set at run time stays empty in the prefab, what shows at run time waits hidden
+		foreach (Gun gun in root.GetComponentsInChildren<Gun>(true))
+		{
+			gun.BulletName = "Bullet";
+		}
+		Empty(ref bulletPool.Template.GetComponent<Bullet>().SAnimator);
+		foreach (SimpleAnimFX fx in root.GetComponentsInChildren<SimpleAnimFX>(true))
+		{
+			fx.SAnimator.AnimDefList = new[] { new Simple2DAnimation() };
+		}
+		foreach (CommSoundFXCtrl sound in root.GetComponentsInChildren<CommSoundFXCtrl>(true))
+		{
+			sound.Sounds = new[] { sound.gameObject.AddComponent<AudioSource>() };
+			Engine.Fill(sound.gameObject);
+		}
+		foreach (WaveStep step in root.GetComponentsInChildren<WaveStep>(true))
+		{
+			EnemySpawnerStyle02 spawner = step.Spawner.GetComponent<EnemySpawnerStyle02>();
+			if (spawner != null)
+			{
+				Empty(ref spawner.RelateOtherSpawnerStyle2);
+			}
+		}
+		Empty(ref player.CurrGun);
+		Empty(ref player.GunPackage.Slot0);
+		Empty(ref player.GunPackage.Slot1);
+		Empty(ref player.SkillPackage.Slot0);
+		Empty(ref player.SkillPackage.Slot1);
+		Empty(ref arcade.CurrentLevelCtrl);
+		Empty(ref mission.CurrMission);
+		Empty(ref endless.CurrentLevelCtrl);
+		endless.NotCalculateThingCtrl.ChestItemEffect.gameObject.SetActive(false);
+		endless.NotCalculateThingCtrl.PortalRuntime.gameObject.SetActive(false);
+		endless.NotCalculateThingCtrl.DefenseGun.SetActive(false);
 		return root;
+	}
+
+	/// <summary>The one enemy: a wrap that the spawner turns, the body six units out walking in.</summary>
+	static EnemyWrapBase Enemy()
+	{
+		GameObject wrap = Engine.NewPrefab("Enemy001_wrap");
+		EnemyWrapBase w = wrap.AddComponent<EnemyWrapBase>();
+		var body = new GameObject("Enemy001", typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(Movement), typeof(LinarMovement), typeof(Enemy));
+		body.transform.SetParent(wrap.transform, false);
+		body.transform.localPosition = new Vector3(0f, 6f, 0f);
+		body.GetComponent<Movement>().Direction = new Vector2(0f, -1f);
+		body.GetComponent<Movement>().VelocityValue = 1f;
+		body.GetComponent<LinarMovement>().Mov = body.GetComponent<Movement>();
+		w.TheEnemy = body.GetComponent<Enemy>();
+		Engine.Fill(wrap);
+		Empty(ref w.EXOne);
+		return w;
+	}
+
+	/// <summary>A wave of one step whose spawner brings amount enemies (none for a template that a
+	/// level fills), kept hidden until a level clones it.</summary>
+	static T Wave<T>(string name, Transform parent, EnemyWrapBase enemy, int amount) where T : WaveCtrl
+	{
+		GameObject go = parent == null ? Engine.NewPrefab(name) : Node(name, parent, Vector3.zero).gameObject;
+		T wave = go.AddComponent<T>();
+		WaveStep step = Child<WaveStep>(go);
+		step.Spawner = Node("Spawner", step.transform, Vector3.zero).gameObject;
+		wave.Steps = new[] { step };
+		if (enemy != null)
+		{
+			EnemySpawnerStyle02 spawner = step.Spawner.AddComponent<EnemySpawnerStyle02>();
+			spawner.Template = enemy.gameObject;
+			spawner.TotalAmount = amount;
+			spawner.SpwarnDuration = 2f;
+		}
+		go.SetActive(parent == null);
+		return wave;
+	}
+
+	/// <summary>A pool under dir of the object manager, its template one object with T.</summary>
+	static GamePlayObjPool Pool<T>(GamePlayObjMgr objMgr, string dir, string name) where T : Component
+	{
+		Transform parent = objMgr.transform.Find(dir) ?? Node(dir, objMgr.transform, Vector3.zero);
+		GamePlayObjPool pool = Child<GamePlayObjPool>(parent.gameObject);
+		pool.name = name + "Pool";
+		pool.Template = Child<T>(pool.gameObject).gameObject;
+		pool.Template.name = name;
+		return pool;
+	}
+
+	static void PickConf(Transform parent, string name, EnemyWrapBase enemy)
+	{
+		ArcadeLevelPickConf conf = Child<ArcadeLevelPickConf>(parent.gameObject);
+		conf.name = name;
+		conf.EnemyPool = new[] { new ArcadeLevelPickConf.EnemyPickRow { EnemyWrap = enemy } };
+		conf.GuessDPS = 50f;
+	}
+
+	static void RewardConf(Transform parent, string name)
+	{
+		ArcadeLevelRewardConf conf = Child<ArcadeLevelRewardConf>(parent.gameObject);
+		conf.name = name;
+		conf.Guns = new[]
+		{
+			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "WIMachineGun", RandomWeight = 1000 },
+			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "WIFlameGun", RandomWeight = 1000 },
+		};
+		conf.Skills = new[]
+		{
+			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "SIFlashLight", RandomWeight = 1000 },
+			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "SICircularSaw", RandomWeight = 1000 },
+		};
+		conf.Abilities = new[]
+		{
+			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "MaxHP", RandomWeight = 1000 },
+			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "Vision", RandomWeight = 1000 },
+		};
+	}
+
+	/// <summary>A reference the scene leaves empty: its placeholder goes.</summary>
+	static void Empty<T>(ref T field) where T : Component
+	{
+		Object.DestroyImmediate(field.gameObject);
+		field = null;
+	}
+
+	static Transform Node(string name, Transform parent, Vector3 localPosition)
+	{
+		var go = new GameObject(name);
+		go.transform.SetParent(parent, false);
+		go.transform.localPosition = localPosition;
+		return go.transform;
 	}
 
 	static T Child<T>(GameObject parent) where T : Component

@@ -48,6 +48,7 @@ public class UIArcadeModeOptionCtrl : MonoBehaviour {
 			// the object is inactive.
 			InvokeRepeating ("RefreshADTGift", 0, 1);
 			InvokeRepeating ("RefreshFreeCharactorArea", 0, 0.3f);
+			InvokeRepeating ("RefreshPowerArea", 0, 1);
 
 			_isUsingFreeAdPlay = false;
 

@@ -77,9 +77,10 @@ public class UIBackpack : MonoBehaviour
             }
             else
             {
-                // HPTwenner is null until low HP has been seen once, so this line needs an earlier
-                // flash to have created it.
-                HPTwenner.Pause();
+                if (HPTwenner != null)
+                {
+                    HPTwenner.Pause();
+                }
                 HpDispTxt.color = new Color(0.768f, 0.867f, 0.999f);
             }
         }

@@ -30,6 +30,7 @@ namespace StandIn
         static readonly List<Coroutine> _coroutines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, float>> _destroys = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
+        static readonly HashSet<GameObject> _filled = new HashSet<GameObject>();
         static int _pendingScene = -1;
         static AsyncOperation _pendingOp;
         static float _fixedAccum;
@@ -101,10 +102,11 @@ namespace StandIn
             try
             {
                 build();
+                // what the host filled itself (and then maybe emptied again) is left as it is
                 foreach (GameObject go in _objects.GetRange(first, _objects.Count - first))
-                    if (!go.destroyed) FillObject(go, new List<Type>(), false);
+                    if (!go.destroyed && !_filled.Contains(go)) FillObject(go, new List<Type>(), false);
             }
-            finally { deferLifecycle--; }
+            finally { deferLifecycle--; _filled.Clear(); }
             foreach (GameObject go in _objects.ToArray())
                 if (!go.destroyed && go.transform.parent == null) RefreshTree(go);
         }
@@ -129,7 +131,7 @@ namespace StandIn
         /// <summary>What Resources.Load(path) gives: a prefab (its component for a component type) or an asset.</summary>
         public static void RegisterResource(string path, Object asset) { Resources.Register(path, asset); }
 
-        /// <summary>Drops every object, timer, tween and contact and sets the clock to zero.</summary>
+        /// <summary>Drops every object, timer, tween and contact, and the host's NotFilled, and sets the clock to zero.</summary>
         public static void Reset()
         {
             foreach (GameObject go in _objects)
@@ -142,6 +144,8 @@ namespace StandIn
             _invokes.Clear();
             _coroutines.Clear();
             _destroys.Clear();
+            _filled.Clear();
+            NotFilled.Clear();
             _pendingScene = -1;
             _pendingOp = null;
             _fixedAccum = 0f;
@@ -437,6 +441,7 @@ namespace StandIn
         {
             // the children from before: the placeholders made below are filled where they are made
             Transform[] before = go.transform.children.ToArray();
+            _filled.Add(go);
             foreach (Component c in go.components.ToArray())
                 if (!(c is Transform) && !NotFilled.Contains(c.GetType())) FillFields(c, Cloner.Fields(c.GetType()), go, filling, 0);
             if (children)

@@ -1,0 +1,81 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// What scene 1's menu would hold beyond its references: an option for each difficulty, character
+/// and illumination, the settings toggles, the statistics list, the story steps, the menu's music
+/// track, and the pop-ups that wait hidden. Called while scene 1 is built, after the canvas is
+/// filled.
+/// </summary>
+public static partial class GameScenes
+{
+	public static void MenuScene(UICanvas canvas)
+	{
+		UIArcadeModeOptionCtrl arcade = canvas.PanelGuardSubMode.ArcadeModeCtrl;
+		UIEndlessModeCtrl endless = canvas.PanelGuardSubMode.EndlessModeCtrl;
+
+		// Hard is locked until Normal is cleared; the prices of the characters are the code's
+		foreach (ArcadeLevelModeCtrl.EDifficulty d in Enum.GetValues(typeof(ArcadeLevelModeCtrl.EDifficulty)))
+		{
+			Option<UIDifficultyOption>(arcade.DifficultFocus, d.ToString()).Difficulty = d;
+		}
+		arcade.DifficultFocus.ParentTrans.Find("Hard").gameObject.AddComponent<UILockArea>().LockName = "HardDiffiicultyLock";
+		foreach (ArcadeLevelModeCtrl.ECharactor c in Enum.GetValues(typeof(ArcadeLevelModeCtrl.ECharactor)))
+		{
+			Option<UICharactorOption>(arcade.CharactorFocus, c.ToString()).Charactor = c;
+			Option<UICharactorOption>(endless.CharactorFocus, c.ToString()).Charactor = c;
+		}
+		foreach (EndlessLevelModeCtrl.EIllumination i in Enum.GetValues(typeof(EndlessLevelModeCtrl.EIllumination)))
+		{
+			Option<UIIlluminationOption>(endless.IlluminationFocus, i.ToString()).Illumination = i;
+		}
+
+		// the settings toggles, and the statistics list with a line for each saved counter
+		Transform baseThings = canvas.PanelConfig.BaseThings.transform;
+		Item<ToggleBGMMute>(baseThings, "ToggleBGMMute").UIToggle = baseThings.Find("ToggleBGMMute").gameObject.AddComponent<Toggle>();
+		Item<ToggleDynamicJoystick>(baseThings, "ToggleDynamicJoystick").UIToggle = baseThings.Find("ToggleDynamicJoystick").gameObject.AddComponent<Toggle>();
+		Item<ToggleVibrate>(baseThings, "ToggleVibrate").UIToggle = baseThings.Find("ToggleVibrate").gameObject.AddComponent<Toggle>();
+		Transform list = Item<RectTransform>(baseThings, "StatList");
+		foreach (GameStatistic.EItem s in Enum.GetValues(typeof(GameStatistic.EItem)))
+		{
+			StatDispItem item = Item<StatDispItem>(list, s.ToString());
+			item.DispItem = s;
+			item.Txt = item.gameObject.AddComponent<Text>();
+		}
+
+		// the story steps: text keys only, no pictures; the story stops time while it shows
+		UIPanelStory story = canvas.PanelStory;
+		story.UseTimeStop = true;
+		story.BeginStorySteps.Add(Step("story_begin_1"));
+		story.BeginStorySteps.Add(Step("story_begin_2"));
+		story.NormalEndStorySteps.Add(Step("story_normal_end_1"));
+		story.NormalEndStorySteps.Add(Step("story_normal_end_2"));
+		story.HardEndStorySteps.Add(Step("story_hard_end_1"));
+
+		// the menu's music track
+		Item<AudioSource>(UnityEngine.Object.FindObjectOfType<GameBGMCtrl>().transform, "MainMenu");
+
+		// the pop-ups wait hidden until something opens them
+		canvas.RateC.gameObject.SetActive(false);
+		canvas.PowerPurchaseCtrl.gameObject.SetActive(false);
+		canvas.GamePurchaseCtrl.gameObject.SetActive(false);
+	}
+
+	static T Option<T>(UIScrollFocus focus, string name) where T : Component
+	{
+		return Item<T>(focus.ParentTrans, name);
+	}
+
+	static T Item<T>(Transform parent, string name) where T : Component
+	{
+		var go = new GameObject(name);
+		go.transform.SetParent(parent, false);
+		return go.AddComponent<T>();
+	}
+
+	static UIPanelStory.StoryStep Step(string key)
+	{
+		return new UIPanelStory.StoryStep { ImageName = "", TxtKey = key };
+	}
+}
