@@ -58,6 +58,13 @@ public static partial class GameScenes
 		{
 			panel.gameObject.SetActive(false);
 		}
+		// the pause screen stops time while it shows (its OnDisable sets an Endless run's speed back)
+		ui.PanelPause.UseTimeStop = true;
+		// the buttons that the code finds by their GameObject: the game over's videos for more
+		// stars, the item choice's restore
+		ui.PanelGameOver.BtnMultiAward.AddComponent<Button>();
+		ui.PanelGameOver.BtnEndlessMultiAward.AddComponent<Button>();
+		ui.PanelChooseItem.BtnRestoreHP.AddComponent<Button>();
 		// what the scene's UI objects hold: the stick's size, the tip's rect, the icon's image
 		ui.PanelGamePlay.FloatJoysticks[0].GetComponent<AdvancedFloatingJoystick>().background.sizeDelta = new Vector2(200f, 200f);
 		ui.AchGotTipCtrl.Template.gameObject.AddComponent<RectTransform>();
@@ -74,6 +81,7 @@ public static partial class GameScenes
 		gpc.Dev = main.GetComponent<DevCtrl>();
 		gpc.Dev.DevMode = DevCtrl.EDevMode.NoDev;
 		gpc.GamePlayPrefab = GamePlayPrefab();
+		EndlessScene(ui, gpc.GamePlayPrefab);
 		// AutoCreate's part: GameMainCtrl is made on first use once the scene has loaded
 		new GameObject("GameMainCtrl", typeof(GameMainCtrl));
 	}
@@ -99,6 +107,8 @@ public static partial class GameScenes
 		Child<SoundEffectObjMgr>(root);
 		Child<BGMMgr>(root);
 		GuardPlayer player = Child<GuardPlayer>(root);
+		// the guard's body: a trigger that the enemies walking in touch
+		player.gameObject.AddComponent<CircleCollider2D>().isTrigger = true;
 		Child<AutoAimDetectArea>(root);
 		Node("BulletRuntimeParent", root.transform, Vector3.zero);
 		EnemyTypeList enemyList = Child<EnemyTypeList>(root);
@@ -125,20 +135,26 @@ public static partial class GameScenes
 		}
 		waves.ComputerWaveCtrlTemplate = Wave<WaveCtrl>("ComputerWave", null, null, 0);
 		waves.ComputerWaveCtrlTemplate.Steps[0].Spawner.AddComponent<EnemySpawnerComputerStyle01>();
-		// a pick for each level that a run starts before the player can leave it (the item chosen
-		// after level 1 starts level 2), a reward for each level that the tutorial and a run choose after
-		PickConf(Node("ArcadeLevelPickConf", waves.transform, Vector3.zero), "Level_1", enemy);
-		PickConf(waves.transform.Find("ArcadeLevelPickConf"), "Level_2", enemy);
-		Transform rewards = Node("ArcadeLevelRewardConf", waves.transform, Vector3.zero);
-		for (int level = 1; level <= 3; level++)
+		// for each difficulty a pick and a reward for each level before the last, which is a boss
+		// level; a level after the boss room takes its wave from the boss waves, by boss name
+		foreach (string suffix in new[] { "", "_Hard" })
 		{
-			RewardConf(rewards, "Level_" + level);
+			Transform picks = Node("ArcadeLevelPickConf" + suffix, waves.transform, Vector3.zero);
+			Transform rewards = Node("ArcadeLevelRewardConf" + suffix, waves.transform, Vector3.zero);
+			for (int level = 1; level < (suffix == "" ? arcade.LastLevelNormal : arcade.LastLevelHard); level++)
+			{
+				PickConf(picks, "Level_" + level, enemy);
+				RewardConf(rewards, "Level_" + level);
+			}
+		}
+		Transform bosses = Node("BossWaves", waves.transform, Vector3.zero);
+		foreach (string boss in new[] { "Lizard", "WolfKing", "Millipede", "Punk", "Chaos" })
+		{
+			Wave<WaveCtrl>("Boss_" + boss, bosses, enemy, 1);
 		}
 		Transform mission1 = Node("missions_1", missions.transform, Vector3.zero);
 		mission1.gameObject.AddComponent<MissionConfig>();
 		Wave<WaveCtrl>("Wave_1", mission1, enemy, 2);
-		PickConf(Node("EndlessArcadePickConf", endlessConfs.transform, Vector3.zero), "Level_1", enemy);
-		RewardConf(Node("ArcadeLevelRewardConf", endlessConfs.transform, Vector3.zero), "Level_Reg");
 
 		Engine.Fill(root);
 		// what is set at run time stays empty in the prefab, what shows at run time waits hidden
@@ -171,10 +187,6 @@ public static partial class GameScenes
 		Empty(ref player.SkillPackage.Slot1);
 		Empty(ref arcade.CurrentLevelCtrl);
 		Empty(ref mission.CurrMission);
-		Empty(ref endless.CurrentLevelCtrl);
-		endless.NotCalculateThingCtrl.ChestItemEffect.gameObject.SetActive(false);
-		endless.NotCalculateThingCtrl.PortalRuntime.gameObject.SetActive(false);
-		endless.NotCalculateThingCtrl.DefenseGun.SetActive(false);
 		return root;
 	}
 
@@ -234,6 +246,8 @@ public static partial class GameScenes
 		conf.GuessDPS = 50f;
 	}
 
+	/// <summary>Enough guns, skills and abilities that two are left to offer beside what the guard
+	/// holds (a skill only once it is unlocked), and three abilities for the Hacker's start.</summary>
 	static void RewardConf(Transform parent, string name)
 	{
 		ArcadeLevelRewardConf conf = Child<ArcadeLevelRewardConf>(parent.gameObject);
@@ -242,16 +256,21 @@ public static partial class GameScenes
 		{
 			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "WIMachineGun", RandomWeight = 1000 },
 			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "WIFlameGun", RandomWeight = 1000 },
+			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "WIShotGun", RandomWeight = 1000 },
+			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "WICrossbow", RandomWeight = 1000 },
 		};
 		conf.Skills = new[]
 		{
 			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "SIFlashLight", RandomWeight = 1000 },
 			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "SICircularSaw", RandomWeight = 1000 },
+			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "SIShockWave", RandomWeight = 1000 },
+			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "SIFastShooting", RandomWeight = 1000 },
 		};
 		conf.Abilities = new[]
 		{
 			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "MaxHP", RandomWeight = 1000 },
 			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "Vision", RandomWeight = 1000 },
+			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "Critical", RandomWeight = 1000 },
 		};
 	}
 

@@ -4,9 +4,9 @@ using UnityEngine.UI;
 
 /// <summary>
 /// What scene 1's menu would hold beyond its references: an option for each difficulty, character
-/// and illumination, the settings toggles, the statistics list, the story steps, the menu's music
-/// track, and the pop-ups that wait hidden. Called while scene 1 is built, after the canvas is
-/// filled.
+/// and illumination, the settings toggles, the statistics list, the story steps, the scrolling
+/// achievement lists, the music tracks, and the pop-ups that wait hidden. Called while scene 1 is
+/// built, after the canvas is filled.
 /// </summary>
 public static partial class GameScenes
 {
@@ -53,10 +53,19 @@ public static partial class GameScenes
 		story.NormalEndStorySteps.Add(Step("story_normal_end_2"));
 		story.HardEndStorySteps.Add(Step("story_hard_end_1"));
 
-		// the menu's music track
-		Item<AudioSource>(UnityEngine.Object.FindObjectOfType<GameBGMCtrl>().transform, "MainMenu");
+		// the achievement lists scroll (the panel sets their position on each tab)
+		canvas.PanelAchievement.AllGotAchListCtrl.gameObject.AddComponent<ScrollRect>();
+		canvas.PanelAchievement.AllNotGotAchListCtrl.gameObject.AddComponent<ScrollRect>();
 
-		// the pop-ups wait hidden until something opens them
+		// the music tracks that the code plays by name, blank
+		Transform bgm = UnityEngine.Object.FindObjectOfType<GameBGMCtrl>().transform;
+		foreach (string track in new[] { "MainMenu", "Intro", "BattleNormal", "BattleBossNormal", "HugeWave", "RockPart2", "BossChaosStyle1Part2", "BossChaosSummon1", "BossChaosStyle2", "BossChaosStyle3" })
+		{
+			Item<AudioSource>(bgm, track);
+		}
+
+		// the pop-ups and the achievement's share view wait hidden until something opens them
+		canvas.PanelAchievement.AchShow.gameObject.SetActive(false);
 		canvas.RateC.gameObject.SetActive(false);
 		canvas.PowerPurchaseCtrl.gameObject.SetActive(false);
 		canvas.GamePurchaseCtrl.gameObject.SetActive(false);

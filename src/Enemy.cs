@@ -169,7 +169,7 @@ public class Enemy : MonoBehaviour, IPoolItem, IDifferentiation {
 	protected virtual void CheckGetTooFar() {
 		// Falling to local y <= -3 kills the enemy with a null bullet, so there is no knockback or
 		// soul explosion.
-		if (transform.localPosition.y <= -3) {
+		if (!HasDead() && transform.localPosition.y <= -3) {
 			Debug.LogWarning("Get too far!!!");
 			OnDead(null);
 		}

@@ -19,4 +19,16 @@ public class SIBackLight : SkillItem
     {
         return MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.BackLight;
     }
+
+    public override string GetUpgradeDesc()
+    {
+        return "up_si_back_light";
+    }
+
+    public override void RunUpgradedEffect()
+    {
+        // Each upgrade level past the first adds 10% to the duration.
+        SkillBackLight skill = MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.BackLight;
+        skill.Duration += skill.Duration * 0.1f * (GetUpLevel() - 1);
+    }
 }

@@ -19,4 +19,16 @@ public class SIBigRoundExplosion : SkillItem
     {
         return MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.BigRoundExplosion;
     }
+
+    public override string GetUpgradeDesc()
+    {
+        return "up_si_big_round_explosion";
+    }
+
+    public override void RunUpgradedEffect()
+    {
+        // Each upgrade level past the first takes 10% off the cooldown.
+        SkillBigRoundExplosion skill = MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.BigRoundExplosion;
+        skill.CDTimeSec -= skill.CDTimeSec * 0.1f * (GetUpLevel() - 1);
+    }
 }

@@ -19,4 +19,17 @@ public class SIElectricFence : SkillItem
     {
         return MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.ElectricFence;
     }
+
+    public override string GetUpgradeDesc()
+    {
+        return "up_si_electric_fence";
+    }
+
+    public override void RunUpgradedEffect()
+    {
+        // Each upgrade level past the first adds 10% to the attack and to the duration.
+        SkillElectricFence skill = MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.ElectricFence;
+        skill.Att += skill.Att * (GetUpLevel() - 1) / 10;
+        skill.Duration += skill.Duration * 0.1f * (GetUpLevel() - 1);
+    }
 }

@@ -19,4 +19,17 @@ public class SIFastShooting : SkillItem
     {
         return MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.FastShooting;
     }
+
+    public override string GetUpgradeDesc()
+    {
+        return "up_si_fast_shooting";
+    }
+
+    public override void RunUpgradedEffect()
+    {
+        // Each upgrade level past the first adds 10% to the duration and to the fire rate bonus.
+        SkillFastShooting skill = MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.FastShooting;
+        skill.Duration += skill.Duration * 0.1f * (GetUpLevel() - 1);
+        skill.AdditionPercent += skill.AdditionPercent * 0.1f * (GetUpLevel() - 1);
+    }
 }

@@ -19,4 +19,16 @@ public class SIGodMode : SkillItem
     {
         return MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.GodMode;
     }
+
+    public override string GetUpgradeDesc()
+    {
+        return "up_si_god_mode";
+    }
+
+    public override void RunUpgradedEffect()
+    {
+        // Each upgrade level past the first adds 10% to the duration.
+        SkillGodMode skill = MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.GodMode;
+        skill.Duration += skill.Duration * 0.1f * (GetUpLevel() - 1);
+    }
 }

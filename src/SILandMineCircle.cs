@@ -19,4 +19,16 @@ public class SILandMineCircle : SkillItem
     {
         return MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.LandMineCircle;
     }
+
+    public override string GetUpgradeDesc()
+    {
+        return "up_si_land_mine_circle";
+    }
+
+    public override void RunUpgradedEffect()
+    {
+        // Each upgrade level past the first lays one more mine.
+        SkillLandMineCircle skill = MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.LandMineCircle;
+        skill.MineCnt += GetUpLevel() - 1;
+    }
 }

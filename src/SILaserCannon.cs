@@ -19,4 +19,16 @@ public class SILaserCannon : SkillItem
     {
         return MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.LaserCannon;
     }
+
+    public override string GetUpgradeDesc()
+    {
+        return "up_si_laser_cannon";
+    }
+
+    public override void RunUpgradedEffect()
+    {
+        // Each upgrade level past the first fires the laser 10% longer; the charge time stays.
+        SkillLaserCannon skill = MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.LaserCannon;
+        skill.BulletDuration += skill.BulletDuration * 0.1f * (GetUpLevel() - 1);
+    }
 }

@@ -19,4 +19,16 @@ public class SILightningBall : SkillItem
     {
         return MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.LightningBall;
     }
+
+    public override string GetUpgradeDesc()
+    {
+        return "up_si_lightning_ball";
+    }
+
+    public override void RunUpgradedEffect()
+    {
+        // Each upgrade level past the first takes 10% off the cooldown.
+        SkillLightningBall skill = MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.LightningBall;
+        skill.CDTimeSec -= skill.CDTimeSec * 0.1f * (GetUpLevel() - 1);
+    }
 }

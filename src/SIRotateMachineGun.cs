@@ -19,4 +19,16 @@ public class SIRotateMachineGun : SkillItem
     {
         return MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.RotateMachineGun;
     }
+
+    public override string GetUpgradeDesc()
+    {
+        return "up_si_rotate_machine_gun";
+    }
+
+    public override void RunUpgradedEffect()
+    {
+        // Each upgrade level past the first adds 10% to the duration.
+        SkillRotateMachineGun skill = MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.RotateMachineGun;
+        skill.Duration += skill.Duration * 0.1f * (GetUpLevel() - 1);
+    }
 }

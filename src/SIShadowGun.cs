@@ -19,4 +19,16 @@ public class SIShadowGun : SkillItem
     {
         return MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.ShadowGun;
     }
+
+    public override string GetUpgradeDesc()
+    {
+        return "up_si_shadow_gun";
+    }
+
+    public override void RunUpgradedEffect()
+    {
+        // Each upgrade level past the first adds 10% to the duration.
+        SkillShadowGun skill = MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.ShadowGun;
+        skill.Duration += skill.Duration * 0.1f * (GetUpLevel() - 1);
+    }
 }

@@ -19,4 +19,16 @@ public class SISoulExplosion : SkillItem
     {
         return MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.SoulExplosion;
     }
+
+    public override string GetUpgradeDesc()
+    {
+        return "up_si_soul_explosion";
+    }
+
+    public override void RunUpgradedEffect()
+    {
+        // Each upgrade level past the first adds 10% to the attack.
+        SkillSoulExplosion skill = MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.SoulExplosion;
+        skill.BaseAtt += skill.BaseAtt * (GetUpLevel() - 1) / 10;
+    }
 }

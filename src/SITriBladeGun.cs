@@ -19,4 +19,16 @@ public class SITriBladeGun : SkillItem
     {
         return MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.TriBladeGun;
     }
+
+    public override string GetUpgradeDesc()
+    {
+        return "up_si_tri_blade_gun";
+    }
+
+    public override void RunUpgradedEffect()
+    {
+        // Each upgrade level past the first takes 10% off the cooldown.
+        SkillTriBladeGun skill = MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.TriBladeGun;
+        skill.CDTimeSec -= skill.CDTimeSec * 0.1f * (GetUpLevel() - 1);
+    }
 }

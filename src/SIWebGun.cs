@@ -19,4 +19,17 @@ public class SIWebGun : SkillItem
     {
         return MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.WebGun;
     }
+
+    public override string GetUpgradeDesc()
+    {
+        return "up_si_web_gun";
+    }
+
+    public override void RunUpgradedEffect()
+    {
+        // Each upgrade level past the first makes the web last and hold 10% longer.
+        SkillWebGun skill = MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.WebGun;
+        skill.WebDuration += skill.WebDuration * 0.1f * (GetUpLevel() - 1);
+        skill.HoldDuration += skill.HoldDuration * 0.1f * (GetUpLevel() - 1);
+    }
 }

@@ -68,9 +68,6 @@ public class UIPanelGameOver : UIPanel{
 			NoAdsVerArea.SetActive (true);
 			AdsVerArea.SetActive (false);
 		}
-		// Unity calls OnEnable before Start, so this runs the refresh a second time once the
-		// button listeners are set.
-		OnEnable ();
 	}
 
     protected override void OnEnable()

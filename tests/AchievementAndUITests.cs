@@ -1,5 +1,6 @@
 // Achievements and the in-play UI helpers on the stand-in engine: an achievement got during a
-// run, the tutorial masks of a tutorial wave, a hit, a star gain and a skill switch.
+// run on the start's scene and listed by the menu's panel, the tutorial masks of a tutorial wave,
+// a hit, a star gain and a skill switch.
 using System.Linq;
 using StandIn;
 using UnityEngine;
@@ -83,45 +84,6 @@ public class AchievementAndUITests : GameTest
 		Enemy enemy = body.AddComponent<Enemy>();
 		enemy.Money = money;
 		return enemy;
-	}
-
-	[Fact]
-	public void GoalReachedInARunShowsItsTipOnceAndThePanelListsIt()
-	{
-		GameStatistic.SaveAddition(GameStatistic.EItem.KillNum, 498);
-		GameStatistic.SaveAddition(GameStatistic.EItem.DeadCnt, 3);
-		GameObject tipCtrl = Child(_canvas.gameObject, "AchGotTipCtrl");
-		_canvas.AchGotTipCtrl = tipCtrl.AddComponent<UIAchGotTipCtrl>();
-		GameObject template = Child(tipCtrl, "Template", false);
-		template.AddComponent<RectTransform>();
-		_canvas.AchGotTipCtrl.Template = template.AddComponent<UIAchGotTipItem>();
-		Engine.Fill(tipCtrl);
-		_canvas.PanelAchievement = Panel<UIPanelAchievement>(_canvas.gameObject, "PanelAchievement");
-		_canvas.PanelAchievement.AllGotAchListCtrl.gameObject.AddComponent<ScrollRect>();
-		_canvas.PanelAchievement.AllNotGotAchListCtrl.gameObject.AddComponent<ScrollRect>();
-		Transform tips = _canvas.AchGotTipCtrl.CloneToPut;
-
-		NewEnemy(0).OnDead(null);
-		Assert.Equal(0, tips.childCount);
-		NewEnemy(0).OnDead(null);
-		NewEnemy(0).OnDead(null);
-		_gpc.ArcadeLevelMode.CurrentLevelFinishDo();
-
-		UIAchGotTipItem[] shown = tips.GetComponentsInChildren<UIAchGotTipItem>();
-		Assert.Equal(new[] { "Monster Hunter", "First Steps" }, shown.Select(t => t.Name.text));
-		Assert.Equal("Kill 500 monsters in total.", shown[0].Desc.text);
-		Engine.Run(7f);
-		Assert.Equal(0, tips.childCount);
-
-		_canvas.PanelAchievement.OpenPanel();
-		UIAchGotItem[] got = _canvas.PanelAchievement.AllGotAchListCtrl.CloneToPut.GetComponentsInChildren<UIAchGotItem>(true);
-		Assert.Equal(new[] { "First Steps", "Monster Hunter" }, got.Select(g => g.Name1.text));
-		Assert.Equal(Color.white, got[1].Icon.color);
-		Assert.Equal("2 / 29", _canvas.PanelAchievement.TotalProgressTxt.text);
-		UIAchNotGotItem[] notGot = _canvas.PanelAchievement.AllNotGotAchListCtrl.CloneToPut.GetComponentsInChildren<UIAchNotGotItem>();
-		Assert.Equal("2/2", notGot.Single(n => n.AchItem.Id == "normal_lv8_pass").GroupTotal.text);
-		Assert.Equal("3 / 10", notGot.Single(n => n.AchItem.Id == "dead").ProgressTxt.text);
-		Assert.Equal("???", notGot.Single(n => n.AchItem.Id == "silver_bullet").Name1.text);
 	}
 
 	[Fact]
@@ -234,5 +196,45 @@ public class AchievementAndUITests : GameTest
 		Assert.Same(offered.theItem, skills.Slot1Item);
 		Assert.Same(skills.GodMode, skills.Slot1);
 		Assert.False(switchPanel.gameObject.activeSelf);
+	}
+}
+
+public class AchievementSceneTests : GameTest
+{
+	[Fact]
+	public void GoalReachedInARunShowsItsTipOnceAndTheMenuPanelListsIt()
+	{
+		GameScenes.Boot();
+		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
+		GameStatistic.SaveAddition(GameStatistic.EItem.LevelPassCnt, 49);
+		GameStatistic.SaveAddition(GameStatistic.EItem.DeadCnt, 3);
+		UICanvas ui = UICanvas.Instance;
+		Program.UseFloatingStick();
+		Program.StartArcade();
+		Program.ClearWave();
+
+		UIAchGotTipItem tip = Assert.Single(ui.AchGotTipCtrl.CloneToPut.GetComponentsInChildren<UIAchGotTipItem>());
+		Assert.Equal("Veteran", tip.Name.text);
+		Assert.Equal("Clear 50 levels in total.", tip.Desc.text);
+		Engine.Run(7f);
+		Assert.Equal(0, ui.AchGotTipCtrl.CloneToPut.childCount);
+
+		ui.PanelGamePlay.OpenPausePanel();
+		ui.PanelPause.Exit();
+		ui.EnterMainPanel();
+		ui.EnterAchievementPanel();
+		Engine.Frame();
+		Assert.Equal("1 / 29", ui.PanelAchievement.TotalProgressTxt.text);
+		Assert.True(ui.PanelAchievement.AllNotGotAchListCtrl.gameObject.activeSelf);
+		UIAchNotGotItem[] notGot = ui.PanelAchievement.AllNotGotAchListCtrl.CloneToPut.GetComponentsInChildren<UIAchNotGotItem>();
+		Assert.DoesNotContain(notGot, n => n.AchItem.Id == "level_pass");
+		Assert.Equal("3 / 10", notGot.Single(n => n.AchItem.Id == "dead").ProgressTxt.text);
+		Assert.Equal("???", notGot.Single(n => n.AchItem.Id == "silver_bullet").Name1.text);
+		ui.PanelAchievement.ShowHasGot();
+		UIAchGotItem got = Assert.Single(ui.PanelAchievement.AllGotAchListCtrl.CloneToPut.GetComponentsInChildren<UIAchGotItem>());
+		Assert.Equal("Veteran", got.Name1.text);
+		Assert.Equal(Color.white, got.Icon.color);
+		Assert.Empty(Engine.Errors);
 	}
 }

@@ -184,4 +184,23 @@ public class SkillTests : GameTest
 		Assert.Contains("SIGodMode", SkillItemMgr.GetAllSkillItem(true).ConvertAll(si => si.GetType().Name));
 		Assert.Equal(23, SkillItemMgr.GetAllSkillItem().Count);
 	}
+
+	[Fact]
+	public void AnUpgradedSkillItemTunesItsSkillWhenAGameStarts()
+	{
+		SICircularSaw saw = new SICircularSaw();
+		saw.Upgrade();
+		saw.Upgrade();      // level 3: two levels past the first, 10% off the cooldown each
+		// a whole start from the splash, in place of the hand-built player above
+		Engine.Reset();
+		GameScenes.Boot();
+		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
+		Program.StartArcade();
+
+		GuardPlayerSkillPackage skills = GamePlayCtrl.Instance.Player.SkillPackage;
+		Assert.Equal(4f, skills.CircularSaw.CDTimeSec, 3);
+		Assert.Equal(1f, skills.FlashLight.LightStayDuration);     // owned, not upgraded
+		Assert.Empty(Engine.Errors);
+	}
 }

@@ -339,21 +339,20 @@ namespace StandIn
             return _invokes.Exists(i => i.target == (object)mb && (method == null || i.method == method));
         }
 
+        /// <summary>Calls what is due in time order; a repeat shorter than the frame catches up
+        /// within the frame, as in Unity.</summary>
         static void RunInvokes()
         {
-            var due = _invokes.FindAll(i => i.due <= Time.time);
-            due.Sort((a, b) => a.due.CompareTo(b.due));
-            foreach (Invocation i in due)
+            for (int calls = 0; calls < 10000; calls++)
             {
-                if (!_invokes.Contains(i)) continue;
-                if (i.target.destroyed) { _invokes.Remove(i); continue; }
-                if (i.repeat < 0f) _invokes.Remove(i);
-                else
-                {
-                    i.due += i.repeat;
-                    if (i.due <= Time.time) i.due = Time.time + Math.Max(i.repeat, 1e-4f);
-                }
-                Call(i.target, i.method);
+                Invocation next = null;
+                foreach (Invocation i in _invokes)
+                    if (i.due <= Time.time && (next == null || i.due < next.due)) next = i;
+                if (next == null) return;
+                if (next.target.destroyed) { _invokes.Remove(next); continue; }
+                if (next.repeat <= 0f) _invokes.Remove(next);
+                else next.due += next.repeat;
+                Call(next.target, next.method);
             }
         }
 

@@ -90,6 +90,8 @@ namespace UnityEngine
 		public bool simulated { get; set; } = true;
 		public Vector2 velocity { get; set; }
 		public Vector2 position { get { return transform.position; } }
+		// how long the body has moved slower than the sleep tolerance
+		internal float _slowFor;
 
 		// Default force mode with mass 1: the force acts over one fixed step.
 		public void AddForce(Vector2 force)
@@ -132,6 +134,11 @@ namespace UnityEngine
 		{
 			foreach (var body in Object.FindObjectsOfType<Rigidbody2D>()) {
 				Vector2 v = body.velocity;
+				// as in Box2D, a body slower than 0.01 for half a second falls asleep and stops
+				body._slowFor = v.x * v.x + v.y * v.y <= 0.01f * 0.01f ? body._slowFor + fixedDeltaTime : 0f;
+				if (body._slowFor >= 0.5f) {
+					body.velocity = v = Vector2.zero;
+				}
 				if (body.simulated && (v.x != 0f || v.y != 0f)) {
 					Vector3 p = body.transform.position;
 					body.transform.position = new Vector3(p.x + v.x * fixedDeltaTime, p.y + v.y * fixedDeltaTime, p.z);
