@@ -87,14 +87,14 @@ public static partial class GameScenes
 	}
 
 	/// <summary>The GamePlay prefab: the three mode controllers on the root, the rest in children,
-	/// and the smallest data to play a level: one enemy, its tutorial, Arcade, mission and endless
+	/// and the smallest data to play a level: one enemy, its tutorial, Arcade and mission
 	/// setups, one bullet that every gun fires.</summary>
 	public static GameObject GamePlayPrefab()
 	{
 		GameObject root = Engine.NewPrefab("GamePlay");
 		ArcadeLevelModeCtrl arcade = root.AddComponent<ArcadeLevelModeCtrl>();
 		MissionModeCtrl mission = root.AddComponent<MissionModeCtrl>();
-		EndlessLevelModeCtrl endless = root.AddComponent<EndlessLevelModeCtrl>();
+		root.AddComponent<EndlessLevelModeCtrl>();
 		PlayerLightSector sector = Child<PlayerLightSector>(root);
 		sector.TheLight = sector.gameObject.AddComponent<DynamicLight2D.DynamicLight>();
 		sector.TheLight.LightRadius = 8f;
@@ -114,7 +114,7 @@ public static partial class GameScenes
 		EnemyTypeList enemyList = Child<EnemyTypeList>(root);
 		WaveCategoryList waves = Child<WaveCategoryList>(root);
 		MissionWaveList missions = Child<MissionWaveList>(root);
-		EndlessLevelConfs endlessConfs = Child<EndlessLevelConfs>(root);
+		Child<EndlessLevelConfs>(root);
 
 		// the pools: one bullet that every gun fires, the blood and the hit particle of a flesh enemy
 		GamePlayObjPool bulletPool = Pool<Bullet>(objMgr, GamePlayObjMgr.BULLETS_POOLS_DIR, "Bullet");

@@ -8,8 +8,8 @@ using UnityEngine.UI;
 /// The Endless part of scene 1 and of the GamePlay prefab, set once the prefab is filled. In the
 /// prefab: a pick for each level name that EndlessLevelConfs looks up, the one reward list, and
 /// the extras that a level may bring. On the canvas: the swap and upgrade panels and the card
-/// buttons of the level reward, and the quick start's list and its three item slots, which sit in
-/// the info that shows once a quick start is bought.
+/// buttons of the level reward, the locked button that opens the Endless options, and the quick
+/// start's list and its three item slots, which sit in the info that shows once one is bought.
 /// </summary>
 public static partial class GameScenes
 {
@@ -83,6 +83,10 @@ public static partial class GameScenes
 		complete.PanelChooseItemGunUpgrade.IsUseForEndless = true;
 		Transform cards = complete.CardCtrl.ChooseArea.transform;
 		complete.CardCtrl.CardButtons = new[] { Item<Button>(cards, "Card0"), Item<Button>(cards, "Card1"), Item<Button>(cards, "Card2") };
+		// the mode choice's Endless button, locked until a Normal run is passed or after 30 plays
+		Button open = Item<Button>(canvas.PanelGuardSubMode.ModeSelect.transform, "BtnEndless");
+		open.onClick.AddListener(canvas.PanelGuardSubMode.ShowEndlessMode);
+		open.gameObject.AddComponent<EndlessLockCtrl>().Btn = open;
 		// the quick start rolls from the same guns and skills
 		EndlessQuickStartCtrl quick = canvas.PanelGuardSubMode.EndlessModeCtrl.QuickStartCtrl;
 		quick.RewardConf.Guns = reward.Guns;

@@ -32,4 +32,10 @@ public class SIElectricFence : SkillItem
         skill.Att += skill.Att * (GetUpLevel() - 1) / 10;
         skill.Duration += skill.Duration * 0.1f * (GetUpLevel() - 1);
     }
+
+    // 开局即可使用：奖励池除已装备的两个技能外至少还要有两个可选（耀斑照明下不算光类技能）
+    public override int GetUnlockPrice()
+    {
+        return 0;
+    }
 }

@@ -1,9 +1,10 @@
-// The Endless run on the scene that example/ builds, from the Endless screen to its result: a quick
-// start bought with stars, the Flare illumination chosen, levels cleared with a fate card and a
-// reward between them, and the death that saves the rank score and the death count.
+// The Endless run on the scene that example/ builds, from the mode choice's Endless button to its
+// result: a quick start bought with stars, the Flare illumination chosen, levels cleared with a
+// fate card and a reward between them, and the death that saves the rank score and death count.
 using System;
 using StandIn;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class EndlessRunTests : GameTest
@@ -12,8 +13,9 @@ public class EndlessRunTests : GameTest
 	public void AQuickStartedFlareRunDrawsACardTakesRewardsAndItsDeathSavesTheRankScore()
 	{
 		UnityEngine.Random.InitState(5);
-		// a player who passed the tutorial and unlocked three more skills in earlier runs
+		// a player who passed the tutorial and a Normal run and unlocked three more skills before
 		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassNormalCnt, 1);
 		new SIShockWave().SetUnlocked();
 		new SIFastShooting().SetUnlocked();
 		new SIAlugen().SetUnlocked();
@@ -21,9 +23,14 @@ public class EndlessRunTests : GameTest
 		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
 		GameGlobalData.AddStars(5000);
 		UICanvas canvas = UICanvas.Instance;
-		canvas.EnterGuardSubModePanel(false, true);
+		canvas.PanelMain.OpenSubModePanel();
+		Engine.Frame();
+		Button open = canvas.PanelGuardSubMode.ModeSelect.transform.Find("BtnEndless").GetComponent<Button>();
+		Assert.True(open.interactable);
+		open.onClick.Invoke();
 		Engine.Run(0.5f);
 		UIEndlessModeCtrl options = canvas.PanelGuardSubMode.EndlessModeCtrl;
+		Assert.True(options.gameObject.activeInHierarchy);
 
 		// the quick start is paid and shows its gun; the flare option, then Play
 		options.QuickStartCtrl.BuyUseQuickStart();

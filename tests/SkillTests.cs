@@ -179,7 +179,7 @@ public class SkillTests : GameTest
 	public void OwnedSkillItemsAreTheFreeAndTheUnlockedOnes()
 	{
 		List<string> owned = SkillItemMgr.GetAllSkillItem(true).ConvertAll(si => si.GetType().Name);
-		Assert.Equal(new[] { "SIFlashLight", "SICircularSaw" }, owned);
+		Assert.Equal(new[] { "SIFlashLight", "SICircularSaw", "SIFastShooting", "SIWebGun", "SIElectricFence" }, owned);
 		new SIGodMode().SetUnlocked();
 		Assert.Contains("SIGodMode", SkillItemMgr.GetAllSkillItem(true).ConvertAll(si => si.GetType().Name));
 		Assert.Equal(23, SkillItemMgr.GetAllSkillItem().Count);
