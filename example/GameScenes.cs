@@ -99,6 +99,7 @@ public static partial class GameScenes
 		sector.TheLight = sector.gameObject.AddComponent<DynamicLight2D.DynamicLight>();
 		sector.TheLight.LightRadius = 8f;
 		sector.ShootAtPoint = Node("ShootAtPoint", sector.transform, new Vector3(0f, 4f, 0f));
+		sector.BackShootAtPoint = Node("BackShootAtPoint", sector.transform, new Vector3(0f, -4f, 0f));
 		Child<PlayerCenterLight>(root);
 		GamePlayObjMgr objMgr = Child<GamePlayObjMgr>(root);
 		Child<EnemyRuntimeParent>(root);

@@ -13,6 +13,8 @@ public abstract class GameTest : IDisposable
 	{
 		Engine.Reset();
 		Engine.Echo = false;
+		// the same draws on every run
+		UnityEngine.Random.InitState(1);
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		PlayerPrefs.DeleteAll();
 		JsonLocalization.SetUseLan("English");
