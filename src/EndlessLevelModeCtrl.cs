@@ -922,7 +922,7 @@ public class EndlessLevelModeCtrl : MonoBehaviour
         }
 
         aitm = DevCtrl.GetAbilityItemByNameString("AIGunFireLv1");
-        // GunFire needs both gun slots filled with non-Air fire types. The item fetched above does
+        // GunFire needs both gun slots filled with fire types other than None. The item fetched above does
         // not gate this entry.
         if (LevelNumber >= 6)
         {

@@ -396,7 +396,7 @@ public class UIPanelEndlessLevelComplete : UIPanel
 			this.OnConfirmAction.Invoke();
 		}
 		MonoSingleton<GamePlayCtrl>.Instance.RuntimeStat.AddToCache(GameStatistic.EItem.UseHPRestoreCnt, 1);
-		// Normal characters also get a free ability: the first offered, or the second when the
+		// The Soldier, the plain character, also gets a free ability: the first offered, or the second when the
 		// first is the milk ability.
 		if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.Charactor == ArcadeLevelModeCtrl.ECharactor.Soldier)
 		{
