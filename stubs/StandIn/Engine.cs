@@ -199,7 +199,7 @@ namespace StandIn
             else if (!should && mb.enableCalled)
             {
                 mb.enableCalled = false;
-                if (!active) StopCoroutines(mb, null);
+                if (!active) StopCoroutines(mb);
                 Call(mb, "OnDisable");
             }
         }
@@ -313,7 +313,7 @@ namespace StandIn
                 Call(mb, "OnDisable");
             }
             CancelInvokes(mb, null);
-            StopCoroutines(mb, null);
+            StopCoroutines(mb);
             if (mb.awoken) Call(mb, "OnDestroy");
         }
 
@@ -362,10 +362,10 @@ namespace StandIn
             if (!co.done) _coroutines.Add(co);
         }
 
-        internal static void StopCoroutines(MonoBehaviour mb, System.Collections.IEnumerator routine)
+        internal static void StopCoroutines(MonoBehaviour mb)
         {
             foreach (Coroutine co in _coroutines)
-                if (co.owner == (object)mb && (routine == null || co.stack.Contains(routine))) co.done = true;
+                if (co.owner == (object)mb) co.done = true;
         }
 
         static void RunCoroutines(bool endOfFrame)

@@ -45,13 +45,7 @@ namespace UnityEngine
             return routine == null ? null : StartCoroutine(routine);
         }
 
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-
-        public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, routine); }
-
-        public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
-
-        public static void print(object message) { Debug.Log(message); }
+        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
     }
 
     public class YieldInstruction { }

@@ -67,12 +67,9 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>No browser here: the last URL is kept for the host to see.</summary>
-        public static string lastOpenedURL;
-
+        /// <summary>No browser here: the URL is logged.</summary>
         public static void OpenURL(string url)
         {
-            lastOpenedURL = url;
             Debug.Log("OpenURL " + url);
         }
     }
@@ -114,13 +111,6 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Set(key, value); }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value) { Set(key, value); }
 
         public static string GetString(string key) { return GetString(key, ""); }
 
@@ -194,8 +184,6 @@ namespace UnityEngine
         static readonly JsonSerializerOptions Options = new JsonSerializerOptions { IncludeFields = true };
 
         public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, Options); }
-
-        public static string ToJson(object obj) { return JsonSerializer.Serialize(obj, obj.GetType(), Options); }
     }
 }
 
