@@ -44,8 +44,18 @@ public static partial class GameScenes
 		ui.PanelGamePlay = Child<UIPanelGamePlay>(canvas);
 		ui.PanelGamePlay.FloatJoysticks = new[] { Child<AdvancedFloatingJoystick>(ui.PanelGamePlay.gameObject).gameObject };
 		ui.PanelGamePlay.FixedJoysticks = new GameObject[0];
+		// the two skill buttons, one for each slot, that use the skill when tapped
+		ui.PanelGamePlay.SkillBtns = new SkillButton[2];
+		for (int slot = 0; slot < 2; slot++)
+		{
+			SkillButton skill = Child<SkillButton>(ui.PanelGamePlay.gameObject);
+			skill.SkillSlotIdx = slot;
+			skill.UIButton = skill.gameObject.AddComponent<Button>();
+			skill.UIButton.onClick.AddListener(skill.UseSkill);
+			ui.PanelGamePlay.SkillBtns[slot] = skill;
+		}
 		ui.TutorialCtrl = Child<UITutorialCtrl>(canvas);
-		foreach (string mask in new[] { "ChooseGun", "ChooseSkill", "ChooseAbility", "OnInjured" })
+		foreach (string mask in new[] { "ChooseGun", "ChooseSkill", "ChooseAbility", "OnInjured", "Mission2SelfProtection", "Mission2Led" })
 		{
 			Child<TutorialMask>(ui.TutorialCtrl.gameObject).name = mask;
 		}
@@ -110,7 +120,10 @@ public static partial class GameScenes
 		GuardPlayer player = Child<GuardPlayer>(root);
 		// the guard's body: a trigger that the enemies walking in touch
 		player.gameObject.AddComponent<CircleCollider2D>().isTrigger = true;
-		Child<AutoAimDetectArea>(root);
+		// the auto aim's trigger, as far as the light reaches
+		CircleCollider2D aimArea = Child<AutoAimDetectArea>(root).gameObject.AddComponent<CircleCollider2D>();
+		aimArea.isTrigger = true;
+		aimArea.radius = sector.TheLight.LightRadius;
 		Node("BulletRuntimeParent", root.transform, Vector3.zero);
 		EnemyTypeList enemyList = Child<EnemyTypeList>(root);
 		WaveCategoryList waves = Child<WaveCategoryList>(root);
@@ -153,15 +166,20 @@ public static partial class GameScenes
 		{
 			Wave<WaveCtrl>("Boss_" + boss, bosses, enemy, 1);
 		}
-		Transform mission1 = Node("missions_1", missions.transform, Vector3.zero);
-		mission1.gameObject.AddComponent<MissionConfig>();
-		Wave<WaveCtrl>("Wave_1", mission1, enemy, 2);
+		// each mission: its loadout (the rifle), an award of five stars and one wave
+		for (int number = 1; number <= MissionModeCtrl.MaxMissionNumber; number++)
+		{
+			Transform data = Node("missions_" + number, missions.transform, Vector3.zero);
+			data.gameObject.AddComponent<MissionConfig>().Award = 5;
+			Wave<WaveCtrl>("Wave_1", data, enemy, 2);
+		}
 
 		Engine.Fill(root);
 		// what is set at run time stays empty in the prefab, what shows at run time waits hidden
 		foreach (Gun gun in root.GetComponentsInChildren<Gun>(true))
 		{
 			gun.BulletName = "Bullet";
+			Empty(ref gun.BulletRuntimeParent);
 		}
 		Empty(ref bulletPool.Template.GetComponent<Bullet>().SAnimator);
 		foreach (SimpleAnimFX fx in root.GetComponentsInChildren<SimpleAnimFX>(true))
@@ -247,32 +265,19 @@ public static partial class GameScenes
 		conf.GuessDPS = 50f;
 	}
 
-	/// <summary>Enough guns, skills and abilities that two are left to offer beside what the guard
-	/// holds (a skill only once it is unlocked), and three abilities for the Hacker's start.</summary>
-	static void RewardConf(Transform parent, string name)
+	/// <summary>Every item a level may offer: the guns (the code adds the drill gun itself), every
+	/// skill, and the abilities by family (the code adds those that go with a held gun or skill, and
+	/// the Engineer's lightning in place of the defense ball).</summary>
+	static ArcadeLevelRewardConf RewardConf(Transform parent, string name)
 	{
 		ArcadeLevelRewardConf conf = Child<ArcadeLevelRewardConf>(parent.gameObject);
 		conf.name = name;
-		conf.Guns = new[]
-		{
-			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "WIMachineGun", RandomWeight = 1000 },
-			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "WIFlameGun", RandomWeight = 1000 },
-			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "WIShotGun", RandomWeight = 1000 },
-			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "WICrossbow", RandomWeight = 1000 },
-		};
-		conf.Skills = new[]
-		{
-			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "SIFlashLight", RandomWeight = 1000 },
-			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "SICircularSaw", RandomWeight = 1000 },
-			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "SIShockWave", RandomWeight = 1000 },
-			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "SIFastShooting", RandomWeight = 1000 },
-		};
-		conf.Abilities = new[]
-		{
-			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "MaxHP", RandomWeight = 1000 },
-			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "Vision", RandomWeight = 1000 },
-			new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = "Critical", RandomWeight = 1000 },
-		};
+		conf.Guns = Rewards("WIAssaultRifleGun", "WIMachineGun", "WISuperHeavyMachinegun", "WICrossbow", "WIShotGun", "WISniperGun",
+			"WITriCrossbow", "WIBazukaGun", "WILandMine", "WIFlameGun", "WILaserGun", "WILaserMachineGun");
+		conf.Skills = Rewards(SkillItemMgr.GetAllSkillItem().ConvertAll(s => s.GetType().Name).ToArray());
+		conf.Abilities = Rewards("MaxHP", "Vision", "Critical", "DefenseBall", "CenterLight", "SkillCD", "WaveRestore", "Money",
+			"Milk", "TrapMaster", "TriBlade", "AutoProtect");
+		return conf;
 	}
 
 	/// <summary>A reference the scene leaves empty: its placeholder goes.</summary>

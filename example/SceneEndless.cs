@@ -41,12 +41,8 @@ public static partial class GameScenes
 			pick.EnemyPool = pool.ToArray();
 			pick.GuessDPS = 50f;
 		}
-		// the reward list: enough that two (a gamble three) are left beside what the guard holds
-		ArcadeLevelRewardConf reward = Child<ArcadeLevelRewardConf>(Node("ArcadeLevelRewardConf", confs, Vector3.zero).gameObject);
-		reward.name = "Level_Reg";
-		reward.Guns = Rewards("WIMachineGun", "WIFlameGun", "WIShotGun", "WICrossbow", "WISniperGun");
-		reward.Skills = Rewards("SIFlashLight", "SICircularSaw", "SIShockWave", "SIFastShooting", "SIAlugen");
-		reward.Abilities = Rewards("MaxHP", "Vision", "Critical", "WaveRestore", "SkillCD");
+		// the reward list, the same as an Arcade level's
+		ArcadeLevelRewardConf reward = RewardConf(Node("ArcadeLevelRewardConf", confs, Vector3.zero), "Level_Reg");
 
 		// the extras, with the animations that their code plays (no frames), and their smoke
 		NotCalculateThingsCtrl things = endless.NotCalculateThingCtrl;

@@ -1,12 +1,14 @@
 using System;
+using System.Collections.Generic;
+using StandIn;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
 /// What scene 1's menu would hold beyond its references: an option for each difficulty, character
 /// and illumination, the settings toggles, the statistics list, the story steps, the scrolling
-/// achievement lists, the music tracks, and the pop-ups that wait hidden. Called while scene 1 is
-/// built, after the canvas is filled.
+/// achievement lists, the music tracks, the upgrade and research rows, the mission list, and the
+/// pop-ups that wait hidden. Called while scene 1 is built, after the canvas is filled.
 /// </summary>
 public static partial class GameScenes
 {
@@ -64,11 +66,72 @@ public static partial class GameScenes
 			Item<AudioSource>(bgm, track);
 		}
 
+		// the upgrade and research screens: a tab head for skills and one for abilities, a row for
+		// each item that has upgrades (with its level pips), and the research rows copied from a
+		// hidden template for every skill and every ability's first level
+		var skills = SkillItemMgr.GetAllSkillItem().ConvertAll(i => (UpgradeAbleItem)i);
+		var abilities = AbilityRelationMgr.GetAllFirstLvItem().ConvertAll(i => (UpgradeAbleItem)i);
+		UIPanelUpgrade upgrade = canvas.PanelUpgrade;
+		TabHeads(upgrade.UpgradeTabTypeCtrl);
+		UpgradeRows(upgrade.ScrollViewSkill.transform, skills);
+		UpgradeRows(upgrade.ScrollViewAbilities.transform, abilities);
+		UIPanelUnlock research = canvas.PanelUnlock;
+		TabHeads(research.TabTypeCtrl);
+		ResearchRows(research.SkillItemsOrder, research.ScrollViewSkill.transform, skills);
+		ResearchRows(research.AbilityItemsOrder, research.ScrollViewAbilities.transform, abilities);
+
+		// the mission list's page of ten, each with its button and three score stars, and the stars
+		// of the complete panel
+		for (int i = 0; i < 10; i++)
+		{
+			UIMissionItem mission = Item<UIMissionItem>(canvas.PanelMissions.MissionBlockGrids, "UIMissionItem");
+			Engine.Fill(mission.gameObject);
+			Pips(mission.Scores, 3);
+			mission.Btn.onClick.AddListener(mission.StartTheMission);
+		}
+		Pips(canvas.PanelMissionComplete.MissionScoreStarCtrl, 3);
+
 		// the pop-ups and the achievement's share view wait hidden until something opens them
 		canvas.PanelAchievement.AchShow.gameObject.SetActive(false);
 		canvas.RateC.gameObject.SetActive(false);
 		canvas.PowerPurchaseCtrl.gameObject.SetActive(false);
 		canvas.GamePurchaseCtrl.gameObject.SetActive(false);
+	}
+
+	static void TabHeads(UITabCtrl tabs)
+	{
+		Item<UITabHead>(tabs.HeadItemParent, "Skills");
+		Item<UITabHead>(tabs.HeadItemParent, "Abilities");
+	}
+
+	static void UpgradeRows(Transform parent, List<UpgradeAbleItem> items)
+	{
+		foreach (UpgradeAbleItem item in items.FindAll(i => i.GetUpgradeDesc() != ""))
+		{
+			UIUpgradeItem row = Item<UIUpgradeItem>(parent, item.GetType().Name);
+			row.ItemName = item.GetType().Name;
+			Engine.Fill(row.gameObject);
+			Pips(row.LevelDispCtrl, item.GetMaxLevel());
+		}
+	}
+
+	static void ResearchRows(UIUnlockResearchItemOrder order, Transform parent, List<UpgradeAbleItem> items)
+	{
+		order.transform.SetParent(parent, false);
+		order.ItemNames = items.ConvertAll(i => i.GetType().Name).ToArray();
+		Engine.Fill(order.gameObject);
+		order.theItemTmplt.gameObject.SetActive(false);
+	}
+
+	/// <summary>A row of pips, each with its on and off look.</summary>
+	static void Pips(TwoStateItemCtrl row, int count)
+	{
+		row.Items = new TwoStateItem[count];
+		for (int i = 0; i < count; i++)
+		{
+			row.Items[i] = Item<TwoStateItem>(row.transform, "Pip" + i);
+			Engine.Fill(row.Items[i].gameObject);
+		}
 	}
 
 	static T Option<T>(UIScrollFocus focus, string name) where T : Component

@@ -173,6 +173,10 @@ public class ArcadeRunTests : GameTest
 		Assert.True(_canvas.PanelStory.gameObject.activeSelf);
 		Assert.Equal(1, GameStatistic.GetStatNumber(pass));
 		Assert.True(new HardDiffiicultyLock().HasUnlocked());
+		if (difficulty == ArcadeLevelModeCtrl.EDifficulty.Normal)
+		{
+			Assert.Equal("Hard difficulty unlocked!", _canvas.UnlockTips.TxtTip.text);
+		}
 		Assert.True(arcade.StarGotInRuntime > 0);
 		Assert.Equal(arcade.StarGotInRuntime, GameGlobalData.StarAmount);
 		NoErrors();
@@ -225,6 +229,8 @@ public class ArcadeRunTests : GameTest
 		Assert.True(Engine.RunUntil(() => GamePlayCtrl.Instance.EnemyParent.GetComponentInChildren<Enemy>() != null, 60f));
 		Engine.Run(0.5f);
 		Transform enemy = GamePlayCtrl.Instance.EnemyParent.GetComponentInChildren<Enemy>().transform;
+		// an enemy in the light is one that the auto aim may take
+		Assert.Same(enemy, GamePlayCtrl.Instance.AutoAimArea.GetAutoAimTarget());
 
 		_canvas.PanelGamePlay.OpenPausePanel();
 		Vector3 at = enemy.position;

@@ -13,12 +13,9 @@ public class EndlessRunTests : GameTest
 	public void AQuickStartedFlareRunDrawsACardTakesRewardsAndItsDeathSavesTheRankScore()
 	{
 		UnityEngine.Random.InitState(5);
-		// a player who passed the tutorial and a Normal run and unlocked three more skills before
+		// a player who passed the tutorial and a Normal run before
 		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
 		GameStatistic.SaveAddition(GameStatistic.EItem.PassNormalCnt, 1);
-		new SIShockWave().SetUnlocked();
-		new SIFastShooting().SetUnlocked();
-		new SIAlugen().SetUnlocked();
 		GameScenes.Boot();
 		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
 		GameGlobalData.AddStars(5000);

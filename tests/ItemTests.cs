@@ -1,83 +1,71 @@
+// Items on the scene that example/ builds: the upgrade and research screens bought with stars, the
+// reward pools of a run, the skills used from their buttons, and the fate cards of an Endless run.
 using System;
-using System.Collections.Generic;
+using System.Linq;
 using StandIn;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Upgrade and research panels, the reward pools, the Hard lock and the endless cards.</summary>
 public class ItemTests : GameTest
 {
-	GamePlayCtrl _ctrl;
-	UICanvas _ui;
+	UICanvas _canvas;
 
-	void BuildGame(GameDef.EGamePlayMode mode, string[] guns = null, string[] skills = null, string[] abilities = null)
+	/// <summary>A player who passed the tutorial and a Normal run, on the menu.</summary>
+	void Boot()
 	{
-		Engine.BuildScene(() =>
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassNormalCnt, 1);
+		GameScenes.Boot();
+		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
+		_canvas = UICanvas.Instance;
+	}
+
+	/// <summary>Plays from the mode's options: Play, until the play screen shows.</summary>
+	void StartRun(bool endless)
+	{
+		_canvas.EnterGuardSubModePanel(!endless, endless);
+		Engine.Run(0.5f);
+		if (endless)
 		{
-			_ctrl = new GameObject("GamePlayCtrl").AddComponent<GamePlayCtrl>();
-			_ui = new GameObject("UICanvas").AddComponent<UICanvas>();
-		});
-		_ctrl.GamePlayMode = mode;
-		_ctrl.RuntimeStat = new GamePlayRuntimeStat();
-		_ctrl.RuntimeAchMgr = new GameRuntimeAchMgr();
-		// what the scene leaves empty for the run to fill, and what its prefabs hold
-		GuardPlayer player = _ctrl.Player;
-		player.GunPackage.Slot0 = player.GunPackage.Slot1 = null;
-		player.SkillPackage.Slot0 = player.SkillPackage.Slot1 = null;
-		player.CurrGun = null;
-		foreach (UIPanelAbilityList list in UnityEngine.Object.FindObjectsOfType<UIPanelAbilityList>())
-		{
-			list.IconTemplate.AddComponent<Image>();
+			_canvas.PanelGuardSubMode.EndlessModeCtrl.Play();
 		}
-		foreach (CommSoundFXCtrl sound in UnityEngine.Object.FindObjectsOfType<CommSoundFXCtrl>())
+		else
 		{
-			sound.Sounds = new[] { sound.gameObject.AddComponent<AudioSource>() };
+			_canvas.PanelGuardSubMode.ArcadeModeCtrl.Play();
 		}
-		_ui.AchGotTipCtrl.Template.gameObject.AddComponent<RectTransform>();
-		// the endless reward pools, as the level data would hold them
-		var sub = new GameObject("ArcadeLevelRewardConf");
-		sub.transform.SetParent(_ctrl.EndlessLevelConf.transform);
-		var reg = new GameObject("Level_Reg");
-		reg.transform.SetParent(sub.transform);
-		var conf = reg.AddComponent<ArcadeLevelRewardConf>();
-		conf.Guns = Pool(guns);
-		conf.Skills = Pool(skills);
-		conf.Abilities = Pool(abilities);
-		// the rifle every run starts with, given before the player's first frame
-		new WIRifleGun().RunEffect();
+		Assert.True(Engine.RunUntil(() => _canvas.PanelGamePlay.gameObject.activeInHierarchy, 10f));
 		Engine.Frame();
 	}
 
-	static ArcadeLevelRewardConf.ItemRewardConf[] Pool(string[] names)
+	/// <summary>Taps a tab head of the screen by its name.</summary>
+	static void Tab(UITabCtrl tabs, string name)
 	{
-		names = names ?? new string[0];
-		return Array.ConvertAll(names, n => new ArcadeLevelRewardConf.ItemRewardConf { ItemClassName = n, RandomWeight = 10 });
+		tabs.TabHeads.Single(h => h.name == name).ButtProp.onClick.Invoke();
+		Engine.Run(0.1f);
 	}
 
-	T AddUI<T>(Transform parent, Action<T> set) where T : MonoBehaviour
+	static void NoErrors()
 	{
-		T ui = null;
-		Engine.BuildScene(() =>
-		{
-			ui = new GameObject(typeof(T).Name).AddComponent<T>();
-			ui.transform.SetParent(parent);
-			set(ui);
-		});
-		Engine.Frame();
-		return ui;
+		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
 	}
 
 	[Fact]
 	public void UpgradePanelUpgradesForStarsUpToTheMaximumAndTheNextRunStartsUpgraded()
 	{
-		BuildGame(GameDef.EGamePlayMode.Arcade);
+		Boot();
 		GameGlobalData.StarAmount = 600;
-		UIUpgradeItem up = AddUI<UIUpgradeItem>(_ui.PanelUpgrade.transform, u => u.ItemName = "AICriticalLv1");
+		UIPanelUpgrade panel = _canvas.PanelUpgrade;
+		_canvas.EnterUpgradePanel();
+		Engine.Frame();
+		Assert.True(panel.ScrollViewSkill.gameObject.activeSelf);
+		Tab(panel.UpgradeTabTypeCtrl, "Abilities");
+		Assert.False(panel.ScrollViewSkill.gameObject.activeSelf);
+		UIUpgradeItem up = panel.ScrollViewAbilities.GetComponentsInChildren<UIUpgradeItem>().Single(u => u.ItemName == "AICriticalLv1");
 
 		up.PurchaseUpgrade();
 		up.PurchaseUpgrade();
 		Assert.Equal(3, up.theItem.GetUpLevel());
+		Assert.Equal(3, up.LevelDispCtrl.Items.Count(p => p.State == TwoStateItem.EState.On));
 		Assert.Equal(0, GameGlobalData.StarAmount);
 		up.PurchaseUpgrade();
 		Assert.Equal(3, up.theItem.GetUpLevel());
@@ -93,92 +81,131 @@ public class ItemTests : GameTest
 		Assert.True(up.LevelMaxTip.activeSelf);
 		Assert.False(up.UpgradeBtn.gameObject.activeSelf);
 
-		_ctrl.DoItemUpgradeEffectOnStart();
-		Assert.Equal(5 + 4, _ctrl.Player.AbilityPacakge.CriticalLv1.CriticalPercent);
+		StartRun(false);
+		Assert.Equal(5 + 4, GamePlayCtrl.Instance.Player.AbilityPacakge.CriticalLv1.CriticalPercent);
+		NoErrors();
 	}
 
 	[Fact]
 	public void ResearchUnlocksForStarsThenThePoolOffersTheItemMarkedNewUntilPicked()
 	{
-		BuildGame(GameDef.EGamePlayMode.Endless, abilities: new[] { "Money" });
-		EndlessLevelModeCtrl endless = _ctrl.EndlessLevelMode;
+		Boot();
 		GameGlobalData.StarAmount = 299;
-		UIUnlockResearchItem res = AddUI<UIUnlockResearchItem>(_ui.PanelUnlock.transform, r => r.ItemName = "AIMoneyLv1");
+		UIPanelUnlock panel = _canvas.PanelUnlock;
+		_canvas.EnterResearch();
+		Engine.Run(0.1f);
+		Assert.Equal(SkillItemMgr.GetAllSkillItem().Count, panel.ScrollViewSkill.GetComponentsInChildren<UIUnlockResearchItem>().Length);
+		Tab(panel.TabTypeCtrl, "Abilities");
+		UIUnlockResearchItem[] rows = panel.ScrollViewAbilities.GetComponentsInChildren<UIUnlockResearchItem>();
+		UIUnlockResearchItem res = rows.Single(r => r.ItemName == "AIMoneyLv1");
+		// the locked ones come first
+		Assert.True(Array.IndexOf(rows, res) < Array.FindIndex(rows, r => r.ItemName == "AIMaxHPLv1"));
 
 		Assert.False(res.UnlockBtn.interactable);
 		res.PurchaseUnlock();
 		Assert.False(res.theItem.HasUnlocked());
-		Assert.Null(endless.GetAbilityCategoryItems(1));
-
 		GameGlobalData.AddStars(1);
-		_ui.PanelUnlock.RefreshAfterPurchase();
+		panel.RefreshAfterPurchase();
 		res.PurchaseUnlock();
 		Assert.True(res.theItem.HasUnlocked());
+		Assert.True(res.UnlockArea.activeSelf);
 		Assert.Equal(0, GameGlobalData.StarAmount);
 		Assert.True(UpgradeAbleItem.IsNewUnlockedItem("AIMoneyLv1"));
 
-		// switched off in the research panel, it leaves the pool
+		// switched off in the research panel, it leaves the pool; on again, the new one is offered
 		res.EnableToggle.isOn = false;
 		res.CheckToggleAndSetEnable();
-		Assert.Null(endless.GetAbilityCategoryItems(1));
+		StartRun(true);
+		EndlessLevelModeCtrl endless = GamePlayCtrl.Instance.EndlessLevelMode;
+		Assert.DoesNotContain(endless.GetAbilityCategoryItems(), i => i is AIMoneyLv1);
 		res.EnableToggle.isOn = true;
 		res.CheckToggleAndSetEnable();
-
-		Item offered = endless.GetAbilityCategoryItems(1)[0];
-		Assert.IsType<AIMoneyLv1>(offered);
-		_ui.PanelEndlessLevelComplete.ConfirmUseSetItem(offered);
-		Assert.True(_ctrl.Player.AbilityPacakge.MoneyLv1.IsUsing());
+		Item offered = endless.GetAbilityCategoryItems().OfType<AIMoneyLv1>().Single();
+		_canvas.PanelEndlessLevelComplete.ConfirmUseSetItem(offered);
+		Assert.True(GamePlayCtrl.Instance.Player.AbilityPacakge.MoneyLv1.IsUsing());
 		Assert.False(UpgradeAbleItem.IsNewUnlockedItem("AIMoneyLv1"));
-		Assert.IsType<AIMoneyLv2>(endless.GetAbilityCategoryItems(1)[0]);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ThePoolsOfferAThirdSkillBesideTwoHeldAndAbilitiesLevelAfterLevel()
+	{
+		Boot();
+		StartRun(false);
+		ArcadeLevelModeCtrl arcade = GamePlayCtrl.Instance.ArcadeLevelMode;
+		new SIFlashLight().RunEffect();
+		new SICircularSaw().RunEffect();
+
+		// the skills held and those still locked are not offered
+		Item[] skills = arcade.GetSkillCategoryItems();
+		Assert.Equal(2, skills.Length);
+		Assert.All(skills, s => Assert.True(((SkillItem)s).HasUnlocked() && !(s is SIFlashLight) && !(s is SICircularSaw)));
+		// each level's offer: an ability taken comes again at its next level, or not once at its last
+		for (int level = 1; level <= 8; level++)
+		{
+			arcade.LevelNumber = level;
+			Item[] abilities = arcade.GetAbilityCategoryItems();
+			Assert.Equal(2, abilities.Length);
+			Assert.All(abilities, a => Assert.False(((AbilityItem)a).GetAbility().IsUsing()));
+			abilities[0].RunEffect();
+		}
+		NoErrors();
+	}
+
+	[Fact]
+	public void ASkillIsUsedFromItsButtonAndItsSawsFlyOnAfterTheThrow()
+	{
+		Boot();
+		StartRun(false);
+		new SICircularSaw().RunEffect();
+		Engine.Run(0.1f);
+		SkillButton button = _canvas.PanelGamePlay.SkillBtns[0];
+		Skill saw = GamePlayCtrl.Instance.Player.SkillPackage.CircularSaw;
+		Assert.True(button.UIButton.interactable);
+		Assert.False(_canvas.PanelGamePlay.SkillBtns[1].UIButton.interactable);
+
+		button.UIButton.onClick.Invoke();
+		Assert.Equal(Skill.EState.Running, saw.State);
+		Engine.Run(0.5f);
+		Assert.Equal(Skill.EState.CD, saw.State);
+		Assert.False(button.UIButton.interactable);
+		Assert.True(button.CDCountDown.gameObject.activeSelf);
+		Assert.NotEmpty(GamePlayCtrl.Instance.BulletRuntimeParent.GetComponentsInChildren<Bullet>());
+		NoErrors();
 	}
 
 	[Fact]
 	public void AWeaponPickedAsARewardIsEquippedAndAimed()
 	{
-		BuildGame(GameDef.EGamePlayMode.Endless, guns: new[] { "WIShotGun", "WISniperGun" });
-		GuardPlayerGunPackage guns = _ctrl.Player.GunPackage;
+		Boot();
+		StartRun(true);
+		GuardPlayerGunPackage guns = GamePlayCtrl.Instance.Player.GunPackage;
 
-		Item[] offered = _ctrl.EndlessLevelMode.GetGunCategoryItems(2);
-		Item shot = Array.Find(offered, i => i is WIShotGun);
-		_ui.PanelEndlessLevelComplete.ConfirmUseSetItem(shot);
+		Item offered = GamePlayCtrl.Instance.EndlessLevelMode.GetGunCategoryItems(2)[0];
+		_canvas.PanelEndlessLevelComplete.ConfirmUseSetItem(offered);
 
 		Assert.Same(guns.Rifle, guns.Slot0);
-		Assert.Same(shot, guns.Slot1Item);
-		Assert.Same(guns.ShotGun, _ctrl.Player.CurrGun);
-		Assert.Same(_ctrl.LightSector.ShootAtPoint, _ctrl.Player.CurrGun.ShootTarget);
-	}
-
-	[Fact]
-	public void HardUnlocksOnTheFirstNormalClear()
-	{
-		BuildGame(GameDef.EGamePlayMode.Arcade);
-		UILockArea hardOption = AddUI<UILockArea>(_ui.transform, l => l.LockName = "HardDiffiicultyLock");
-		Assert.False(hardOption.HasUnlocked());
-		Assert.Equal("Clear Normal to unlock", hardOption.TxtUnlockTip.text);
-
-		ArcadeLevelModeCtrl arcade = _ctrl.ArcadeLevelMode;
-		arcade.SetDifficulty(ArcadeLevelModeCtrl.EDifficulty.Normal);
-		arcade.LevelNumber = arcade.LastLevelNormal;
-		arcade.CurrentLevelFinishDo();
-
-		Assert.True(hardOption.HasUnlocked());
-		Assert.Equal("Hard difficulty unlocked!", _ui.UnlockTips.TxtTip.text);
-		Assert.Equal(1, PlayerPrefs.GetInt("LAST_DIFFICULT"));
+		Assert.Same(offered, guns.Slot1Item);
+		Assert.Same(guns.Slot1, GamePlayCtrl.Instance.Player.CurrGun);
+		Assert.Same(GamePlayCtrl.Instance.LightSector.ShootAtPoint, guns.Slot1.ShootTarget);
+		NoErrors();
 	}
 
 	[Fact]
 	public void EachCardDrawnInAnEndlessRunChangesTheRun()
 	{
-		BuildGame(GameDef.EGamePlayMode.Endless, guns: new[] { "WIShotGun" }, skills: new[] { "SIFlashLight", "SICircularSaw" }, abilities: new[] { "Critical" });
-		EndlessLevelModeCtrl endless = _ctrl.EndlessLevelMode;
+		Boot();
+		StartRun(true);
+		EndlessLevelModeCtrl endless = GamePlayCtrl.Instance.EndlessLevelMode;
 		EndlessRuntimeExtra extra = endless.RuntimeExtra;
-		GuardPlayer player = _ctrl.Player;
-		CardsCtrl cards = _ui.PanelEndlessLevelComplete.CardCtrl;
+		GuardPlayer player = GamePlayCtrl.Instance.Player;
+		PlayerLightSector sector = GamePlayCtrl.Instance.LightSector;
+		CardsCtrl cards = _canvas.PanelEndlessLevelComplete.CardCtrl;
 		player.CurrentHP = 1;
 		endless.LevelNumber = 5;
 
 		Draw<CIAbility>(cards);
-		Assert.True(player.AbilityPacakge.CriticalLv1.IsUsing());
+		Assert.Equal(1, player.GetComponentsInChildren<Ability>(true).Count(a => a.IsUsing()));
 		int score = endless.ScoreGotInRuntime;
 		Draw<CIAddScore>(cards);
 		Assert.True(endless.ScoreGotInRuntime >= score + 100);
@@ -206,7 +233,7 @@ public class ItemTests : GameTest
 		Assert.True(endless.NotCalculateThingCtrl.MoreChest);
 		Draw<CIReverseAim>(cards);
 		player.Aim();
-		Assert.Same(_ctrl.LightSector.BackShootAtPoint, player.CurrGun.ShootTarget);
+		Assert.Same(sector.BackShootAtPoint, player.CurrGun.ShootTarget);
 		Draw<CIWaveJumper>(cards);
 		Draw<CIWaveWormDisaster>(cards);
 		Draw<CIWaveMothers>(cards);
@@ -220,15 +247,14 @@ public class ItemTests : GameTest
 		extra.ResetInLevelEnd();
 		player.Aim();
 		Assert.False(extra.PowerUp);
-		Assert.Same(_ctrl.LightSector.ShootAtPoint, player.CurrGun.ShootTarget);
+		Assert.Same(sector.ShootAtPoint, player.CurrGun.ShootTarget);
+		NoErrors();
 	}
 
 	/// <summary>Takes the card from the series CardsCtrl draws from and runs its effect.</summary>
 	static void Draw<T>(CardsCtrl cards) where T : CardItem
 	{
-		var series = new List<CardsCtrl.CardPropDefine>(cards.GetPositiveSeries());
-		series.AddRange(cards.GetNeutralSeries());
-		CardsCtrl.CardPropDefine drawn = series.Find(c => c.theItem is T);
+		CardsCtrl.CardPropDefine drawn = cards.GetPositiveSeries().Concat(cards.GetNeutralSeries()).FirstOrDefault(c => c.theItem is T);
 		Assert.NotNull(drawn);
 		drawn.theItem.RunEffect();
 	}

@@ -8,34 +8,9 @@ using Xunit;
 
 public class MissionTests : GameTest
 {
-	/// <summary>Three score stars in a row, as the scene's star rows hold them.</summary>
-	static TwoStateItemCtrl Stars(TwoStateItemCtrl row)
-	{
-		for (int i = 0; i < 3; i++)
-		{
-			var star = new GameObject("Star");
-			star.transform.SetParent(row.transform, false);
-			star.AddComponent<TwoStateItem>();
-			Engine.Fill(star);
-		}
-		row.SetInitItems(row.transform, 3);
-		return row;
-	}
-
 	static int StarsOn(TwoStateItemCtrl row)
 	{
 		return row.Items.Count(s => s.State == TwoStateItem.EState.On);
-	}
-
-	/// <summary>An entry of the mission list's grid.</summary>
-	static UIMissionItem MissionItem(Transform grid)
-	{
-		var go = new GameObject("UIMissionItem");
-		go.transform.SetParent(grid, false);
-		UIMissionItem item = go.AddComponent<UIMissionItem>();
-		Engine.Fill(go);
-		Stars(item.Scores);
-		return item;
 	}
 
 	static MissionCtrl RunningMission()
@@ -67,26 +42,13 @@ public class MissionTests : GameTest
 		GameScenes.Boot();
 		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
 		UICanvas canvas = UICanvas.Instance;
-		// mission 1 awards five stars, mission 2 is the same again
-		Transform missions = GamePlayCtrl.Instance.GamePlayPrefab.GetComponentInChildren<MissionWaveList>(true).transform;
-		Transform mission1 = missions.Find("missions_1");
-		mission1.GetComponent<MissionConfig>().Award = 5;
-		Object.Instantiate(mission1.gameObject, missions).name = "missions_2";
-		UIMissionItem[] items = new UIMissionItem[3];
-		for (int i = 0; i < items.Length; i++)
-		{
-			items[i] = MissionItem(canvas.PanelMissions.MissionBlockGrids);
-		}
-		Stars(canvas.PanelMissionComplete.MissionScoreStarCtrl);
-		// like the other level-complete panels, this one stops the finished battle behind it
-		canvas.PanelMissionComplete.UseTimeStop = true;
-
+		UIMissionItem[] items = canvas.PanelMissions.MissionBlockGrids.GetComponentsInChildren<UIMissionItem>(true);
 		canvas.PanelMain.OpenMissionPanel();
 		Engine.Frame();
 		Assert.True(items[0].Btn.interactable);
 		Assert.False(items[1].Btn.interactable);
 
-		items[0].StartTheMission();
+		items[0].Btn.onClick.Invoke();
 		Assert.Equal(1, RunningMission().MissionNumber);
 		GamePlayCtrl.Instance.Player.OnHit((Enemy)null);
 		ClearMission();
@@ -100,11 +62,17 @@ public class MissionTests : GameTest
 		Assert.Equal(2, RunningMission().MissionNumber);
 		Assert.False(canvas.PanelMissionComplete.gameObject.activeSelf);
 		Assert.Equal(7, GameGlobalData.StarAmount);
+		// mission 2 teaches the guard's shield and light on the first hit
+		GamePlayCtrl.Instance.Player.OnHit((Enemy)null);
+		Engine.Run(1.2f);
+		Assert.True(canvas.TutorialCtrl.GetTutorialMaskByName("Mission2SelfProtection").gameObject.activeSelf);
+		Assert.True(canvas.TutorialCtrl.GetTutorialMaskByName("Mission2Led").gameObject.activeSelf);
+		canvas.TutorialCtrl.CloseAll();
 		ClearMission();
 
 		canvas.EnterMissionPanel();
 		Engine.Frame();
-		Assert.Equal(new[] { 2, 3, 0 }, items.Select(i => StarsOn(i.Scores)).ToArray());
+		Assert.Equal(new[] { 2, 2, 0 }, items.Take(3).Select(i => StarsOn(i.Scores)).ToArray());
 		Assert.True(items[2].Btn.interactable);
 		Assert.Equal(14, GameGlobalData.StarAmount);
 		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
