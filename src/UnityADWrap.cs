@@ -134,6 +134,7 @@ public class UnityADWrap : MonoBehaviour, IAdsSdkWrap {
     if (!Advertisement.IsReady(_bannerADPlacementId)) {
       return false;
     }
+    StartCoroutine(ShowBannerWhenReady());
     return true;
 #else
     return false;

@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using StandIn;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.Monetization;
 using Xunit;
 
@@ -122,6 +123,23 @@ public class MenuJobsTests : GameTest
 		Assert.True(_canvas.PanelConfig.GetComponentInChildren<ToggleBGMMute>().UIToggle.isOn);
 		Assert.True(_canvas.PanelConfig.GetComponentInChildren<ToggleDynamicJoystick>().UIToggle.isOn);
 		Assert.False(_canvas.PanelConfig.GetComponentInChildren<ToggleVibrate>().UIToggle.isOn);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheSettingsShowTheBannerWhileOneIsReady()
+	{
+		Boot();
+		_canvas.EnterConfigPanel();
+		Assert.Null(Advertisement.Banner.StandInShown);
+		_canvas.EnterMainPanel();
+
+		Advertisement.StandInReadyAd("banner");
+		_canvas.EnterConfigPanel();
+		Engine.Frame();
+		Assert.Equal("banner", Advertisement.Banner.StandInShown);
+		_canvas.EnterMainPanel();
+		Assert.Null(Advertisement.Banner.StandInShown);
 		NoErrors();
 	}
 

@@ -131,7 +131,7 @@ namespace StandIn
         /// <summary>What Resources.Load(path) gives: a prefab (its component for a component type) or an asset.</summary>
         public static void RegisterResource(string path, Object asset) { Resources.Register(path, asset); }
 
-        /// <summary>Drops every object, timer, tween and contact, and the host's NotFilled, and sets the clock to zero.</summary>
+        /// <summary>Drops every object, timer, tween and contact, the readied banner, and the host's NotFilled, and sets the clock to zero.</summary>
         public static void Reset()
         {
             foreach (GameObject go in _objects)
@@ -156,6 +156,7 @@ namespace StandIn
             DG.Tweening.DOTween.Clear();
             Physics2DWorld.Clear();
             Resources.Clear();
+            UnityEngine.Advertisements.Advertisement.StandInClear();
             Logs.Clear();
             Errors.Clear();
         }

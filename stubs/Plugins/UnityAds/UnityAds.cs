@@ -1,6 +1,6 @@
 // Stand-in for the Unity Ads SDK (UnityEngine.Advertisements and UnityEngine.Monetization): no ad network.
 // No placement is ready unless a test calls StandInReadyAd; showing a readied ad runs its callbacks
-// at once as a finished view.
+// at once as a finished view, and a banner shown is kept in Banner.StandInShown until hidden.
 using System.Collections.Generic;
 
 namespace UnityEngine.Advertisements
@@ -16,11 +16,17 @@ namespace UnityEngine.Advertisements
         // Test hook: makes the placement ready.
         public static void StandInReadyAd(string placementId) { _ready.Add(placementId); }
 
+        // Engine.Reset: no placement ready, no banner shown.
+        internal static void StandInClear() { _ready.Clear(); Banner.StandInShown = null; }
+
         public static class Banner
         {
-            public static void Show(string placementId) { }
+            // Test hook: the placement of the banner on screen, or null.
+            public static string StandInShown;
 
-            public static void Hide() { }
+            public static void Show(string placementId) { StandInShown = placementId; }
+
+            public static void Hide() { StandInShown = null; }
         }
     }
 }
