@@ -29,9 +29,9 @@ public class EndlessLockCtrl : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Btn is never set back to interactable in this class.
         if (_isUnlocked)
         {
+            Btn.interactable = true;
             if(LockGO.activeInHierarchy)
             {
                 LockGO.SetActive(false);

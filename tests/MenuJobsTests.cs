@@ -144,6 +144,26 @@ public class MenuJobsTests : GameTest
 	}
 
 	[Fact]
+	public void TheEndlessButtonCanBeTappedRightAfterANormalPass()
+	{
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
+		Boot();
+		EndlessLockCtrl endless = _canvas.PanelGuardSubMode.ModeSelect.GetComponentInChildren<EndlessLockCtrl>(true);
+		_canvas.EnterGuardSubModePanel();
+		Engine.Frame();
+		Assert.False(endless.Btn.interactable);
+
+		// what the last Normal level saves when it is passed
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassNormalCnt, 1);
+		_canvas.EnterMainPanel();
+		_canvas.EnterGuardSubModePanel();
+		Engine.Frame();
+		Assert.False(endless.LockGO.activeSelf);
+		Assert.True(endless.Btn.interactable);
+		NoErrors();
+	}
+
+	[Fact]
 	public void StoryAndCreditsOpenStepAndClose()
 	{
 		Boot();
