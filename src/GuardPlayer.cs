@@ -157,6 +157,10 @@ public class GuardPlayer : MonoBehaviour {
     #endregion
         
     public void CheckAndDispPlayerLed() {
+        // 本局已卸载（重新开始、下一任务）后，旧的GamePlay销毁前的重复检测什么都不做
+        if(MonoSingleton<GamePlayCtrl>.Instance.Player != this){
+            return;
+        }
         // 检测最临近的物体的
         Enemy watchEnemy = MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.GetNearestEnemy(true);
         if(watchEnemy != null){

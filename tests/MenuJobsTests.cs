@@ -1,6 +1,7 @@
 // The menu's jobs on the scene that example/ builds, each from the button that starts it to its
-// result: character and difficulty choice, settings, story and credits, the play limit and its
-// video refill, the unpaid no-ads purchase, the rate prompt and share, and the statistics.
+// result: character and difficulty choice, settings and their banner, the Endless button's unlock,
+// story and credits, the play limit and its video refill, a restart, the unpaid no-ads purchase,
+// the rate prompt and share, and the statistics.
 using System;
 using System.IO;
 using StandIn;
@@ -220,6 +221,22 @@ public class MenuJobsTests : GameTest
 		Assert.Same(run, GamePlayCtrl.Instance.GamePlay);
 		GamePlayCtrl.Instance.RestartGame();
 		Engine.Run(1f);
+		Assert.NotSame(run, GamePlayCtrl.Instance.GamePlay);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ARestartWhileTheRunIsOnScreenLogsNoError()
+	{
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
+		Boot();
+		OpenArcadeOptions().Play();
+		Engine.Run(3f);
+		GameObject run = GamePlayCtrl.Instance.GamePlay;
+
+		// frames of 0.1 s: the old guard's LED check (every 0.05 s) comes due before the new run loads
+		GamePlayCtrl.Instance.RestartGame();
+		Engine.Run(1f, 0.1f);
 		Assert.NotSame(run, GamePlayCtrl.Instance.GamePlay);
 		NoErrors();
 	}
