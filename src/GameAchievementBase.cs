@@ -78,7 +78,7 @@ public class GameAchievementBase
         int amt = GameStatistic.GetStatNumber(StatItem);
         // 游戏进行中，加上本局还没存下的计数
         GamePlayRuntimeStat runtimeStat = MonoSingleton<GamePlayCtrl>.Instance.RuntimeStat;
-        if (runtimeStat != null)
+        if (runtimeStat != null && MonoSingleton<GameMainCtrl>.Instance.MainState == GameMainCtrl.EMainState.GamePlaying)
         {
             amt += runtimeStat.GetInCache(StatItem);
         }

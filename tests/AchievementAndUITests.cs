@@ -1,6 +1,6 @@
 // Achievements and the in-play UI helpers on the stand-in engine: an achievement got during a
-// run on the start's scene and listed by the menu's panel, the tutorial masks of a tutorial wave,
-// a hit, a star gain and a skill switch.
+// run on the start's scene and listed by the menu's panel (a quit run's unsaved counts left out),
+// the tutorial masks of a tutorial wave, a hit, a star gain and a skill switch.
 using System.Linq;
 using StandIn;
 using UnityEngine;
@@ -64,6 +64,7 @@ public class AchievementAndUITests : GameTest
 		p.SkillPackage.CircularSaw = player.AddComponent<SkillCircularSaw>();
 		_gpc.RuntimeStat = new GamePlayRuntimeStat();
 		_gpc.RuntimeAchMgr = new GameRuntimeAchMgr();
+		RunBeingPlayed();
 
 		_canvas = new GameObject("UICanvas").AddComponent<UICanvas>();
 		_canvas.LoadingPanel = Child(_canvas.gameObject, "LoadingPanel", false).AddComponent<UIPanel>();
@@ -235,6 +236,29 @@ public class AchievementSceneTests : GameTest
 		UIAchGotItem got = Assert.Single(ui.PanelAchievement.AllGotAchListCtrl.CloneToPut.GetComponentsInChildren<UIAchGotItem>());
 		Assert.Equal("Veteran", got.Name1.text);
 		Assert.Equal(Color.white, got.Icon.color);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void AfterARunIsQuitTheMenuPanelShowsOnlyTheSavedCount()
+	{
+		GameScenes.Boot();
+		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
+		GameStatistic.SaveAddition(GameStatistic.EItem.KillNum, 3);
+		UICanvas ui = UICanvas.Instance;
+		Program.StartArcade();
+		Assert.True(Engine.RunUntil(() => GamePlayCtrl.Instance.EnemyParent.GetComponentInChildren<Enemy>() != null, 60f));
+		GamePlayCtrl.Instance.EnemyParent.GetComponentInChildren<Enemy>().OnDead(null);
+
+		// quit mid-level: the run's kill is never saved
+		ui.PanelGamePlay.OpenPausePanel();
+		ui.PanelPause.Exit();
+		ui.EnterAchievementPanel();
+		Engine.Frame();
+		UIAchNotGotItem[] notGot = ui.PanelAchievement.AllNotGotAchListCtrl.CloneToPut.GetComponentsInChildren<UIAchNotGotItem>();
+		Assert.Equal("3 / 500", notGot.Single(n => n.AchItem.Id == "kill_num").ProgressTxt.text);
+		Assert.Equal(3, GameStatistic.GetStatNumber(GameStatistic.EItem.KillNum));
 		Assert.Empty(Engine.Errors);
 	}
 }

@@ -36,6 +36,7 @@ public class CoreGameplayTests : GameTest
         gpc.Player.AbilityPacakge.MoneyLv2 = player.AddComponent<AbilityMoneyLv2>();
         gpc.RuntimeStat = new GamePlayRuntimeStat();
         gpc.RuntimeAchMgr = new GameRuntimeAchMgr();
+        RunBeingPlayed();
         return gpc;
     }
 

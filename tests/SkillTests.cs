@@ -28,6 +28,7 @@ public class SkillTests : GameTest
 		_ctrl.GamePlayMode = GameDef.EGamePlayMode.Mission;
 		_ctrl.RuntimeStat = new GamePlayRuntimeStat();
 		_ctrl.RuntimeAchMgr = new GameRuntimeAchMgr();
+		RunBeingPlayed();
 		_ctrl.SoundEffectOM = Add<SoundEffectObjMgr>(_ctrl.gameObject, "SoundEffectOM");
 		_ctrl.LightSector = Add<PlayerLightSector>(_ctrl.gameObject, "LightSector");
 		_ctrl.LightSector.ShootAtPoint = new GameObject("ShootAtPoint").transform;
