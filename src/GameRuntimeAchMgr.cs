@@ -9,7 +9,7 @@ public class GameRuntimeAchMgr
     private static List<GameAchievementBase> _allAch;
 
     /// <summary>
-    /// One achievement for each counted statistic that nothing else reads; tiers of a group stay together in order.
+    /// Every achievement of the game, each a goal on one counted statistic; tiers of a group stay together in order.
     /// </summary>
     public static List<GameAchievementBase> GetAllAch()
     {
