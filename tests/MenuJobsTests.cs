@@ -1,10 +1,12 @@
 // The menu's jobs on the scene that example/ builds, each from the button that starts it to its
-// result: character and difficulty choice, settings, story and credits, the play limit and its
-// video refill, the unpaid no-ads purchase, the rate prompt and share, and the statistics.
+// result: character and difficulty choice, settings and their banner, the Endless button's unlock,
+// story and credits, the play limit and its video refill, a restart, the unpaid no-ads purchase,
+// the rate prompt and share, and the statistics.
 using System;
 using System.IO;
 using StandIn;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.Monetization;
 using Xunit;
 
@@ -126,6 +128,43 @@ public class MenuJobsTests : GameTest
 	}
 
 	[Fact]
+	public void TheSettingsShowTheBannerWhileOneIsReady()
+	{
+		Boot();
+		_canvas.EnterConfigPanel();
+		Assert.Null(Advertisement.Banner.StandInShown);
+		_canvas.EnterMainPanel();
+
+		Advertisement.StandInReadyAd("banner");
+		_canvas.EnterConfigPanel();
+		Engine.Frame();
+		Assert.Equal("banner", Advertisement.Banner.StandInShown);
+		_canvas.EnterMainPanel();
+		Assert.Null(Advertisement.Banner.StandInShown);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheEndlessButtonCanBeTappedRightAfterANormalPass()
+	{
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
+		Boot();
+		EndlessLockCtrl endless = _canvas.PanelGuardSubMode.ModeSelect.GetComponentInChildren<EndlessLockCtrl>(true);
+		_canvas.EnterGuardSubModePanel();
+		Engine.Frame();
+		Assert.False(endless.Btn.interactable);
+
+		// what the last Normal level saves when it is passed
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassNormalCnt, 1);
+		_canvas.EnterMainPanel();
+		_canvas.EnterGuardSubModePanel();
+		Engine.Frame();
+		Assert.False(endless.LockGO.activeSelf);
+		Assert.True(endless.Btn.interactable);
+		NoErrors();
+	}
+
+	[Fact]
 	public void StoryAndCreditsOpenStepAndClose()
 	{
 		Boot();
@@ -182,6 +221,22 @@ public class MenuJobsTests : GameTest
 		Assert.Same(run, GamePlayCtrl.Instance.GamePlay);
 		GamePlayCtrl.Instance.RestartGame();
 		Engine.Run(1f);
+		Assert.NotSame(run, GamePlayCtrl.Instance.GamePlay);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ARestartWhileTheRunIsOnScreenLogsNoError()
+	{
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
+		Boot();
+		OpenArcadeOptions().Play();
+		Engine.Run(3f);
+		GameObject run = GamePlayCtrl.Instance.GamePlay;
+
+		// frames of 0.1 s: the old guard's LED check (every 0.05 s) comes due before the new run loads
+		GamePlayCtrl.Instance.RestartGame();
+		Engine.Run(1f, 0.1f);
 		Assert.NotSame(run, GamePlayCtrl.Instance.GamePlay);
 		NoErrors();
 	}
