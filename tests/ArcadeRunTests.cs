@@ -107,11 +107,6 @@ public class ArcadeRunTests : GameTest
 		Engine.Frame();
 	}
 
-	static void NoErrors()
-	{
-		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
-	}
-
 	[Fact]
 	public void BetweenLevelsTheChoiceLeadsIntoTheBossRoomTheItemTakesEffectAndARestoreIsSpent()
 	{

@@ -29,6 +29,11 @@ public abstract class GameTest : IDisposable
 		main.enabled = false;
 	}
 
+	protected static void NoErrors()
+	{
+		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
+	}
+
 	public void Dispose()
 	{
 		Engine.Reset();

@@ -44,11 +44,6 @@ public class ItemTests : GameTest
 		Engine.Run(0.1f);
 	}
 
-	static void NoErrors()
-	{
-		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
-	}
-
 	[Fact]
 	public void UpgradePanelUpgradesForStarsUpToTheMaximumAndTheNextRunStartsUpgraded()
 	{

@@ -47,11 +47,6 @@ public class MenuJobsTests : GameTest
 		while (focus.CurrIdx < idx) focus.FocusNext();
 	}
 
-	static void NoErrors()
-	{
-		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
-	}
-
 	[Fact]
 	public void ACharacterIsPaidWithStarsOrAFreeVideoPlayAndHardStaysLockedUntilUnlocked()
 	{
