@@ -7,8 +7,8 @@ using UnityEngine.UI;
 /// <summary>
 /// What scene 1's menu would hold beyond its references: an option for each difficulty, character
 /// and illumination, the settings toggles, the statistics list, the story steps, the scrolling
-/// achievement lists, the music tracks, the upgrade and research rows, the mission list, and the
-/// pop-ups that wait hidden. Called while scene 1 is built, after the canvas is filled.
+/// achievement lists, the music tracks, the upgrade and research rows, the mission list, the gift
+/// buttons, and the pop-ups that wait hidden. Called while scene 1 is built, after the canvas is filled.
 /// </summary>
 public static partial class GameScenes
 {
@@ -91,6 +91,12 @@ public static partial class GameScenes
 		}
 		Pips(canvas.PanelMissionComplete.MissionScoreStarCtrl, 3);
 
+		// the gift buttons of the Arcade and Endless options and of the research screen: a Button
+		// that the ButtonTGift on it wires to the gift's video, and its texts
+		GiftButton(arcade.ADGiftButton);
+		GiftButton(endless.ADGiftButton);
+		GiftButton(research.ADGiftButton);
+
 		// the pop-ups and the achievement's share view wait hidden until something opens them
 		canvas.PanelAchievement.AchShow.gameObject.SetActive(false);
 		canvas.RateC.gameObject.SetActive(false);
@@ -102,6 +108,12 @@ public static partial class GameScenes
 	{
 		Item<UITabHead>(tabs.HeadItemParent, "Skills");
 		Item<UITabHead>(tabs.HeadItemParent, "Abilities");
+	}
+
+	static void GiftButton(GameObject go)
+	{
+		go.AddComponent<ButtonTGift>().TGiftButton = go.AddComponent<Button>();
+		Engine.Fill(go);
 	}
 
 	static void UpgradeRows(Transform parent, List<UpgradeAbleItem> items)

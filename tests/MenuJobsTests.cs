@@ -1,13 +1,14 @@
 // The menu's jobs on the scene that example/ builds, each from the button that starts it to its
 // result: character and difficulty choice, settings and their banner, the Endless button's unlock,
 // story and credits, the play limit and its video refill, a restart, the unpaid no-ads purchase,
-// the rate prompt and share, and the statistics.
+// the rate prompt and share, the options' gift, and the statistics.
 using System;
 using System.IO;
 using StandIn;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.Monetization;
+using UnityEngine.UI;
 using Xunit;
 
 public class MenuJobsTests : GameTest
@@ -217,6 +218,30 @@ public class MenuJobsTests : GameTest
 		GamePlayCtrl.Instance.RestartGame();
 		Engine.Run(1f);
 		Assert.NotSame(run, GamePlayCtrl.Instance.GamePlay);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheArcadeOptionsGiftShowsItsAmountAfterTwoMinutesAndItsVideoPaysIt()
+	{
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
+		Boot();
+		Monetization.StandInReadyAd("rewardedVideo");
+		UIArcadeModeOptionCtrl options = OpenArcadeOptions();
+		Assert.False(options.ADGiftButton.activeSelf);
+
+		Engine.Run(120f, 0.5f);
+		int amount = ADUtil.Instance.GetCurrentTGiftAwardAmt();
+		Assert.True(amount > 0);
+		Assert.True(options.ADGiftButton.activeSelf);
+		ButtonTGift gift = options.ADGiftButton.GetComponent<ButtonTGift>();
+		Assert.Equal("+" + amount, gift.TxtAwardAmt.text);
+
+		int stars = GameGlobalData.StarAmount;
+		options.ADGiftButton.GetComponent<Button>().onClick.Invoke();
+		Assert.Equal(stars + amount, GameGlobalData.StarAmount);
+		Engine.Run(1f);
+		Assert.False(options.ADGiftButton.activeSelf);
 		NoErrors();
 	}
 
