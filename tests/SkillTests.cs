@@ -1,94 +1,49 @@
+// The player's skills in an Arcade run on the scene that example/ builds, put into the slots
+// through their items as a reward does: the slots, the cooldown and forbidden skills; the shields
+// of a hit; the skills that work on the gun; and the owned skill items' upgrades at a game start.
 using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
 using StandIn;
 using Xunit;
 
-/// <summary>
-/// Skills on the stand-in clock, put into the player's slots through their items as a reward does.
-/// The player object stays inactive: only its skill, gun and hit logic run.
-/// </summary>
 public class SkillTests : GameTest
 {
-	readonly GamePlayCtrl _ctrl;
-	readonly GuardPlayer _player;
-	readonly GuardPlayerSkillPackage _skills;
+	GuardPlayer _player;
+	GuardPlayerSkillPackage _skills;
 
-	static T Add<T>(GameObject parent, string name) where T : Component
+	/// <summary>A player who passed the tutorial starts an Arcade run from the menu.</summary>
+	void StartRun()
 	{
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent.transform, false);
-		return go.AddComponent<T>();
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
+		GameScenes.Boot();
+		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
+		Program.StartArcade();
+		Engine.Frame();
+		_player = GamePlayCtrl.Instance.Player;
+		_skills = _player.SkillPackage;
 	}
 
-	public SkillTests()
+	static int Stat(GameStatistic.EItem item)
 	{
-		MissionModeCtrl.ToGoMissionNumber = 1;
-		_ctrl = new GameObject("GamePlayCtrl").AddComponent<GamePlayCtrl>();
-		_ctrl.GamePlayMode = GameDef.EGamePlayMode.Mission;
-		_ctrl.RuntimeStat = new GamePlayRuntimeStat();
-		_ctrl.RuntimeAchMgr = new GameRuntimeAchMgr();
-		RunBeingPlayed();
-		_ctrl.SoundEffectOM = Add<SoundEffectObjMgr>(_ctrl.gameObject, "SoundEffectOM");
-		_ctrl.LightSector = Add<PlayerLightSector>(_ctrl.gameObject, "LightSector");
-		_ctrl.LightSector.ShootAtPoint = new GameObject("ShootAtPoint").transform;
-		_ctrl.EndlessLevelMode = Add<EndlessLevelModeCtrl>(_ctrl.gameObject, "EndlessLevelMode");
-		_ctrl.EndlessLevelMode.gameObject.SetActive(false);
-		_ctrl.EndlessLevelMode.RuntimeExtra = new EndlessRuntimeExtra();
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
-
-		UICanvas ui = new GameObject("UICanvas").AddComponent<UICanvas>();
-		GameObject panel = new GameObject("PanelGamePlay");
-		panel.SetActive(false);
-		ui.PanelGamePlay = panel.AddComponent<UIPanelGamePlay>();
-		ui.PanelGamePlay.OnDamageEffect = Add<UIOnDamageEffect>(panel, "OnDamageEffect");
-		ui.PanelGamePlay.OnDamageEffect.Img = ui.PanelGamePlay.OnDamageEffect.gameObject.AddComponent<Image>();
-		ui.PanelGamePlay.HPArea = Add<HPDisp>(panel, "HPArea");
-		ui.PanelGamePlay.HPArea.HPItemsCtrl = ui.PanelGamePlay.HPArea.gameObject.AddComponent<TwoStateItemCtrl>();
-
-		GameObject p = new GameObject("Player");
-		p.SetActive(false);
-		_player = _ctrl.Player = p.AddComponent<GuardPlayer>();
-		_player.CurrentHP = 3;
-		_player.CurrGun = Add<Gun>(p, "RifleGun");
-		_player.GunPackage = new GuardPlayerGunPackage();
-		_player.AbilityPacakge = new GuardPlayerAbilityPackage
-		{
-			TriBladeLv1 = p.AddComponent<AbilityTriBladeLv1>(),
-			AutoProtectLv1 = p.AddComponent<AbilityAutoProtectLv1>(),
-			AutoProtectLv2 = p.AddComponent<AbilityAutoProtectLv2>(),
-			SkillCDLv1 = p.AddComponent<AbilitySkillCDLv1>(),
-			SkillCDLv2 = p.AddComponent<AbilitySkillCDLv2>(),
-			GunFireLv1 = p.AddComponent<AbilityGunFireLv1>(),
-		};
-		_skills = _player.SkillPackage = new GuardPlayerSkillPackage
-		{
-			SelfProtect = Add<SkillSelfProtect>(p, "SelfProtect"),
-			GodMode = Add<SkillGodMode>(p, "GodMode"),
-			DoubleGun = Add<SkillDoubleGun>(p, "DoubleGun"),
-			AttUp = Add<SkillAttUp>(p, "AttUp"),
-			LandMineCircle = Add<SkillLandMineCircle>(p, "LandMineCircle"),
-			CircularSaw = Add<SkillCircularSaw>(p, "CircularSaw"),
-		};
-		_skills.SelfProtect.ShieldGO = new GameObject("Shield");
-		_skills.GodMode.ShieldGO = new GameObject("Shield");
-		_skills.LandMineCircle.TheGun = Add<Gun>(p, "MineBombGun");
-		_skills.CircularSaw.TheGun = Add<Gun>(p, "CircularSawGun");
-		Engine.Frame();
+		return GamePlayCtrl.Instance.RuntimeStat.GetInCache(item);
 	}
 
 	[Fact]
-	public void ASlotSkillRunsThroughItsCooldownBackToIdle()
+	public void SlotSkillsCoolDownBackToIdleAndAreRefusedWhileForbidden()
 	{
+		StartRun();
 		new SIGodMode().RunEffect();
-		new SICircularSaw().RunEffect();
+		new SILandMineCircle().RunEffect();
 		new SIAttUp().RunEffect();      // both slots taken: nothing changes
 		Assert.Same(_skills.GodMode, _skills.Slot0);
-		Assert.Same(_skills.CircularSaw, _skills.Slot1);
-		SkillGodMode godMode = _skills.GodMode;
+		Assert.Same(_skills.LandMineCircle, _skills.Slot1);
 
+		// the ring of mines is counted for its achievement
+		_player.UseSkillAtSlot(1);
+		Engine.Run(0.3f);
+		Assert.Equal(1, Stat(GameStatistic.EItem.SkillLandmineCircleUseCnt));
+		Assert.Equal(Skill.EState.CD, _skills.LandMineCircle.State);
+
+		SkillGodMode godMode = _skills.GodMode;
 		_player.UseSkillAtSlot(0);
 		Assert.Equal(Skill.EState.Running, godMode.State);
 		Engine.Run(godMode.Duration + 0.05f);
@@ -99,47 +54,48 @@ public class SkillTests : GameTest
 		Assert.Equal(Skill.EState.Idle, godMode.State);
 		Assert.False(godMode.IsCD());
 
+		_player.StartSkillForbidden();
+		_player.UseSkillAtSlot(0);
+		Assert.Equal(Skill.EState.Idle, godMode.State);
+
 		_skills.TakeOffSkill(_skills.Slot0Item);
 		new SIAttUp().RunEffect();
 		Assert.Same(_skills.AttUp, _skills.Slot0);
+		NoErrors();
 	}
 
 	[Fact]
-	public void ForbiddenSkillsDoNotStartButSelfProtectFollowsEveryHit()
+	public void GodModeBlocksHitsOnlyWhileRunningAndSelfProtectFollowsEveryHit()
 	{
-		_player.IsSkillForbidden = true;
+		StartRun();
+		int hp = _player.CurrentHP;
 		_skills.GodMode.UseSkill();
-		Assert.Equal(Skill.EState.Idle, _skills.GodMode.State);
-
 		_player.OnHit((Enemy)null);
-		Assert.Equal(2, _player.CurrentHP);
+		Assert.Equal(hp, _player.CurrentHP);
+		Assert.Equal(1, Stat(GameStatistic.EItem.DefenseAvoidInjuryCnt));
+		Engine.Run(_skills.GodMode.Duration + 0.05f);
+
+		// a hit that goes through: the shield shows for the protection after it
+		_player.OnHit((Enemy)null);
+		Assert.Equal(hp - 1, _player.CurrentHP);
 		Assert.Equal(Skill.EState.Running, _skills.SelfProtect.State);
 		Assert.True(_skills.SelfProtect.ShieldGO.activeSelf);
 		Engine.Run(_player.DamageProtectionDuration + 0.05f);
 		Assert.Equal(Skill.EState.Idle, _skills.SelfProtect.State);
 		Assert.False(_skills.SelfProtect.ShieldGO.activeSelf);
 
+		// even with skills forbidden
+		_player.StartSkillForbidden();
 		_player.OnHit((Enemy)null);
-		Assert.Equal(1, _player.CurrentHP);
+		Assert.Equal(hp - 2, _player.CurrentHP);
 		Assert.Equal(Skill.EState.Running, _skills.SelfProtect.State);
+		NoErrors();
 	}
 
 	[Fact]
-	public void GodModeBlocksDamageOnlyWhileRunning()
+	public void DoubleGunsCopyFiresAndStopsWithThePlayerAndAttUpRaisesTheAttackForItsDuration()
 	{
-		_skills.GodMode.UseSkill();
-		_player.OnHit((Enemy)null);
-		Assert.Equal(3, _player.CurrentHP);
-		Assert.Equal(1, _ctrl.RuntimeStat.GetInCache(GameStatistic.EItem.DefenseAvoidInjuryCnt));
-
-		Engine.Run(_skills.GodMode.Duration + 0.05f);
-		_player.OnHit((Enemy)null);
-		Assert.Equal(2, _player.CurrentHP);
-	}
-
-	[Fact]
-	public void DoubleGunCopyFiresAndStopsWithThePlayer()
-	{
+		StartRun();
 		_player.Fire();
 		_skills.DoubleGun.UseSkill();
 		Gun copy = _skills.DoubleGun.CopyGun;
@@ -148,60 +104,34 @@ public class SkillTests : GameTest
 		Assert.Equal(Gun.EState.Idle, copy.State);
 		_player.Fire();
 		Assert.Equal(Gun.EState.Firing, copy.State);
+		_skills.AttUp.UseSkill();
+		Assert.Equal(0.5f, _player.GunPackage.GetAttUpPercent());
 
 		Engine.Run(_skills.DoubleGun.Duration + 0.05f);
 		Assert.Null(_skills.DoubleGun.CopyGun);
 		Assert.True(copy == null);
 		Assert.Equal(Skill.EState.CD, _skills.DoubleGun.State);
+		Assert.Equal(0f, _player.GunPackage.GetAttUpPercent());
+		NoErrors();
 	}
 
 	[Fact]
-	public void AttUpRaisesTheAttackForItsDurationAndGivesItBack()
-	{
-		Gun gun = _player.CurrGun;
-		gun.Att = 100;
-		gun.CanUseUpAtt = true;
-		_skills.AttUp.UseSkill();
-		Assert.Equal(150, gun.GetAtt());
-		Engine.Run(_skills.AttUp.Duration + 0.05f);
-		Assert.Equal(100, gun.GetAtt());
-	}
-
-	[Fact]
-	public void LandMineCircleIsCountedForItsAchievement()
-	{
-		_skills.LandMineCircle.UseSkill();
-		Engine.Run(0.3f);
-		Assert.Equal(1, _ctrl.RuntimeStat.GetInCache(GameStatistic.EItem.SkillLandmineCircleUseCnt));
-		Assert.Equal(Skill.EState.CD, _skills.LandMineCircle.State);
-	}
-
-	[Fact]
-	public void OwnedSkillItemsAreTheFreeAndTheUnlockedOnes()
-	{
-		List<string> owned = SkillItemMgr.GetAllSkillItem(true).ConvertAll(si => si.GetType().Name);
-		Assert.Equal(new[] { "SIFlashLight", "SICircularSaw", "SIFastShooting", "SIWebGun", "SIElectricFence" }, owned);
-		new SIGodMode().SetUnlocked();
-		Assert.Contains("SIGodMode", SkillItemMgr.GetAllSkillItem(true).ConvertAll(si => si.GetType().Name));
-		Assert.Equal(23, SkillItemMgr.GetAllSkillItem().Count);
-	}
-
-	[Fact]
-	public void AnUpgradedSkillItemTunesItsSkillWhenAGameStarts()
+	public void AGameStartTunesTheSkillsOfTheOwnedUpgradedSkillItems()
 	{
 		SICircularSaw saw = new SICircularSaw();
 		saw.Upgrade();
 		saw.Upgrade();      // level 3: two levels past the first, 10% off the cooldown each
-		// a whole start from the splash, in place of the hand-built player above
-		Engine.Reset();
-		GameScenes.Boot();
-		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
-		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
-		Program.StartArcade();
+		new SIGodMode().SetUnlocked();
+		new SIGodMode().Upgrade();
+		new SIDoubleGun().Upgrade();    // upgraded but not owned: left as it is
+		List<string> owned = SkillItemMgr.GetAllSkillItem(true).ConvertAll(si => si.GetType().Name);
+		Assert.Equal(new[] { "SIFlashLight", "SICircularSaw", "SIFastShooting", "SIGodMode", "SIWebGun", "SIElectricFence" }, owned);
+		StartRun();
 
-		GuardPlayerSkillPackage skills = GamePlayCtrl.Instance.Player.SkillPackage;
-		Assert.Equal(4f, skills.CircularSaw.CDTimeSec, 3);
-		Assert.Equal(1f, skills.FlashLight.LightStayDuration);     // owned, not upgraded
-		Assert.Empty(Engine.Errors);
+		Assert.Equal(4f, _skills.CircularSaw.CDTimeSec, 3);
+		Assert.Equal(3.3f, _skills.GodMode.Duration, 3);
+		Assert.Equal(5f, _skills.DoubleGun.Duration);
+		Assert.Equal(1f, _skills.FlashLight.LightStayDuration);     // owned, not upgraded
+		NoErrors();
 	}
 }
