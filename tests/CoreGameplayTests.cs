@@ -1,5 +1,7 @@
-// Core gameplay on the stand-in engine: the singleton, the pool, a mission's level and waves, and
-// the joystick turning the light.
+// Core gameplay on the scene that example/ builds: a singleton gone at shutdown stays gone, a bullet
+// recycled into the run's pool comes back reset, a wave spawns from its pool and lasts while an
+// enemy lives, a level of three waves starts each wave when the one before ends, and dragging the
+// floating stick turns the light.
 using System.Linq;
 using StandIn;
 using UnityEngine;
@@ -8,216 +10,143 @@ using Xunit;
 
 public class CoreGameplayTests : GameTest
 {
-    class ProbeSingleton : MonoSingleton<ProbeSingleton> { }
-
-    static GameObject Child(GameObject parent, string name)
+    /// <summary>A player who passed the tutorial starts the program and waits for the menu.</summary>
+    static void Boot()
     {
-        var go = new GameObject(name);
-        go.transform.SetParent(parent.transform, false);
-        return go;
+        GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
+        GameScenes.Boot();
+        Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
     }
 
-    /// <summary>
-    /// GamePlayCtrl with the parts waves and missions use. The player never wakes: only its HP and
-    /// its money abilities (read when an enemy dies) are used.
-    /// </summary>
-    static GamePlayCtrl BuildGamePlay()
+    static Enemy[] LiveEnemies()
     {
-        GamePlayCtrl gpc = new GameObject("GamePlayCtrl").AddComponent<GamePlayCtrl>();
-        gpc.GamePlay = new GameObject("GamePlay");
-        gpc.EnemyParent = Child(gpc.GamePlay, "EnemyParent").AddComponent<EnemyRuntimeParent>();
-        gpc.BulletRuntimeParent = Child(gpc.GamePlay, "BulletRuntimeParent").transform;
-        GameObject player = Child(gpc.GamePlay, "Player");
-        player.SetActive(false);
-        gpc.Player = player.AddComponent<GuardPlayer>();
-        gpc.Player.CurrentHP = 3;
-        gpc.Player.AbilityPacakge = new GuardPlayerAbilityPackage();
-        gpc.Player.AbilityPacakge.MoneyLv1 = player.AddComponent<AbilityMoneyLv1>();
-        gpc.Player.AbilityPacakge.MoneyLv2 = player.AddComponent<AbilityMoneyLv2>();
-        gpc.RuntimeStat = new GamePlayRuntimeStat();
-        gpc.RuntimeAchMgr = new GameRuntimeAchMgr();
-        RunBeingPlayed();
-        return gpc;
-    }
-
-    /// <summary>
-    /// Mission 1 with the given number of waves, each one step whose spawner pools two enemies.
-    /// </summary>
-    static GamePlayCtrl BuildMission(int waveCount)
-    {
-        GamePlayCtrl gpc = BuildGamePlay();
-        GameObject wrap = Engine.NewPrefab("Enemy001_wrap");
-        wrap.AddComponent<EnemyWrapBase>();
-        GameObject body = Child(wrap, "Enemy001");
-        body.AddComponent<SpriteRenderer>();
-        body.AddComponent<Rigidbody2D>();
-        body.AddComponent<NoMovement>();
-        body.AddComponent<Enemy>().Money = 0;
-
-        gpc.MissionMode = gpc.GamePlay.AddComponent<MissionModeCtrl>();
-        gpc.MissionWaves = Child(gpc.GamePlay, "MissionWaves").AddComponent<MissionWaveList>();
-        GameObject mission = Child(gpc.MissionWaves.gameObject, "missions_1");
-        mission.AddComponent<MissionConfig>().GunSlot0 = string.Empty;
-        for (int i = 0; i < waveCount; i++)
-        {
-            GameObject wave = Child(mission, "Wave" + i);
-            wave.SetActive(false);
-            WaveStep step = Child(wave, "Step").AddComponent<WaveStep>();
-            GameObject spawnerGo = Child(wave, "Spawner");
-            EnemySpawnerStyle02 spawner = spawnerGo.AddComponent<EnemySpawnerStyle02>();
-            spawner.Template = wrap;
-            spawner.TotalAmount = 2;
-            spawner.SpwarnDuration = 0.05f;
-            spawner.PlayRuntimeParent = gpc.EnemyParent.transform;
-            step.Spawner = spawnerGo;
-            wave.AddComponent<WaveCtrl>().Steps = new[] { step };
-        }
-
-        UICanvas canvas = new GameObject("UICanvas").AddComponent<UICanvas>();
-        GameObject panel = Child(canvas.gameObject, "PanelMissionComplete");
-        panel.SetActive(false);
-        canvas.PanelMissionComplete = panel.AddComponent<UIPanelMissionComplete>();
-        Engine.Fill(panel);
-        GameObject gamePlayPanel = Child(canvas.gameObject, "PanelGamePlay");
-        gamePlayPanel.SetActive(false);
-        canvas.PanelGamePlay = gamePlayPanel.AddComponent<UIPanelGamePlay>();
-        GameObject tip = Child(canvas.gameObject, "TipLevelStart");
-        tip.SetActive(false);
-        canvas.TipLevelStart = tip.AddComponent<UITipLevelStart>();
-
-        MissionModeCtrl.ToGoMissionNumber = 1;
-        return gpc;
-    }
-
-    static Enemy[] LiveEnemies(GamePlayCtrl gpc)
-    {
-        return gpc.EnemyParent.GetComponentsInChildren<Enemy>().Where(e => !e.HasDead()).ToArray();
+        return Object.FindObjectsOfType<Enemy>().Where(e => !e.HasDead()).ToArray();
     }
 
     [Fact]
-    public void SingletonIsTheSceneObjectOrMadeOnFirstUse()
+    public void WhenTheAppClosesARunThatOutlivesTheCanvasFindsNoCanvasAndMakesNone()
     {
-        UICanvas inScene = new GameObject("Canvas").AddComponent<UICanvas>();
-        Assert.Same(inScene, UICanvas.Instance);
+        Boot();
+        Program.StartArcade();
 
-        GameMainCtrl made = GameMainCtrl.Instance;
-        Assert.Equal("GameMainCtrl", made.name);
-        Assert.Same(made, GameMainCtrl.Instance);
+        // the canvas goes first; the run's OnDestroy then asks for it
+        Object.DestroyImmediate(UICanvas.Instance.gameObject);
+        Object.DestroyImmediate(GamePlayCtrl.Instance.GamePlay);
+        Assert.Null(Object.FindObjectOfType<UICanvas>());
+        Assert.True(UICanvas.Instance == null);
+        NoErrors();
     }
 
     [Fact]
-    public void SingletonStaysNullOnceDestroyed()
+    public void ARecycledBulletIsFetchedAgainFromTheRunsPoolWithItsStateReset()
     {
-        Object.DestroyImmediate(ProbeSingleton.Instance.gameObject);
-        Assert.True(ProbeSingleton.Instance == null);
-    }
+        Boot();
+        Program.StartArcade();
+        GamePlayObjMgr pools = GamePlayCtrl.Instance.PlayObjMgr;
+        Transform runtimeParent = GamePlayCtrl.Instance.BulletRuntimeParent;
 
-    [Fact]
-    public void RecycledBulletIsFetchedAgainWithItsStateReset()
-    {
-        GamePlayCtrl gpc = BuildGamePlay();
-        gpc.PlayObjMgr = Child(gpc.GamePlay, "PlayObjMgr").AddComponent<GamePlayObjMgr>();
-        GameObject pools = Child(gpc.PlayObjMgr.gameObject, GamePlayObjMgr.BULLETS_POOLS_DIR);
-        GamePlayObjPool pool = Child(pools, "TestBulletPool").AddComponent<GamePlayObjPool>();
-        pool.Template = Engine.NewPrefab("TestBullet");
-        pool.Template.AddComponent<CircleCollider2D>();
-        pool.Template.AddComponent<Bullet>().HPMax = 2;
-
-        Bullet bullet = gpc.PlayObjMgr.GetBulletByName("TestBullet", gpc.BulletRuntimeParent);
+        Bullet bullet = pools.GetBulletByName("Bullet", runtimeParent);
         int firstIdx = bullet.Idx;
-        bullet.OnBeHit(null, 2);
+        bullet.OnBeHit(null, bullet.HPMax);
         Assert.True(bullet.HasDead());
         Assert.False(bullet.gameObject.activeSelf);
-        Assert.Same(pool.transform, bullet.transform.parent);
+        Assert.Same(pools.GetPool(GamePlayObjMgr.BULLETS_POOLS_DIR + "/BulletPool").transform, bullet.transform.parent);
 
-        Bullet again = gpc.PlayObjMgr.GetBulletByName("TestBullet", gpc.BulletRuntimeParent);
+        Bullet again = pools.GetBulletByName("Bullet", runtimeParent);
         Assert.Same(bullet, again);
         Assert.True(again.gameObject.activeSelf);
-        Assert.Same(gpc.BulletRuntimeParent, again.transform.parent);
+        Assert.Same(runtimeParent, again.transform.parent);
         Assert.False(again.HasDead());
         Assert.True(again.GetComponent<CircleCollider2D>().enabled);
+        Assert.True(again.GetComponent<Movement>().Runable);
         Assert.NotEqual(firstIdx, again.Idx);
+        NoErrors();
     }
 
     [Fact]
-    public void WaveSpawnsFromItsPoolAndEndsWhenTheEnemiesAreDead()
+    public void AWaveSpawnsFromItsPoolAndDoesNotEndWhileOneOfItsEnemiesLives()
     {
-        GamePlayCtrl gpc = BuildMission(1);
-        gpc.MissionMode.StartMission();
-        Engine.Run(1f);
+        Boot();
+        UICanvas canvas = UICanvas.Instance;
+        canvas.PanelMain.OpenMissionPanel();
+        Engine.Frame();
+        canvas.PanelMissions.MissionBlockGrids.GetComponentsInChildren<UIMissionItem>(true)[0].Btn.onClick.Invoke();
+        Assert.True(Engine.RunUntil(() => LiveEnemies().Length == 2, 5f));
+        Engine.Frame();
 
-        Enemy[] enemies = LiveEnemies(gpc);
-        Assert.Equal(2, enemies.Length);
-        Transform spawner = gpc.MissionMode.CurrMission.Waves[0].Steps[0].Spawner.transform;
+        // mission 1's wave: two enemies, each to go back to the spawner that pools them
+        WaveCtrl wave = GamePlayCtrl.Instance.MissionMode.CurrMission.Waves.Single();
+        Transform spawner = wave.Steps[0].Spawner.transform;
+        Enemy[] enemies = LiveEnemies();
         Assert.All(enemies, e => Assert.Same(spawner, e.GetWrap().GetComponent<PoolItemTag>().ToRecycleParent));
         Assert.All(enemies, e => Assert.Equal("Enemy001_wrap", e.GetWrap().name));
 
         enemies[0].OnDead(null);
         Engine.Run(1f);
-        Assert.True(gpc.MissionMode.CurrMission.Waves[0].IsInvoking());
-        Assert.False(UICanvas.Instance.PanelMissionComplete.gameObject.activeSelf);
+        Assert.True(wave.IsInvoking());
+        Assert.False(canvas.PanelMissionComplete.gameObject.activeSelf);
 
         enemies[1].OnDead(null);
         Engine.Run(0.5f);
-        Assert.False(gpc.MissionMode.CurrMission.Waves[0].IsInvoking());
-        Assert.True(UICanvas.Instance.PanelMissionComplete.gameObject.activeSelf);
-        Assert.Empty(Engine.Errors);
+        Assert.False(wave.IsInvoking());
+        Assert.True(canvas.PanelMissionComplete.gameObject.activeSelf);
+        NoErrors();
     }
 
     [Fact]
-    public void LevelRunsItsWavesInTurnAndTellsTheModeController()
+    public void ALevelOfThreeWavesStartsTheNextOnlyWhenOneEnds()
     {
-        GamePlayCtrl gpc = BuildMission(2);
-        gpc.MissionMode.StartMission();
-        MissionCtrl mission = gpc.MissionMode.CurrMission;
-        Assert.Equal(2, mission.Waves.Length);
+        // Normal's level 8 without the boss room: three waves
+        Boot();
+        GamePlayCtrl.Instance.Dev.DevMode = DevCtrl.EDevMode.ArcadeModeDev;
+        GamePlayCtrl.Instance.Dev.ArcadeStartLevel = 8;
+        Program.StartArcade();
+        ArcadeLevelCtrl level = GamePlayCtrl.Instance.ArcadeLevelMode.CurrentLevelCtrl;
+        Assert.Equal(8, level.Level);
+        Assert.Equal(3, level.Waves.Length);
+        Assert.Equal(0, level.CurrentIdx);
+        Assert.True(level.Waves[0].IsInvoking());
+        Assert.False(level.Waves[1].IsInvoking());
 
-        Engine.Run(1f);
-        Assert.Equal(0, mission.CurrentIdx);
-        Assert.Equal(2, LiveEnemies(gpc).Length);
-        Assert.False(mission.Waves[1].IsInvoking());
-        foreach (Enemy enemy in LiveEnemies(gpc))
+        // each enemy of the first wave dies as it comes, until the second wave starts
+        Assert.True(Engine.RunUntil(() =>
         {
-            enemy.OnDead(null);
-        }
-
-        Engine.Run(1f);
-        Assert.Equal(1, mission.CurrentIdx);
-        Assert.Equal(2, LiveEnemies(gpc).Length);
-        Assert.False(UICanvas.Instance.PanelMissionComplete.gameObject.activeSelf);
-        foreach (Enemy enemy in LiveEnemies(gpc))
-        {
-            enemy.OnDead(null);
-        }
-
-        Engine.Run(0.5f);
-        Assert.True(UICanvas.Instance.PanelMissionComplete.gameObject.activeSelf);
-        Assert.Equal(1, MissionModeCtrl.GetMaxCompletedLevel());
-        Assert.Equal(3, MissionModeCtrl.GetMissionScore(1));
-        Assert.Empty(Engine.Errors);
+            foreach (Enemy enemy in GamePlayCtrl.Instance.EnemyParent.GetComponentsInChildren<Enemy>())
+            {
+                if (!enemy.HasDead())
+                {
+                    enemy.OnDead(null);
+                }
+            }
+            return level.CurrentIdx == 1;
+        }, 60f));
+        Assert.False(level.Waves[0].IsInvoking());
+        Assert.True(level.Waves[1].IsInvoking());
+        Assert.False(level.Waves[2].IsInvoking());
+        Assert.Equal("Wave 2", UICanvas.Instance.TipWaveStart.WaveText.text);
+        Assert.False(UICanvas.Instance.PanelChooseItem.gameObject.activeSelf);
+        NoErrors();
     }
 
     [Fact]
-    public void DraggingTheJoystickTurnsTheLight()
+    public void DraggingTheFloatingStickTurnsTheLight()
     {
-        GamePlayCtrl gpc = BuildGamePlay();
-        gpc.LightSector = Child(gpc.GamePlay, "LightSector").AddComponent<PlayerLightSector>();
-        gpc.LightSector.ShootAtPoint = Child(gpc.LightSector.gameObject, "ShootAtPoint").transform;
-        gpc.LightSector.ShootAtPoint.localPosition = new Vector3(0f, 5f, 0f);
-        GameObject joyGo = new GameObject("Joystick");
-        joyGo.SetActive(false);
-        AdvancedFloatingJoystick joystick = joyGo.AddComponent<AdvancedFloatingJoystick>();
-        joystick.background = Child(joyGo, "Background").AddComponent<RectTransform>();
-        joystick.handle = Child(joyGo, "Handle").AddComponent<RectTransform>();
-        joyGo.SetActive(true);
+        Boot();
+        Program.UseFloatingStick();
+        Program.StartArcade();
+        GameObject stickGo = UICanvas.Instance.PanelGamePlay.FloatJoysticks[0];
+        Assert.True(stickGo.activeInHierarchy);
+        AdvancedFloatingJoystick stick = stickGo.GetComponent<AdvancedFloatingJoystick>();
+        Transform aim = GamePlayCtrl.Instance.LightSector.ShootAtPoint;
+        float reach = aim.position.magnitude;
 
-        joystick.OnPointerDown(new PointerEventData { position = new Vector2(200f, 200f) });
-        joystick.OnDrag(new PointerEventData { position = new Vector2(260f, 200f) });
-        joystick.OnPointerUp(new PointerEventData { position = new Vector2(260f, 200f) });
+        // a drag to the right of the touch turns the light to the right
+        stick.OnPointerDown(new PointerEventData { position = new Vector2(200f, 200f) });
+        stick.OnDrag(new PointerEventData { position = new Vector2(260f, 200f) });
+        stick.OnPointerUp(new PointerEventData { position = new Vector2(260f, 200f) });
         Engine.Run(0.5f);
-
-        Vector3 aim = gpc.LightSector.ShootAtPoint.position;
-        Assert.Equal(5f, aim.x, 3);
-        Assert.Equal(0f, aim.y, 3);
+        Assert.Equal(reach, aim.position.x, 3);
+        Assert.Equal(0f, aim.position.y, 3);
+        NoErrors();
     }
 }

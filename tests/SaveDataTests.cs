@@ -1,3 +1,4 @@
+using StandIn;
 using UnityEngine;
 using Xunit;
 
@@ -34,20 +35,27 @@ public class SaveDataTests : GameTest
 	}
 
 	[Fact]
-	public void PlayLimitIsSpentAndRefillsAfterItsCountdown()
+	public void ASpentPlayComesBackHalfAnHourAfterTheCountdownStarted()
 	{
-		PlayLimitMgr pl = new GameObject("PlayLimitMgr").AddComponent<PlayLimitMgr>();
-		Assert.Equal(5, pl.GetPLInfo().LeftPL);
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
+		GameScenes.Boot();
+		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
+		UICanvas.Instance.EnterGuardSubModePanel(true);
+		Engine.Run(0.5f);
+		UIArcadeModeOptionCtrl options = UICanvas.Instance.PanelGuardSubMode.ArcadeModeCtrl;
 		for (int i = 0; i < 5; i++)
 		{
-			Assert.True(pl.CostPL());
+			PlayLimitMgr.Instance.CostPL();
 		}
-		Assert.False(pl.CostPL());
-		Assert.False(pl.CanPlayByLimit());
+		Engine.Run(1f);
+		Assert.Equal("0/5", options.TxtPowerNum.text);
 
-		// half an hour after the countdown started, one play is back
-		PlayerPrefs.SetInt("PL_COUNTDOWN_START_AT", pl.GetCountdownStartAt() - 30 * 60);
-		Assert.Equal(1, pl.GetPLInfo().LeftPL);
-		Assert.True(pl.CanPlayByLimit());
+		// forty minutes after the countdown started: one play back, the next in twenty minutes
+		PlayerPrefs.SetInt("PL_COUNTDOWN_START_AT", PlayLimitMgr.Instance.GetCountdownStartAt() - 40 * 60);
+		Engine.Run(1f);
+		Assert.Equal("1/5", options.TxtPowerNum.text);
+		Assert.Matches(@"^\((19:5\d|20:00)\)$", options.TxtPowerRegenTimer.text);
+		Assert.True(PlayLimitMgr.Instance.CanPlayByLimit());
+		NoErrors();
 	}
 }
