@@ -78,6 +78,10 @@ public static partial class GameScenes
 		// what the scene's UI objects hold: the stick's size, the tip's rect, the icon's image
 		ui.PanelGamePlay.FloatJoysticks[0].GetComponent<AdvancedFloatingJoystick>().background.sizeDelta = new Vector2(200f, 200f);
 		ui.AchGotTipCtrl.Template.gameObject.AddComponent<RectTransform>();
+		// the play screen's HP row, a pip for each point of the most HP a guard can have (three, the
+		// Hunk's two, the three MaxHP levels), and its damage overlay that waits hidden until a hit
+		Pips(ui.PanelGamePlay.HPArea.HPItemsCtrl, 8);
+		ui.PanelGamePlay.OnDamageEffect.gameObject.SetActive(false);
 		foreach (UIPanelAbilityList list in canvas.GetComponentsInChildren<UIPanelAbilityList>(true))
 		{
 			list.IconTemplate.AddComponent<Image>();

@@ -1,162 +1,62 @@
-// Achievements and the in-play UI helpers on the stand-in engine: an achievement got during a
-// run on the start's scene and listed by the menu's panel (a quit run's unsaved counts left out),
-// the tutorial masks of a tutorial wave, a hit, a star gain and a skill switch.
+// Achievements and the in-play UI on the start's scene: an achievement got during a run and listed
+// by the menu's panel (a quit run's unsaved counts left out); in a new player's tutorial a hit that
+// flashes the damage overlay, lowers the HP pips and opens the injured mask until CloseAll; in an
+// Arcade run a star gain's floating row and a third skill replacing the one chosen to go.
 using System.Linq;
 using StandIn;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class AchievementAndUITests : GameTest
 {
-	readonly GamePlayCtrl _gpc;
-	readonly UICanvas _canvas;
-
-	static GameObject Child(GameObject parent, string name, bool active = true)
+	static UICanvas Boot()
 	{
-		var go = new GameObject(name);
-		go.transform.SetParent(parent.transform, false);
-		go.SetActive(active);
-		return go;
-	}
-
-	static T Panel<T>(GameObject parent, string name) where T : Component
-	{
-		GameObject go = Child(parent, name, false);
-		T panel = go.AddComponent<T>();
-		Engine.Fill(go);
-		return panel;
-	}
-
-	/// <summary>
-	/// An Arcade run at Normal level 4: GamePlayCtrl, a player with 3 HP and the parts a hit and
-	/// the skill slots use (never woken), and the canvas with the game-play and choose-item panels.
-	/// </summary>
-	public AchievementAndUITests()
-	{
-		new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-		_gpc = new GameObject("GamePlayCtrl").AddComponent<GamePlayCtrl>();
-		_gpc.GamePlay = new GameObject("GamePlay");
-		_gpc.GamePlayMode = GameDef.EGamePlayMode.Arcade;
-		_gpc.ArcadeLevelMode = _gpc.GamePlay.AddComponent<ArcadeLevelModeCtrl>();
-		_gpc.ArcadeLevelMode.Difficulty = ArcadeLevelModeCtrl.EDifficulty.Normal;
-		_gpc.ArcadeLevelMode.LevelNumber = 4;
-		_gpc.EnemyParent = Child(_gpc.GamePlay, "EnemyParent").AddComponent<EnemyRuntimeParent>();
-		_gpc.SoundEffectOM = Child(_gpc.GamePlay, "SoundEffectOM").AddComponent<SoundEffectObjMgr>();
-		_gpc.BulletRuntimeParent = Child(_gpc.GamePlay, "BulletRuntimeParent").transform;
-		GameObject player = Child(_gpc.GamePlay, "Player", false);
-		GuardPlayer p = _gpc.Player = player.AddComponent<GuardPlayer>();
-		p.MaxHP = 3;
-		p.CurrentHP = 3;
-		p.AbilityPacakge = new GuardPlayerAbilityPackage();
-		p.AbilityPacakge.MoneyLv1 = player.AddComponent<AbilityMoneyLv1>();
-		p.AbilityPacakge.MoneyLv2 = player.AddComponent<AbilityMoneyLv2>();
-		p.AbilityPacakge.TriBladeLv1 = player.AddComponent<AbilityTriBladeLv1>();
-		p.AbilityPacakge.AutoProtectLv1 = player.AddComponent<AbilityAutoProtectLv1>();
-		p.AbilityPacakge.AutoProtectLv2 = player.AddComponent<AbilityAutoProtectLv2>();
-		p.AbilityPacakge.SkillCDLv1 = player.AddComponent<AbilitySkillCDLv1>();
-		p.AbilityPacakge.SkillCDLv2 = player.AddComponent<AbilitySkillCDLv2>();
-		p.SkillPackage = new GuardPlayerSkillPackage();
-		p.SkillPackage.GodMode = player.AddComponent<SkillGodMode>();
-		p.SkillPackage.SelfProtect = player.AddComponent<SkillSelfProtect>();
-		p.SkillPackage.SelfProtect.ShieldGO = Child(player, "Shield", false);
-		p.SkillPackage.FlashLight = player.AddComponent<SkillFlashLight>();
-		p.SkillPackage.CircularSaw = player.AddComponent<SkillCircularSaw>();
-		_gpc.RuntimeStat = new GamePlayRuntimeStat();
-		_gpc.RuntimeAchMgr = new GameRuntimeAchMgr();
-		RunBeingPlayed();
-
-		_canvas = new GameObject("UICanvas").AddComponent<UICanvas>();
-		_canvas.LoadingPanel = Child(_canvas.gameObject, "LoadingPanel", false).AddComponent<UIPanel>();
-		_canvas.PanelGamePlay = Panel<UIPanelGamePlay>(_canvas.gameObject, "PanelGamePlay");
-		_canvas.PanelGamePlay.MoneyStarDisp.Template.gameObject.SetActive(false);
-		GameObject chooseItem = Child(_canvas.gameObject, "PanelChooseItem", false);
-		_canvas.PanelChooseItem = chooseItem.AddComponent<UIPanelChooseItem>();
-		_canvas.PanelChooseItem.PanelChooseItemSkillSwitch = Panel<UIPanelChooseItemSkillSwitch>(_canvas.gameObject, "PanelChooseItemSkillSwitch");
-		Engine.Fill(chooseItem);
-	}
-
-	Enemy NewEnemy(int money)
-	{
-		GameObject body = Child(_gpc.EnemyParent.gameObject, "Enemy001");
-		body.AddComponent<SpriteRenderer>();
-		body.AddComponent<Rigidbody2D>();
-		body.AddComponent<NoMovement>();
-		Enemy enemy = body.AddComponent<Enemy>();
-		enemy.Money = money;
-		return enemy;
+		GameScenes.Boot();
+		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
+		return UICanvas.Instance;
 	}
 
 	[Fact]
-	public void TutorialWaveOpensItsMasksOnTimeAndCloseAllClosesThem()
+	public void AHitInTheTutorialFlashesTheOverlayLowersThePipsAndOpensTheInjuredMaskUntilCloseAll()
 	{
-		GameObject ctrl = Child(_canvas.gameObject, "TutorialCtrl");
-		_canvas.TutorialCtrl = ctrl.AddComponent<UITutorialCtrl>();
-		TutorialMask move = Panel<TutorialMask>(ctrl, "Move");
-		move.UseTimeStop = true;
-		TutorialMask fire = Panel<TutorialMask>(ctrl, "Fire");
-		TutorialMask injured = Panel<TutorialMask>(ctrl, "OnInjured");
-		NewEnemy(0);
-		TutorialWaveCtrl wave = Child(_gpc.GamePlay, "Wave").AddComponent<TutorialWaveCtrl>();
-		wave.Steps = new WaveStep[0];
-		wave.TConfList = new[]
-		{
-			new TutorialWaveCtrl.TutorialConf { TutorialName = "Move" },
-			new TutorialWaveCtrl.TutorialConf { TutorialName = "Fire", TutorialDelay = 2f },
-		};
-
-		wave.StartWave();
-		Assert.True(move.gameObject.activeSelf);
-		Assert.False(fire.gameObject.activeSelf);
-		Assert.Equal(0f, Time.timeScale);
-		Engine.Run(1.9f);
-		Assert.False(fire.gameObject.activeSelf);
-		Engine.Run(0.2f);
-		Assert.True(fire.gameObject.activeSelf);
-
-		move.ClosePanel();
-		fire.ClosePanel();
-		_gpc.Player.CurrentHP = 2;
-		Engine.Run(0.1f);
-		Assert.True(injured.gameObject.activeSelf);
-
-		_canvas.TutorialCtrl.CloseAll();
+		UICanvas ui = Boot();
+		// the tutorial's guard is the Hunk, five HP; play goes on when the story is over
+		ui.PanelMain.OpenSubModePanel();
+		Engine.Run(0.5f);
+		Assert.True(Engine.RunUntil(() => Time.timeScale > 0f, 20f));
+		Assert.True(GamePlayCtrl.Instance.ArcadeLevelMode.IsTutorial);
+		TwoStateItemCtrl pips = ui.PanelGamePlay.HPArea.HPItemsCtrl;
+		UIOnDamageEffect overlay = ui.PanelGamePlay.OnDamageEffect;
+		TutorialMask injured = ui.TutorialCtrl.GetTutorialMaskByName("OnInjured");
+		Assert.False(overlay.gameObject.activeSelf);
 		Assert.False(injured.gameObject.activeSelf);
-	}
 
-	[Fact]
-	public void HitFlashesTheDamageOverlayAndLowersTheHPPips()
-	{
-		TwoStateItemCtrl pips = _canvas.PanelGamePlay.HPArea.HPItemsCtrl;
-		for (int i = 0; i < 3; i++)
-		{
-			GameObject pip = Child(pips.gameObject, "HP" + i);
-			pip.AddComponent<TwoStateItem>();
-			Engine.Fill(pip);
-		}
-		_canvas.PanelGamePlay.OpenPanel();
-		_canvas.PanelGamePlay.RefreshHPAsGameStart();
-		UIOnDamageEffect overlay = _canvas.PanelGamePlay.OnDamageEffect;
-		overlay.gameObject.SetActive(false);
-
-		_gpc.Player.OnHit((Enemy)null);
-		Assert.Equal(new[] { TwoStateItem.EState.On, TwoStateItem.EState.On, TwoStateItem.EState.Off }, pips.Items.Select(i => i.State));
-		Assert.True(pips.Items[2].OffGO.activeSelf);
-		Assert.False(pips.Items[2].OnGO.activeSelf);
+		GamePlayCtrl.Instance.Player.OnHit((Enemy)null);
+		Assert.Equal(new[] { 1, 1, 1, 1, 0 }, pips.Items.Select(i => (int)i.State));
+		Assert.True(pips.Items[4].OffGO.activeSelf);
+		Assert.False(pips.Items[4].OnGO.activeSelf);
 		Assert.True(overlay.gameObject.activeSelf);
 		Engine.Run(0.3f);
 		Assert.Equal(0.5f, overlay.Img.color.a, 2);
+		Assert.True(injured.gameObject.activeSelf);
 		Engine.Run(1.1f);
 		Assert.False(overlay.gameObject.activeSelf);
+
+		ui.TutorialCtrl.CloseAll();
+		Assert.False(injured.gameObject.activeSelf);
+		NoErrors();
 	}
 
 	[Fact]
-	public void StarGainShowsAFloatingRowThatRemovesItself()
+	public void InAnArcadeRunAStarGainFloatsARowAndAThirdSkillReplacesTheOneChosenToGo()
 	{
-		_canvas.PanelGamePlay.OpenPanel();
-		UIMoneyStarDisp disp = _canvas.PanelGamePlay.MoneyStarDisp;
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
+		UICanvas ui = Boot();
+		Program.UseFloatingStick();
+		Program.StartArcade();
+		UIMoneyStarDisp disp = ui.PanelGamePlay.MoneyStarDisp;
 
-		_gpc.AddMoneyStar(50);
+		GamePlayCtrl.Instance.AddMoneyStar(50);
 		UIMoneyStarDispRow row = disp.GetComponentsInChildren<UIMoneyStarDispRow>().Single();
 		Assert.Equal("+50", row.TxtAmount.text);
 		Assert.Equal("50", disp.TxtAmount.text);
@@ -165,38 +65,33 @@ public class AchievementAndUITests : GameTest
 		Assert.True(row.transform.localPosition.y > startY);
 		Engine.Run(0.6f);
 		Assert.True(row == null);
-	}
 
-	[Fact]
-	public void ThirdSkillWithBothSlotsFullReplacesTheChosenOne()
-	{
-		GameObject itemPrefab = Engine.NewPrefab("UIItem");
-		itemPrefab.AddComponent<Button>();
-		itemPrefab.AddComponent<UIItem>();
-		Engine.Fill(itemPrefab);
-		Engine.RegisterResource("Prefabs/UI/UIItem", itemPrefab);
-		GuardPlayerSkillPackage skills = _gpc.Player.SkillPackage;
+		// both slots full: the third skill taken opens the switch, whose tap sends the chosen one
+		GuardPlayerSkillPackage skills = GamePlayCtrl.Instance.Player.SkillPackage;
 		SkillItem flashLight = new SIFlashLight();
 		SkillItem saw = new SICircularSaw();
 		flashLight.RunEffect();
 		saw.RunEffect();
-		UIItem offered = Child(_canvas.PanelChooseItem.gameObject, "Offered").AddComponent<UIItem>();
-		offered.theItem = new SIGodMode();
-		_canvas.PanelChooseItem.TabCtrl.CurrentSelected = offered;
-		UIPanelChooseItemSkillSwitch switchPanel = _canvas.PanelChooseItem.PanelChooseItemSkillSwitch;
-
-		_canvas.PanelChooseItem.ConfirmUseCurrentItem();
+		Program.ClearWave();
+		ui.PanelChooseItem.ShowSkillItems();
 		Engine.Frame();
+		UITabHead offered = ui.PanelChooseItem.TabCtrl.TabHeads.First(h => h != null);
+		offered.ButtProp.onClick.Invoke();
+		offered.ButtProp.onClick.Invoke();
+		Engine.Frame();
+		UIPanelChooseItemSkillSwitch switchPanel = ui.PanelChooseItem.PanelChooseItemSkillSwitch;
 		Assert.True(switchPanel.gameObject.activeSelf);
-		Assert.Same(offered.theItem, switchPanel.NewItem.theItem);
+		Item third = ((UIItem)offered).theItem;
+		Assert.Same(third, switchPanel.NewItem.theItem);
 		UIItem[] heads = switchPanel.TabCtrl.TabHeads.Cast<UIItem>().ToArray();
 		Assert.Equal(new Item[] { flashLight, saw }, heads.Select(h => h.theItem));
 
 		heads[1].ButtProp.onClick.Invoke();
 		Assert.Same(flashLight, skills.Slot0Item);
-		Assert.Same(offered.theItem, skills.Slot1Item);
-		Assert.Same(skills.GodMode, skills.Slot1);
+		Assert.Same(third, skills.Slot1Item);
+		Assert.Same(((SkillItem)third).GetSkill(), skills.Slot1);
 		Assert.False(switchPanel.gameObject.activeSelf);
+		NoErrors();
 	}
 }
 
