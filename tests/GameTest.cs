@@ -20,15 +20,6 @@ public abstract class GameTest : IDisposable
 		JsonLocalization.SetUseLan("English");
 	}
 
-	/// <summary>For a run built without the menu: GameMainCtrl says a run is being played, and
-	/// does not start the menu.</summary>
-	protected static void RunBeingPlayed()
-	{
-		GameMainCtrl main = new GameObject("GameMainCtrl").AddComponent<GameMainCtrl>();
-		main.MainState = GameMainCtrl.EMainState.GamePlaying;
-		main.enabled = false;
-	}
-
 	protected static void NoErrors()
 	{
 		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
