@@ -9,17 +9,11 @@ using Xunit;
 
 public class AchievementAndUITests : GameTest
 {
-	static UICanvas Boot()
-	{
-		GameScenes.Boot();
-		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
-		return UICanvas.Instance;
-	}
-
 	[Fact]
 	public void AHitInTheTutorialFlashesTheOverlayLowersThePipsAndOpensTheInjuredMaskUntilCloseAll()
 	{
-		UICanvas ui = Boot();
+		BootToMenu();
+		UICanvas ui = UICanvas.Instance;
 		// the tutorial's guard is the Hunk, five HP; play goes on when the story is over
 		ui.PanelMain.OpenSubModePanel();
 		Engine.Run(0.5f);
@@ -51,7 +45,8 @@ public class AchievementAndUITests : GameTest
 	public void InAnArcadeRunAStarGainFloatsARowAndAThirdSkillReplacesTheOneChosenToGo()
 	{
 		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
-		UICanvas ui = Boot();
+		BootToMenu();
+		UICanvas ui = UICanvas.Instance;
 		Program.UseFloatingStick();
 		Program.StartArcade();
 		UIMoneyStarDisp disp = ui.PanelGamePlay.MoneyStarDisp;
@@ -100,8 +95,7 @@ public class AchievementSceneTests : GameTest
 	[Fact]
 	public void GoalReachedInARunShowsItsTipOnceAndTheMenuPanelListsIt()
 	{
-		GameScenes.Boot();
-		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
+		BootToMenu();
 		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
 		GameStatistic.SaveAddition(GameStatistic.EItem.LevelPassCnt, 49);
 		GameStatistic.SaveAddition(GameStatistic.EItem.DeadCnt, 3);
@@ -137,8 +131,7 @@ public class AchievementSceneTests : GameTest
 	[Fact]
 	public void AfterARunIsQuitTheMenuPanelShowsOnlyTheSavedCount()
 	{
-		GameScenes.Boot();
-		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
+		BootToMenu();
 		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
 		GameStatistic.SaveAddition(GameStatistic.EItem.KillNum, 3);
 		UICanvas ui = UICanvas.Instance;

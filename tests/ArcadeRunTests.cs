@@ -20,8 +20,7 @@ public class ArcadeRunTests : GameTest
 			new HardDiffiicultyLock().SetUnlocked();
 		}
 		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
-		GameScenes.Boot();
-		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
+		BootToMenu();
 		_canvas = UICanvas.Instance;
 		if (level > 1)
 		{

@@ -16,8 +16,7 @@ public class EndlessRunTests : GameTest
 		// a player who passed the tutorial and a Normal run before
 		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
 		GameStatistic.SaveAddition(GameStatistic.EItem.PassNormalCnt, 1);
-		GameScenes.Boot();
-		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
+		BootToMenu();
 		GameGlobalData.AddStars(5000);
 		UICanvas canvas = UICanvas.Instance;
 		canvas.PanelMain.OpenSubModePanel();

@@ -20,6 +20,13 @@ public abstract class GameTest : IDisposable
 		JsonLocalization.SetUseLan("English");
 	}
 
+	/// <summary>Starts the program as the player does and waits for the main menu.</summary>
+	protected static void BootToMenu()
+	{
+		GameScenes.Boot();
+		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
+	}
+
 	protected static void NoErrors()
 	{
 		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));

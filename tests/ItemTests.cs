@@ -15,8 +15,7 @@ public class ItemTests : GameTest
 	{
 		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
 		GameStatistic.SaveAddition(GameStatistic.EItem.PassNormalCnt, 1);
-		GameScenes.Boot();
-		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
+		BootToMenu();
 		_canvas = UICanvas.Instance;
 	}
 

@@ -18,8 +18,7 @@ public class MenuJobsTests : GameTest
 	/// <summary>Starts the program as the player does and waits for the main menu.</summary>
 	void Boot()
 	{
-		GameScenes.Boot();
-		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
+		BootToMenu();
 		Engine.Run(1f);
 		_canvas = UICanvas.Instance;
 	}

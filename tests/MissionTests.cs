@@ -39,8 +39,7 @@ public class MissionTests : GameTest
 	[Fact]
 	public void AMissionFromTheListRunsToItsScoreAndTheNextStartsFromTheCompletePanel()
 	{
-		GameScenes.Boot();
-		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
+		BootToMenu();
 		UICanvas canvas = UICanvas.Instance;
 		UIMissionItem[] items = canvas.PanelMissions.MissionBlockGrids.GetComponentsInChildren<UIMissionItem>(true);
 		canvas.PanelMain.OpenMissionPanel();

@@ -38,8 +38,7 @@ public class SaveDataTests : GameTest
 	public void ASpentPlayComesBackHalfAnHourAfterTheCountdownStarted()
 	{
 		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
-		GameScenes.Boot();
-		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
+		BootToMenu();
 		UICanvas.Instance.EnterGuardSubModePanel(true);
 		Engine.Run(0.5f);
 		UIArcadeModeOptionCtrl options = UICanvas.Instance.PanelGuardSubMode.ArcadeModeCtrl;

@@ -14,8 +14,7 @@ public class SkillTests : GameTest
 	void StartRun()
 	{
 		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
-		GameScenes.Boot();
-		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
+		BootToMenu();
 		Program.StartArcade();
 		Engine.Frame();
 		_player = GamePlayCtrl.Instance.Player;

@@ -8,8 +8,7 @@ public class StartTests : GameTest
 	[Fact]
 	public void AnArcadeRunFromTheMenuClearsItsFirstWave()
 	{
-		GameScenes.Boot();
-		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
+		BootToMenu();
 		// a player who passed the tutorial in an earlier run, as the game saves it
 		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
 		Program.UseFloatingStick();

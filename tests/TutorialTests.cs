@@ -10,8 +10,7 @@ public class TutorialTests : GameTest
 	[Fact]
 	public void ANewPlayersArcadeEntryPlaysTheTutorialAndCountsItsPass()
 	{
-		GameScenes.Boot();
-		Assert.True(Engine.RunUntil(() => Engine.CurrentScene == 1 && GameMainCtrl.Instance.MainState == GameMainCtrl.EMainState.MainMenu, 10f));
+		BootToMenu();
 		UICanvas ui = UICanvas.Instance;
 		Program.UseFloatingStick();
 
