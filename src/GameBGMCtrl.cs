@@ -45,8 +45,8 @@ public class GameBGMCtrl : MonoSingleton<GameBGMCtrl>
         }
 
         // Asking for the track already playing does not restart it; only the mute state is
-        // rechecked.
-        if (CurrentPlay != bgm)
+        // rechecked. The same track once stopped or ended is played again.
+        if (CurrentPlay != bgm || !CurrentPlay.isPlaying)
         {
             StopCurrentPlay();
             CurrentPlay = bgm;

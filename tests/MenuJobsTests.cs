@@ -1,7 +1,7 @@
 // The menu's jobs on the scene that example/ builds, each from the button that starts it to its
-// result: character and difficulty choice, settings and their banner, the Endless button's unlock,
-// story and credits, the play limit and its video refill, a restart, the unpaid no-ads purchase,
-// the rate prompt and share, the options' gift, and the statistics.
+// result: character and difficulty choice, settings and their banner, the menu music, the Endless
+// button's unlock, story and credits, the play limit and its video refill, a restart, the unpaid
+// no-ads purchase, the rate prompt and share, the options' gift, and the statistics.
 using System;
 using System.IO;
 using StandIn;
@@ -119,6 +119,18 @@ public class MenuJobsTests : GameTest
 		Assert.True(_canvas.PanelConfig.GetComponentInChildren<ToggleBGMMute>().UIToggle.isOn);
 		Assert.True(_canvas.PanelConfig.GetComponentInChildren<ToggleDynamicJoystick>().UIToggle.isOn);
 		Assert.False(_canvas.PanelConfig.GetComponentInChildren<ToggleVibrate>().UIToggle.isOn);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheMenuMusicOnceStoppedPlaysAgainWhenTheMenuAsksForIt()
+	{
+		Boot();
+		AudioSource music = GameBGMCtrl.Instance.CurrentPlay;
+		Assert.Equal("MainMenu", music.name);
+		GameBGMCtrl.Instance.StopCurrentPlay();
+		_canvas.EnterMainPanel();
+		Assert.True(music.isPlaying);
 		NoErrors();
 	}
 
