@@ -14,8 +14,10 @@ public class SectorSpriteGenerator
     /// <returns></returns>
     public static Sprite Generate(float size, float range, Color sectorColor)
     {
+        // The size is cut down to an integer width and height, for example 100.7 becomes 100, so
+        // the texture, its pixels and the sprite rect all use the same size.
+        size = (int)size;
         float half = size / 2f;
-        // The size is cut down to an integer width and height, for example 100.7 becomes 100.
         Texture2D texture = new Texture2D((int)size, (int)size);
         // The origin is at the bottom middle of the texture, so the fan opens upward.
         Vector2 center = new Vector2(half, 0);
@@ -27,7 +29,8 @@ public class SectorSpriteGenerator
                 var pos = new Vector2(i, j) - center;
 
                 float aplphaScale = 0;
-                float angle = 45;
+                // The pixel's angle from the right, 90 straight up, 0 to 180 above the tip.
+                float angle = Mathf.Atan2(pos.y, pos.x) * Mathf.Rad2Deg;
                 float dis = Vector2.Distance(pos, Vector2.zero);
                 // Pixels within 20 of the origin stay clear, leaving a gap at the tip.
                 if (angle > 90 - range / 2 && angle < 90 + range / 2 && dis > 20)
