@@ -61,7 +61,7 @@ public class SkillShadowGun : Skill
         GameObject bot = GameObject.Instantiate(ShadowBotTpl.gameObject, _copyStartPoint.transform) as GameObject;
         bot.transform.localPosition = Vector3.zero;
         bot.transform.up = shootPoint.transform.position;
-        bot.transform.localEulerAngles = new Vector3(0f, 0f, bot.transform.localRotation.z);
+        bot.transform.localEulerAngles = new Vector3(0f, 0f, bot.transform.localEulerAngles.z);
         bot.transform.localScale = Vector3.one;
         bot.gameObject.SetActive(true);
         ShadowBot shadowBotComp = bot.GetComponent<ShadowBot>();

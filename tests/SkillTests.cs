@@ -1,8 +1,11 @@
 // The player's skills in an Arcade run on the scene that example/ builds, put into the slots
 // through their items as a reward does: the slots, the cooldown and forbidden skills; the shields
-// of a hit; the skills that work on the gun; and the owned skill items' upgrades at a game start.
+// of a hit; the skills that work on the gun, the shadow gun's bot turned with the light; and the
+// owned skill items' upgrades at a game start.
 using System.Collections.Generic;
 using StandIn;
+using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 public class SkillTests : GameTest
@@ -111,6 +114,28 @@ public class SkillTests : GameTest
 		Assert.True(copy == null);
 		Assert.Equal(Skill.EState.CD, _skills.DoubleGun.State);
 		Assert.Equal(0f, _player.GunPackage.GetAttUpPercent());
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheShadowGunsBotFacesWhereTheLightIsTurned()
+	{
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
+		BootToMenu();
+		Program.UseFloatingStick();
+		Program.StartArcade();
+		// a drag to the right turns the light to the right
+		AdvancedFloatingJoystick stick = UICanvas.Instance.PanelGamePlay.FloatJoysticks[0].GetComponent<AdvancedFloatingJoystick>();
+		stick.OnPointerDown(new PointerEventData { position = new Vector2(200f, 200f) });
+		stick.OnDrag(new PointerEventData { position = new Vector2(260f, 200f) });
+		stick.OnPointerUp(new PointerEventData { position = new Vector2(260f, 200f) });
+		Engine.Run(0.5f);
+
+		SkillShadowGun shadowGun = GamePlayCtrl.Instance.Player.SkillPackage.ShadowGun;
+		shadowGun.UseSkill();
+		Transform bot = shadowGun.CopyGun.transform.parent.GetComponentInChildren<ShadowBot>().transform;
+		Assert.Equal(1f, bot.up.x, 3);
+		Assert.Equal(0f, bot.up.y, 3);
 		NoErrors();
 	}
 
