@@ -33,11 +33,14 @@ public static partial class GameScenes
 			Option<UIIlluminationOption>(endless.IlluminationFocus, i.ToString()).Illumination = i;
 		}
 
-		// the settings toggles, and the statistics list with a line for each saved counter
+		// the settings toggles, each with its Toggle on its own object and UIToggle left unassigned
+		// (its Start finds the Toggle there), and the statistics list with a line for each saved
+		// counter
+		Engine.NotFilled.UnionWith(new[] { typeof(ToggleBGMMute), typeof(ToggleDynamicJoystick), typeof(ToggleVibrate) });
 		Transform baseThings = canvas.PanelConfig.BaseThings.transform;
-		Item<ToggleBGMMute>(baseThings, "ToggleBGMMute").UIToggle = baseThings.Find("ToggleBGMMute").gameObject.AddComponent<Toggle>();
-		Item<ToggleDynamicJoystick>(baseThings, "ToggleDynamicJoystick").UIToggle = baseThings.Find("ToggleDynamicJoystick").gameObject.AddComponent<Toggle>();
-		Item<ToggleVibrate>(baseThings, "ToggleVibrate").UIToggle = baseThings.Find("ToggleVibrate").gameObject.AddComponent<Toggle>();
+		Item<ToggleBGMMute>(baseThings, "ToggleBGMMute").gameObject.AddComponent<Toggle>();
+		Item<ToggleDynamicJoystick>(baseThings, "ToggleDynamicJoystick").gameObject.AddComponent<Toggle>();
+		Item<ToggleVibrate>(baseThings, "ToggleVibrate").gameObject.AddComponent<Toggle>();
 		Transform list = Item<RectTransform>(baseThings, "StatList");
 		foreach (GameStatistic.EItem s in Enum.GetValues(typeof(GameStatistic.EItem)))
 		{

@@ -33,7 +33,11 @@ public class ToggleBGMMute : MonoBehaviour
     }
     void OnEnable()
     {
-        RefreshDisp();
+        // An unassigned UIToggle is only found by Start, which refreshes then.
+        if (UIToggle != null)
+        {
+            RefreshDisp();
+        }
     }
 
 

@@ -29,7 +29,11 @@ public class ToggleDynamicJoystick : MonoBehaviour {
 
 	void OnEnable()
 	{
-		RefreshDisp();
+		// An unassigned UIToggle is only found by Start, which refreshes then.
+		if(UIToggle != null)
+		{
+			RefreshDisp();
+		}
 	}
 	
 	public void RefreshDisp()

@@ -30,7 +30,11 @@ public class ToggleVibrate : MonoBehaviour {
 
 	void OnEnable()
 	{
-		RefreshDisp();
+		// An unassigned UIToggle is only found by Start, which refreshes then.
+		if(UIToggle != null)
+		{
+			RefreshDisp();
+		}
 	}
 	
 	public void RefreshDisp()
