@@ -29,6 +29,7 @@ public class WeaponItem : Item
         if (gun == null)
         {
             Debug.LogError("can not find weapon item to use");
+            return;
         }
         // Level 0 keeps the gun's own level; only positive levels are pushed onto it.
         if (GetUpgradeLv() > 0)
