@@ -332,6 +332,11 @@ public class Bullet : MonoBehaviour , IPoolItem
             IsCritical = GamePlayCtrl.Instance.Player.IsThisBulletCritical();
         }
 
+        // Timers left from an earlier use, recycled before they fired, must not reach this one.
+        CancelInvoke("ResumeCollider");
+        CancelInvoke("StopCollider");
+        CancelInvoke("OnDead");
+
         if (this.UseDelayStartCollider == true)
         {
             // The collider is active only between the delay and the delay plus the stay time, 0.2

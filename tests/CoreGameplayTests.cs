@@ -1,7 +1,7 @@
-// Core gameplay on the scene that example/ builds: a singleton gone at shutdown stays gone, a bullet
-// recycled into the run's pool comes back reset, a wave spawns from its pool and lasts while an
-// enemy lives, a level of three waves starts each wave when the one before ends, and dragging the
-// floating stick turns the light.
+// Core gameplay on the scene that example/ builds: a singleton gone at shutdown stays gone, a
+// bullet recycled into the run's pool comes back reset (a timed death of its earlier use left
+// behind), a wave spawns from its pool and lasts while an enemy lives, a level of three waves
+// starts each wave when the one before ends, and dragging the floating stick turns the light.
 using System.Linq;
 using StandIn;
 using UnityEngine;
@@ -59,6 +59,35 @@ public class CoreGameplayTests : GameTest
         Assert.True(again.GetComponent<CircleCollider2D>().enabled);
         Assert.True(again.GetComponent<Movement>().Runable);
         Assert.NotEqual(firstIdx, again.Idx);
+        NoErrors();
+    }
+
+    [Fact]
+    public void ABulletThatDiesAfterADelayLivesItsWholeDelayAgainWhenReusedEarly()
+    {
+        Boot();
+        Program.StartArcade();
+        GamePlayObjMgr pools = GamePlayCtrl.Instance.PlayObjMgr;
+        Transform runtimeParent = GamePlayCtrl.Instance.BulletRuntimeParent;
+        // a bullet whose prefab gives it a second to live
+        Bullet template = pools.GetPool(GamePlayObjMgr.BULLETS_POOLS_DIR + "/BulletPool").Template.GetComponent<Bullet>();
+        template.DelayToDie = true;
+        template.DelayToDieDuratin = 1f;
+
+        // half a second after it is fired it leaves the arena and goes back to the pool
+        Bullet bullet = pools.GetBulletByName("Bullet", runtimeParent);
+        Engine.Run(0.5f);
+        bullet.transform.position = new Vector3(20f, 0f, 0f);
+        Engine.Frame();
+        Assert.False(bullet.gameObject.activeSelf);
+
+        // fired again from the middle
+        Assert.Same(bullet, pools.GetBulletByName("Bullet", runtimeParent));
+        bullet.transform.position = Vector3.zero;
+        Engine.Run(0.8f);
+        Assert.True(bullet.gameObject.activeSelf);
+        Engine.Run(0.3f);
+        Assert.False(bullet.gameObject.activeSelf);
         NoErrors();
     }
 
