@@ -12,7 +12,7 @@ public class AbilityDefenseBallLv1 : Ability
     protected Sequence[] _tweenSq;
 
     /// <summary>
-    /// Each call pauses any earlier sequences and builds fresh looping ones, so re-activation
+    /// Each call kills any earlier sequences and builds fresh looping ones, so re-activation
     /// restarts the cycle.
     /// </summary>
     public override void UseAbility()
@@ -26,7 +26,7 @@ public class AbilityDefenseBallLv1 : Ability
             {
                 if (_tweenSq[i] != null)
                 {
-                    _tweenSq[i].Pause();
+                    _tweenSq[i].Kill();
                 }
             }
         }
@@ -65,7 +65,7 @@ public class AbilityDefenseBallLv1 : Ability
                     tBullet.StopCollider();
                 })
             );
-            // -1 loops forever, so only a later UseAbility pauses these sequences.
+            // -1 loops forever, so only a later UseAbility kills these sequences.
             _tweenSq[i].SetLoops(-1);
         }
     }

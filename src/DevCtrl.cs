@@ -33,26 +33,34 @@ public class DevCtrl : MonoBehaviour
 
 	public void GetDevInitThings()
 	{
-		// An empty name skips that slot; a name that resolves to no type returns null, which
-		// RunEffect would then fail on.
+		// An empty name skips that slot, and so does a name that resolves to no item of the kind
+		// (null).
 		if (!string.IsNullOrEmpty (DevGun0Name)) {
 			var wpi = GetWeaponItemByNameString (DevGun0Name);
-			wpi.RunEffect ();
+			if (wpi != null) {
+				wpi.RunEffect ();
+			}
 		}
 
 		if (!string.IsNullOrEmpty (DevGun1Name)) {
 			var wpi = GetWeaponItemByNameString (DevGun1Name);
-			wpi.RunEffect ();
+			if (wpi != null) {
+				wpi.RunEffect ();
+			}
 		}
 
 		if (!string.IsNullOrEmpty (DevSkill0Name)) {
 			var si = GetSkillItemByNameString(DevSkill0Name);
-			si.RunEffect();
+			if (si != null) {
+				si.RunEffect();
+			}
 		}
 
 		if (!string.IsNullOrEmpty (DevSkill1Name)) {
 			var si = GetSkillItemByNameString(DevSkill1Name);
-			si.RunEffect();
+			if (si != null) {
+				si.RunEffect();
+			}
 		}
 	}
 
@@ -65,7 +73,8 @@ public class DevCtrl : MonoBehaviour
 				continue;
 
 			var ai = GetAbilityItemByNameString(DevAbilities[i]);
-			ai.RunEffect();
+			if (ai != null)
+				ai.RunEffect();
 		}
 	}
 

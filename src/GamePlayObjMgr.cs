@@ -151,11 +151,12 @@ public class GamePlayObjMgr : MonoBehaviour
     public SimpleAnimFX GetFXByFullName(string fullname, Transform parent)
     {
         // Full names take the form "dir.name", e.g. "FXBloodPools.Red" gives dir FXBloodPools and
-        // name Red. With no dot the error is logged but indexing sArr[1] still throws.
+        // name Red. Any other form is logged and gives null.
         string[] sArr = fullname.Split('.');
         if (sArr.Length != 2)
         {
             Debug.LogError("bad full name:" + fullname);
+            return null;
         }
         return GetFXByName(sArr[0], sArr[1], parent);
     }
@@ -187,6 +188,7 @@ public class GamePlayObjMgr : MonoBehaviour
         if (sArr.Length != 2)
         {
             Debug.LogError("bad full name:" + fullname);
+            return null;
         }
         return GetGunByName(sArr[0], sArr[1], parent);
     }
@@ -217,6 +219,7 @@ public class GamePlayObjMgr : MonoBehaviour
         if (sArr.Length != 2)
         {
             Debug.LogError("bad full name:" + fullname);
+            return null;
         }
         return GetParticleItemByName(sArr[0], sArr[1], parent);
     }

@@ -40,11 +40,10 @@ public class ShadowBotAutoAimArea : MonoBehaviour {
         {
             if (_findMinTrans[i] != null)
             {
-                // The distance is from the world origin, not from the bot. The nearest target to
-                // the origin is picked.
-                if (_findMinTrans[i].position.magnitude < minDistance)
+                // The distance is from the bot, so the target nearest the bot is picked.
+                if ((_findMinTrans[i].position - Owner.transform.position).magnitude < minDistance)
                 {
-                    minDistance = _findMinTrans[i].position.magnitude;
+                    minDistance = (_findMinTrans[i].position - Owner.transform.position).magnitude;
                     minTransIdx = i;
                 }
             }

@@ -31,7 +31,7 @@ public class UIAchGotTipItem : MonoBehaviour
         {
             x += 120;
         }
-        // The background fade loops forever; the tween ends only when the object is destroyed.
+        // The background fade loops forever; it is killed when the notice destroys itself.
         BG.DOFade(1f, 0.2f).SetLoops(-1, LoopType.Yoyo);
 
 
@@ -45,6 +45,7 @@ public class UIAchGotTipItem : MonoBehaviour
             // After 0.8 s in, the notice waits 4 s, then takes 0.8 s to slide back off screen.
             rt.DOAnchorPosX(-500, 0.8f).SetDelay(4f).SetUpdate(true).OnComplete(() =>
             {
+                BG.DOKill();
                 Destroy(gameObject);
             });
         });

@@ -33,7 +33,9 @@ public class UIItem : UITabHead {
 				GunUpgradeLv.text = string.Empty;
 			}
 
-			NameText.color = new Color (0.878f, 0.662f, 0.118f);
+			if (NameText != null) {
+				NameText.color = new Color (0.878f, 0.662f, 0.118f);
+			}
 			ImgIcon.color = new Color (0.96f, 0.576f, 0.333f);
 
 		} else if (typeof(SkillItem).IsAssignableFrom(theItem.GetType())) {
@@ -43,7 +45,9 @@ public class UIItem : UITabHead {
 
 			GunUpgradeLv.gameObject.SetActive (false);
 
-			NameText.color = new Color (0.118f, 0.870f, 0.878f);
+			if (NameText != null) {
+				NameText.color = new Color (0.118f, 0.870f, 0.878f);
+			}
 			ImgIcon.color = new Color (0.321f, 0.78f, 0.96f);
 		
 		} else if (typeof(AbilityItem).IsAssignableFrom(theItem.GetType())) {
@@ -53,7 +57,9 @@ public class UIItem : UITabHead {
 
 			GunUpgradeLv.gameObject.SetActive (false);
 
-			NameText.color = new Color (0.888f, 0.118f, 0.878f);
+			if (NameText != null) {
+				NameText.color = new Color (0.888f, 0.118f, 0.878f);
+			}
 			ImgIcon.color = new Color (0.855f, 0.498f, 0.784f);
 		}
         RefreshLock();

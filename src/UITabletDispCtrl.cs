@@ -7,6 +7,11 @@ public class UITabletDispCtrl : MonoBehaviour {
 	/// </summary>
 	public static float DeviceDiagonalSizeInInches()
 	{
+		// An unknown dpi is reported as 0: no size can be known, so it counts as no tablet.
+		if (Screen.dpi == 0)
+		{
+			return 0;
+		}
 		float screenWidth = Screen.width / Screen.dpi;
 		float screenHeight = Screen.height / Screen.dpi;
 		float diagonalInches = Mathf.Sqrt(Mathf.Pow(screenWidth, 2) + Mathf.Pow(screenHeight, 2));

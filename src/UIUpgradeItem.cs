@@ -39,6 +39,12 @@ public class UIUpgradeItem : MonoBehaviour {
 			Debug.LogError("can not get UpgradeAbleItem:" + ItemName);
 			return;
 		}
+		// CreateInstance gives null, not an exception, for a name that is no type
+		if (theItem == null)
+		{
+			Debug.LogError("can not get UpgradeAbleItem:" + ItemName);
+			return;
+		}
 
 		ImgIcon.sprite = Resources.Load<Sprite>(theItem.GetIconPath());
 		ItemNameTitle.text = theItem.GetLocalizedName();

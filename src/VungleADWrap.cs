@@ -86,6 +86,9 @@ public class VungleADWrap : MonoBehaviour, IAdsSdkWrap {
 
   public bool ShowRewardVideoAd(ADUtil.AdsDispResultRun rr) {
     if (Vungle.isAdvertAvailable(this._rewardVideoPlacementId)) {
+      // A callback of an earlier request, skipped or never started, does not carry over.
+      this.NextADStartDo = null;
+      this.NextRewardADFinishDo = null;
       if (rr.OnStart != null) {
         this.NextADStartDo = rr.OnStart;
       }
