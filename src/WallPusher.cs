@@ -18,10 +18,10 @@ public class WallPusher : Enemy
 		float num = bullet.GetAtt();
 		num /= 420f;
 		float num2 = 0f;
-		if (GoBackTweener != null)
+		if (GoBackTweener != null && GoBackTweener.IsActive())
 		{
 			num2 = 1f - GoBackTweener.ElapsedPercentage();
-			GoBackTweener.Pause();
+			GoBackTweener.Kill();
 			if (num2 > 0f)
 			{
 				// A hit during an unfinished push adds the remaining share. With half the tween

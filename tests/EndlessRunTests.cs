@@ -1,6 +1,7 @@
 // The Endless run on the scene that example/ builds, from the mode choice's Endless button to its
 // result: a quick start bought with stars, the Flare illumination chosen, levels cleared with a
-// fate card and a reward between them, and the death that saves the rank score and death count.
+// fate card and a reward between them, and the death that saves the rank score and death count; the
+// extra stick card's wall pusher, pushed back as far by each hit.
 using System;
 using StandIn;
 using UnityEngine;
@@ -99,5 +100,53 @@ public class EndlessRunTests : GameTest
 		Assert.True(options.gameObject.activeInHierarchy);
 		Assert.Equal(mode.ScoreGotInRuntime.ToString(), options.TxtBestScore.text);
 		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
+	}
+
+	[Fact]
+	public void TheExtraStickCardsWallPusherIsPushedBackAsFarByEachHit()
+	{
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassNormalCnt, 1);
+		BootToMenu();
+		UICanvas canvas = UICanvas.Instance;
+		canvas.PanelMain.OpenSubModePanel();
+		Engine.Frame();
+		canvas.PanelGuardSubMode.ModeSelect.transform.Find("BtnEndless").GetComponent<Button>().onClick.Invoke();
+		Engine.Run(0.5f);
+		canvas.PanelGuardSubMode.EndlessModeCtrl.Play();
+		Engine.Run(1f);
+
+		// the extra stick card's wall pusher comes with the next level
+		EndlessLevelModeCtrl mode = GamePlayCtrl.Instance.EndlessLevelMode;
+		mode.NotCalculateThingCtrl.NextExtraStick = true;
+		UIPanelEndlessLevelComplete complete = canvas.PanelEndlessLevelComplete;
+		Assert.True(Engine.RunUntil(() => { GamePlayCtrl.Instance.LetAllEnemyDie(); return complete.gameObject.activeSelf; }, 200f));
+		Assert.False(complete.CardCtrl.gameObject.activeSelf);
+		complete.ShowAbilityItems();
+		Engine.Frame();
+		UITabHead head = Array.Find(complete.TabCtrl.TabHeads, h => h != null);
+		head.ButtProp.onClick.Invoke();
+		head.ButtProp.onClick.Invoke();
+		Engine.Run(1f);
+		WallPusher pusher = UnityEngine.Object.FindObjectOfType<WallPusher>();
+		Assert.NotNull(pusher);
+
+		// a shot pushes it back by its attack / 420 over 0.1 s (six frames); a second one, after the
+		// first push is over, as far
+		for (int i = 0; i < 2; i++)
+		{
+			Bullet bullet = GamePlayCtrl.Instance.PlayObjMgr.GetBulletByName("Bullet", GamePlayCtrl.Instance.BulletRuntimeParent);
+			// the attack that a gun gives the bullets it fires
+			bullet.Att = 42;
+			float before = pusher.transform.localPosition.y;
+			pusher.OnBulletHitIndirectly(bullet);
+			for (int frame = 0; frame < 6; frame++)
+			{
+				Engine.Frame();
+			}
+			Assert.Equal(0.1f, pusher.transform.localPosition.y - before, 3);
+			Engine.Run(0.5f);
+		}
+		NoErrors();
 	}
 }

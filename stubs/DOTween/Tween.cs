@@ -96,8 +96,10 @@ namespace DG.Tweening
 			if (!killed) CompleteInner();
 		}
 
+		// A killed tween (a finished one of its own too) is no longer valid and reports 0.
 		public float ElapsedPercentage(bool includeLoops = true)
 		{
+			if (killed) return 0f;
 			if (duration <= 0f) return done ? 1f : 0f;
 			if (includeLoops && loops > 0) return Math.Min(1f, (completedLoops * duration + pos) / (duration * loops));
 			return Math.Min(1f, pos / duration);

@@ -27,5 +27,7 @@ namespace DG.Tweening
 	{
 		public static T Pause<T>(this T t) where T : Tween { t.playing = false; return t; }
 		public static T Play<T>(this T t) where T : Tween { t.playing = true; return t; }
+		// false once the tween is killed, as a finished tween of its own is
+		public static bool IsActive(this Tween t) { return !t.killed; }
 	}
 }
