@@ -1,7 +1,7 @@
 // Core gameplay on the scene that example/ builds: a singleton gone at shutdown stays gone, a bullet
 // recycled into the run's pool comes back reset, a wave spawns from its pool and lasts while an
-// enemy lives, a level of three waves starts each wave when the one before ends, and dragging the
-// floating stick turns the light.
+// enemy lives, an Arcade enemy gets a turn speed of its own, a level of three waves starts each wave
+// when the one before ends, and dragging the floating stick turns the light.
 using System.Linq;
 using StandIn;
 using UnityEngine;
@@ -89,6 +89,18 @@ public class CoreGameplayTests : GameTest
         Engine.Run(0.5f);
         Assert.False(wave.IsInvoking());
         Assert.True(canvas.PanelMissionComplete.gameObject.activeSelf);
+        NoErrors();
+    }
+
+    [Fact]
+    public void AnArcadeEnemyIsGivenATurnSpeedOfItsOwnThatMayAlsoBeFaster()
+    {
+        // the level's spawner varies each enemy it brings: the turn speed, 1 in the prefab, moves
+        // by up to 30% up or down (with this seed, up) and half the time turns the other way
+        Boot();
+        Program.StartArcade();
+        Assert.True(Engine.RunUntil(() => LiveEnemies().Length == 1, 20f));
+        Assert.InRange(System.Math.Abs(LiveEnemies()[0].GetComponent<LinarMovement>().LRotater.Speed), 1.001f, 1.3f);
         NoErrors();
     }
 
