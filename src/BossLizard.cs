@@ -180,6 +180,8 @@ public class BossLizard : EnemyBoss {
 	public void Style2ToNextAction() {
 		if (this.HasDead() == false && ActState == EActState.HeadStyle2) {
 			HeadStyle2.StopAct();
+			// Hidden while the head retracts, so a hit or touch in the delay schedules nothing more.
+			ActState = EActState.Hide;
 			// The first two rounds always repeat head style 2; from then each round has a 1 in 4
 			// chance of circle run, which is forced once the count reaches 4.
 			if (this._continouseStyle2Cnt < 2) {
