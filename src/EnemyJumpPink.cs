@@ -26,8 +26,7 @@ public class EnemyJumpPink : Enemy
 
     protected override void OnHit(Bullet bullet, Collider2D collision, bool DoOnHitPESE = true, bool useHitPercent = false, float hitPercent = 1, bool cancelRecordBullet = false)
     {
-        // The optional arguments are not forwarded, so the base always runs with its defaults.
-        base.OnHit(bullet, collision);
+        base.OnHit(bullet, collision, DoOnHitPESE, useHitPercent, hitPercent, cancelRecordBullet);
 
         if (!HasDead())
         {
