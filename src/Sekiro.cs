@@ -278,7 +278,7 @@ public class Sekiro : Enemy
         {
             _dartJumpLeftCnt = 2;
         }
-        DoActDart();
+        DealAfterJumpEnd();
     }
 
     #region Idle
@@ -422,8 +422,8 @@ public class Sekiro : Enemy
         float degree = UnityEngine.Random.Range(30f, 90f);
         float locY = UnityEngine.Random.Range(3f, 5.35f);
         float delay = 0.2f;
-        // The last remaining dart jump lands lower and waits longer before the next action.
-        if (_dartJumpLeftCnt == 1)
+        // The jump after the last dart lands lower and waits longer before the next action.
+        if (_dartJumpLeftCnt == 0)
         {
             locY = UnityEngine.Random.Range(2.3f, 5.35f);
             delay = 1.5f;
@@ -669,8 +669,11 @@ public class Sekiro : Enemy
             bloodFX.transform.position = this.transform.position;
         }
 
-        // Drops any queued action so only the Rebirth below stays pending.
+        // Drops any queued action and a jump still in the air, whose landing would act again, so
+        // only the Rebirth below stays pending.
         CancelInvoke();
+        _wrap.transform.DOKill();
+        transform.DOKill();
 
         this.SR.material.color = new Color(0.25f, 0.25f, 0.25f);
 
