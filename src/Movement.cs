@@ -105,9 +105,9 @@ public class Movement : MonoBehaviour
             return;
         }
 
-        if (_rigidbody != null)
+        if (_rigidbody != null && !UseReduceVelocity)
         {
-            // A rigidbody is used whenever one exists, even with slowdown on.
+            // A rigidbody is used whenever one exists, unless slowdown is on.
             MoveByRigidbody();
         }
         else if (!(UseReduceVelocity))
