@@ -123,7 +123,7 @@ public class BossPunk : EnemyBoss
     protected float _summonStartTime = 999999;
     public EnemySpawnerStyle02 AngrySpawner;
 
-    protected int _lastRecPlayerHP = 0;
+    protected int _lastRecPlayerHP = -1;
 
     /// <summary>
     /// Delay before the next action: shorter in later states, and lengthened on Arcade Normal.
@@ -196,8 +196,8 @@ public class BossPunk : EnemyBoss
         BadDamageGO.SetActive(true);
         Camera.main.DOShakePosition(0.3f, 0.3f, 10, 90,true);
 
-        // Overlapping bad-damage events each schedule a hide; the earliest one hides the object
-        // even if a later one just showed it.
+        // A later bad-damage event moves the hide on, so each shows for the full 2.5 seconds.
+        CancelInvoke("HideBadDamaged");
         Invoke("HideBadDamaged", 2.5f);
     }
 
@@ -1087,9 +1087,8 @@ public class BossPunk : EnemyBoss
 
     protected void CheckPlayerHPInUpdate()
     {
-        // Zero means not recorded yet, so tracking starts from max HP; a player at 0 HP makes this
-        // reset on every frame.
-        if(_lastRecPlayerHP == 0)
+        // -1 means not recorded yet, so tracking starts from max HP.
+        if(_lastRecPlayerHP == -1)
         {
             _lastRecPlayerHP = GamePlayCtrl.Instance.Player.MaxHP;
         }

@@ -212,9 +212,6 @@ public class BossWolfKing : EnemyBoss
 		this.GoBackStyleGO.SetActive(false);
 		this.UsingPolygon.points = this.FaceCoreStylePolygon.points;
 		this.ActState = BossWolfKing.EActState.Dash;
-		// LastAct is set to Dash here, so the RunCircle test below is never true and the dash
-		// always starts at DashSpeedMulti*0.2. OtherInUpdate then raises it by 0.6 per frame.
-		this.LastAct = this.ActState;
 		this.SR = this.FaceCoreStyleAnimator.SR;
 		this.SAnimator = this.FaceCoreStyleAnimator;
 		this.SAnimator.PlayAnimByName("Run");
@@ -222,6 +219,8 @@ public class BossWolfKing : EnemyBoss
 		// A new dash starts a fresh damage count, so hits taken before it do not count toward
 		// DashValidDamage.
 		this._hpAnchor = this._hpCurrent;
+		// A dash straight after a circle run keeps multiplier 1; any other starts at
+		// DashSpeedMulti*0.2. OtherInUpdate then raises it by 0.6 per frame.
 		if (this.LastAct == BossWolfKing.EActState.RunCircle)
 		{
 			this.BodyMovement.SetMoveSpeedMulti(1f);
@@ -230,6 +229,7 @@ public class BossWolfKing : EnemyBoss
 		{
 			this.BodyMovement.SetMoveSpeedMulti(this.DashSpeedMulti * 0.2f);
 		}
+		this.LastAct = this.ActState;
 		this.TheMove.Direction = new Vector2(0f, -1f);
 		MonoSingleton<GamePlayCtrl>.Instance.SoundEffectOM.PlayCommonSoundEffect("BossWolfKingDash", false);
 	}

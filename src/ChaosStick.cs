@@ -39,7 +39,7 @@ public class ChaosStick : EnemyBodyPart {
 		// Damage accumulates across hits; with DeathHP 300, hits of 120, 120 and 80 trigger death
 		// on the third.
 		_sumOnHitHP += bullet.GetAtt();
-		if (_sumOnHitHP >= DeathHP) {
+		if (_hasDead == false && _sumOnHitHP >= DeathHP) {
 			GoDeath();
 		}
 	}

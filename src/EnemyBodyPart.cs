@@ -146,11 +146,10 @@ public class EnemyBodyPart : MonoBehaviour
                     }
                 }
             }
-            // The stay path reports the drop in the part's own HP instead, which is 0 for parts
-            // with no HP of their own.
-            int hpBefore = _hpCurrent;
+            // As on enter, the damage reported to the bullet is the drop in the owner's HP.
+            int hpBefore = Owner.GetHpCurrent();
             OnHit(bullet, collision);
-            bullet.OnBeHit(gameObject, 1, hpBefore - _hpCurrent);
+            bullet.OnBeHit(gameObject, 1, hpBefore - Owner.GetHpCurrent());
         }
     }
 }

@@ -36,8 +36,8 @@ public class EnemyCow : Enemy {
 				return;
 			// A lower cow turns more: at y = 4 the extra turn is (6 - 4) * 6 = 12 degrees beyond
 			// DodgeAngle.
-			float finalAngle = _wrap.transform.localEulerAngles.z + DodgeAngle + (6 - transform.localPosition.y) * 6;
-			DodgeTW = _wrap.transform.DOLocalRotate(new Vector3(0, 0, finalAngle * rel), DodgeDuration);
+			float finalAngle = _wrap.transform.localEulerAngles.z + (DodgeAngle + (6 - transform.localPosition.y) * 6) * rel;
+			DodgeTW = _wrap.transform.DOLocalRotate(new Vector3(0, 0, finalAngle), DodgeDuration);
 		}
 	}
 }

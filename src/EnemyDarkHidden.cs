@@ -69,6 +69,7 @@ public class EnemyDarkHidden : Enemy
             return;
         }
         MoveState = EMoveState.InTheDark;
+        ShockedDisp.SetActive(false);
         float delay = Random.Range(StopRotateDelayMin, StopRotateDelayMax);
         Invoke("StopRotateHiding", delay);
     }
@@ -158,6 +159,7 @@ public class EnemyDarkHidden : Enemy
     public override void OnDead(Bullet bullet)
     {
         base.OnDead(bullet);
+        CancelInvoke();
         ShockedDisp.SetActive(false);
         WrapRotater.State = Rotater.EState.Idle;
         WrapRotater.Speed = 0.0f;

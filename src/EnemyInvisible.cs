@@ -9,7 +9,7 @@ public class EnemyInvisible : Enemy
 	{
 		base.Start();
 		// Loops forever, fading out for 1.5 s, waiting 0.8 s, then fading in for 1.5 s; only
-		// OnDead pauses it.
+		// OnDead stops it.
 		_seq = DOTween.Sequence();
 		_seq.Append(SR.DOFade(0, 1.5f))
 					  .Append(SR.DOFade(1, 1.5f).SetDelay(0.8f))
@@ -21,7 +21,7 @@ public class EnemyInvisible : Enemy
         base.OnDead(bullet);
         if (_seq != null)
         {
-            _seq.Pause();
+            _seq.Kill();
         }
     }
 }

@@ -141,6 +141,7 @@ public class EnemyLightSensitive : Enemy
     public override void OnDead(Bullet bullet)
     {
         base.OnDead(bullet);
+        CancelInvoke("ResumeInTheDark");
         HidePowerUp();
     }
 

@@ -35,7 +35,11 @@ public class LinarSwingMovement : MonoBehaviour, IBodyMovement, IDifferentiation
         // step.
         float time = Random.Range(0.25f, 0.75f);
         // Sways between local x of 1 and -1 forever; StopMove only pauses it, and a new StartMove
-        // builds another sequence.
+        // kills it and builds another sequence.
+        if(TweenSeq != null)
+        {
+            TweenSeq.Kill();
+        }
         TweenSeq = DOTween.Sequence()
                            .Append(transform.DOLocalMoveX(1, time))
                            .Append(transform.DOLocalMoveX(-1, time))
