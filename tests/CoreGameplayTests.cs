@@ -1,7 +1,8 @@
 // Core gameplay on the scene that example/ builds: a singleton gone at shutdown stays gone, a bullet
 // recycled into the run's pool comes back reset, a wave spawns from its pool and lasts while an
-// enemy lives, an Arcade enemy gets a turn speed of its own, a level of three waves starts each wave
-// when the one before ends, and dragging the floating stick turns the light.
+// enemy lives, an Arcade enemy gets a turn speed of its own and dies once when it walks on past
+// the guard, a level of three waves starts each wave when the one before ends, and dragging the
+// floating stick turns the light.
 using System.Linq;
 using StandIn;
 using UnityEngine;
@@ -101,6 +102,21 @@ public class CoreGameplayTests : GameTest
         Program.StartArcade();
         Assert.True(Engine.RunUntil(() => LiveEnemies().Length == 1, 20f));
         Assert.InRange(System.Math.Abs(LiveEnemies()[0].GetComponent<LinarMovement>().LRotater.Speed), 1.001f, 1.3f);
+        NoErrors();
+    }
+
+    [Fact]
+    public void AnEnemyThatWalksOnPastTheGuardDiesOnceOutThere()
+    {
+        // level 1's first enemy, left alone, walks in through the guard and on to local y -3
+        Boot();
+        Program.StartArcade();
+        Assert.True(Engine.RunUntil(() => LiveEnemies().Length == 1, 20f));
+        Enemy enemy = LiveEnemies()[0];
+        Assert.True(Engine.RunUntil(() => enemy.HasDead(), 15f));
+        Engine.Run(0.5f);
+        Assert.True(enemy == null);
+        Assert.Equal(1, GamePlayCtrl.Instance.ArcadeLevelMode.StarGotInRuntime);
         NoErrors();
     }
 
