@@ -253,16 +253,17 @@ public class ArcadeLevelCtrl : LevelCtrl
 				// Idle time is spread between spawns. At difficulty 1 it is 66% of the length, at
 				// 100 it is 22%, so a 40 second wave at difficulty 50 gets 17.6 seconds.
 				float num10 = GetFreeTimePercentByDifficulty(num9) * num8;
+				// Each wave scales its own copy of the assumed DPS, so the shared pick conf keeps its
+				// value for the next wave.
+				float guessDPS = arcadeLevelPickConf.GuessDPS;
 				// With this ability active and its award not yet taken, the wave uses a single
 				// enemy type from the milk conf. The idle time computed above is kept.
 				if (MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.MilkLv1.IsUsing() && !MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.MilkLv1.HasTokenAward())
 				{
 					ArcadeLevelPickConf milkPickConf = MonoSingleton<GamePlayCtrl>.Instance.WaveCategory.GetMilkPickConf();
 					num9 = milkPickConf.Difficulty;
-					// GuessDPS is written back into the shared pick conf and scaled below. The
-					// changes therefore add up across every wave and every call that uses this
-					// conf.
-					arcadeLevelPickConf.GuessDPS = milkPickConf.GuessDPS;
+					// The milk conf's assumed DPS replaces this wave's copy and is scaled below.
+					guessDPS = milkPickConf.GuessDPS;
 					if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Normal)
 					{
 						num8 = 50f;
@@ -276,7 +277,7 @@ public class ArcadeLevelCtrl : LevelCtrl
 					array5 = new EnemyTypeList.EnemyRuntimeData[1];
 					array5[0] = MonoSingleton<GamePlayCtrl>.Instance.EnemyList.GetRuntimeDataByWrapName(array[0].EnemyWrap.gameObject.name);
 				}
-				arcadeLevelPickConf.GuessDPS *= 0.9f;
+				guessDPS *= 0.9f;
 				int statNumber = GameStatistic.GetStatNumber(GameStatistic.EItem.PlayTimes);
 				statNumber--;
 				if (statNumber < 0)
@@ -289,18 +290,18 @@ public class ArcadeLevelCtrl : LevelCtrl
 				if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Normal && statNumber2 == 0 && statNumber < 10)
 				{
 					float num11 = 0.03f * (float)(10 - statNumber);
-					arcadeLevelPickConf.GuessDPS -= num11 * arcadeLevelPickConf.GuessDPS;
-					Debug.Log("beginner reduce = " + num11 * arcadeLevelPickConf.GuessDPS);
+					guessDPS -= num11 * guessDPS;
+					Debug.Log("beginner reduce = " + num11 * guessDPS);
 				}
 				// From level 5, the Thug character adds 160 assumed DPS.
 				if (Level > 4 && MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Charactor == ArcadeLevelModeCtrl.ECharactor.Thug)
 				{
-					arcadeLevelPickConf.GuessDPS += 160f;
+					guessDPS += 160f;
 				}
 				if (DevDebug)
 				{
 					Debug.Log("开始计算敌方情况, Level " + Level);
-					Debug.Log("Difficulty=" + arcadeLevelPickConf.Difficulty + ", GuessDPS=" + arcadeLevelPickConf.GuessDPS);
+					Debug.Log("Difficulty=" + arcadeLevelPickConf.Difficulty + ", GuessDPS=" + guessDPS);
 					string text2 = string.Empty;
 					for (int num12 = 0; num12 < arcadeLevelPickConf.EnemyPool.Length; num12++)
 					{
@@ -325,7 +326,7 @@ public class ArcadeLevelCtrl : LevelCtrl
 					List<ComputerEnemyPick> list2 = new List<ComputerEnemyPick>();
 					for (int num15 = 0; num15 < array.Length; num15++)
 					{
-						if (num14 + array5[num15].GetDeathDuration(arcadeLevelPickConf.GuessDPS) + num10 > num8)
+						if (num14 + array5[num15].GetDeathDuration(guessDPS) + num10 > num8)
 						{
 							Debug.Log("over duation: " + array5[num15].WrapGOName);
 							continue;
@@ -347,7 +348,7 @@ public class ArcadeLevelCtrl : LevelCtrl
 					}
 					int num17 = RandomUtil.RandomIdxUseWeight(array6);
 					list.Add(list2[num17]);
-					num14 += list2[num17].RuntimeData.GetDeathDuration(arcadeLevelPickConf.GuessDPS);
+					num14 += list2[num17].RuntimeData.GetDeathDuration(guessDPS);
 				}
 				if (DevDebug)
 				{
@@ -374,13 +375,13 @@ public class ArcadeLevelCtrl : LevelCtrl
 					// TimeStartAt is when an enemy is expected to become active. Each one follows
 					// the previous enemy's death time plus its gap.
 					list[num21].TimeStartAt = num20 + list3[num21];
-					num20 += list3[num21] + list[num21].RuntimeData.GetDeathDuration(arcadeLevelPickConf.GuessDPS);
+					num20 += list3[num21] + list[num21].RuntimeData.GetDeathDuration(guessDPS);
 				}
 				for (int num22 = 0; num22 < list.Count; num22++)
 				{
 					// BoxStartAt is the actual spawn time. It comes earlier by the enemy's no-act
 					// time and is clamped at 0.
-					float noActDuration = list[num22].RuntimeData.GetNoActDuration(arcadeLevelPickConf.GuessDPS);
+					float noActDuration = list[num22].RuntimeData.GetNoActDuration(guessDPS);
 					if (num22 == 0)
 					{
 						if (noActDuration > list[num22].TimeStartAt)
@@ -459,7 +460,7 @@ public class ArcadeLevelCtrl : LevelCtrl
 		{
 			return num2;
 		}
-		return num2 - (num2 - num) * ((100f - (float)difficulty) / 100f);
+		return num2 - (num2 - num) * ((float)difficulty / 100f);
 	}
 
 	public void FillBossWave()

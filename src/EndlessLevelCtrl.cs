@@ -290,13 +290,14 @@ public class EndlessLevelCtrl : LevelCtrl
             var levelTimeCount = this.Level * 4f + UnityEngine.Random.Range(18f, 36f);
             // Difficulty is fixed at 100, so the free time is always the minimum of 22 percent.
             var difficulty = 100;
+            // Each wave scales its own copy of the assumed DPS, so the shared config keeps its value
+            // for later waves and levels.
+            var guessDPS = levelPick.GuessDPS;
             if(GamePlayCtrl.Instance.EndlessLevelMode.SubMode == EndlessLevelModeCtrl.ESubMode.Arcade)
             {
                 if(this.Level >= 4)
                 {
-                    // Writes into the shared config component, so the value persists between waves
-                    // and levels.
-                    levelPick.GuessDPS = this.GetGuessDpsInArcade();
+                    guessDPS = this.GetGuessDpsInArcade();
                 }
             }
 
@@ -304,20 +305,20 @@ public class EndlessLevelCtrl : LevelCtrl
             var freeTime = freePercent * levelTimeCount;
 
             // Avg
-            levelPick.GuessDPS = 0.9f * levelPick.GuessDPS;
+            guessDPS = 0.9f * guessDPS;
             if(GamePlayCtrl.Instance.EndlessLevelMode.Illumination == EndlessLevelModeCtrl.EIllumination.Flare)
             {
-                levelPick.GuessDPS = 0.95f * levelPick.GuessDPS;
+                guessDPS = 0.95f * guessDPS;
             }
             // These rates are fractions: 0.2 removes 20 percent of the current value.
             if(GamePlayCtrl.Instance.EndlessLevelMode.RuntimeExtra.NextLevelReduceEnemyRate > 0.01f)
             {
-                levelPick.GuessDPS -= GamePlayCtrl.Instance.EndlessLevelMode.RuntimeExtra.NextLevelReduceEnemyRate * levelPick.GuessDPS;
+                guessDPS -= GamePlayCtrl.Instance.EndlessLevelMode.RuntimeExtra.NextLevelReduceEnemyRate * guessDPS;
             }
 
             if (GamePlayCtrl.Instance.EndlessLevelMode.RuntimeExtra.NextLevelIncreaseEnemyRate > 0.01f)
             {
-                levelPick.GuessDPS += GamePlayCtrl.Instance.EndlessLevelMode.RuntimeExtra.NextLevelIncreaseEnemyRate * levelPick.GuessDPS;
+                guessDPS += GamePlayCtrl.Instance.EndlessLevelMode.RuntimeExtra.NextLevelIncreaseEnemyRate * guessDPS;
 
                 // The cap applies only when the rate was raised: 600 up to level 3, then 50 more
                 // per level, so level 7 caps at 800.
@@ -327,9 +328,9 @@ public class EndlessLevelCtrl : LevelCtrl
                     maxEnemyDPS = 600 + (this.Level - 3) * 50;
                 }
 
-                if(levelPick.GuessDPS > maxEnemyDPS)
+                if(guessDPS > maxEnemyDPS)
                 {
-                    levelPick.GuessDPS = maxEnemyDPS;
+                    guessDPS = maxEnemyDPS;
                 }
             }
 
@@ -337,7 +338,7 @@ public class EndlessLevelCtrl : LevelCtrl
             // which means more enemies are packed in.
             if(this.Level > 4 && GamePlayCtrl.Instance.EndlessLevelMode.Charactor == ArcadeLevelModeCtrl.ECharactor.Thug)
             {
-                levelPick.GuessDPS += 140;
+                guessDPS += 140;
             }
 
             // not count create
@@ -346,7 +347,7 @@ public class EndlessLevelCtrl : LevelCtrl
                 // 因为有时候有宝箱怪，会和玩家设备产生联动，
                 // 导致玩家持久’很猛‘，
                 // 所以微微少一点怪的数量，玩家的输出不要产生无限连锁的正反馈
-                levelPick.GuessDPS -= 80;
+                guessDPS -= 80;
             }
 
             if (GamePlayCtrl.Instance.EndlessLevelMode.NotCalculateThingCtrl.ShouldReleaseSekiro() == true)
@@ -354,14 +355,14 @@ public class EndlessLevelCtrl : LevelCtrl
                 // 因为有时候有巨鼠，会和玩家设备产生联动，
                 // 导致玩家持久’很猛‘，
                 // 所以微微少一点怪的数量，玩家的输出不要产生无限连锁的正反馈
-                levelPick.GuessDPS -= 250;
+                guessDPS -= 250;
             }
 
             // Floor so that death durations are never computed with a zero or negative damage
             // rate.
-            if (levelPick.GuessDPS <= 0f)
+            if (guessDPS <= 0f)
             {
-                levelPick.GuessDPS = 100;
+                guessDPS = 100;
             }
 
             for (int j = 0; j < pickedWraps.Length; ++j)
@@ -383,7 +384,7 @@ public class EndlessLevelCtrl : LevelCtrl
                 {
                     // Skips enemy types that would still be alive when the level time and free
                     // time run out.
-                    if(spawnEnemyTime + enemyRuntimeDatas[j].GetDeathDuration(levelPick.GuessDPS) + freeTime > levelTimeCount)
+                    if(spawnEnemyTime + enemyRuntimeDatas[j].GetDeathDuration(guessDPS) + freeTime > levelTimeCount)
                     {
                         // 最后一个怪，一死掉 剩余时间就到了
                         continue;
@@ -408,7 +409,7 @@ public class EndlessLevelCtrl : LevelCtrl
                 }
                 var canPickIdx = RandomUtil.RandomIdxUseWeight(canPickWeight);
                 enemyPickList.Add(canPickList[canPickIdx]);
-                spawnEnemyTime += canPickList[canPickIdx].RuntimeData.GetDeathDuration(levelPick.GuessDPS);
+                spawnEnemyTime += canPickList[canPickIdx].RuntimeData.GetDeathDuration(guessDPS);
             }
 
             // 怪的区域时间分布
@@ -430,13 +431,13 @@ public class EndlessLevelCtrl : LevelCtrl
                 // enemies before it. Example: with 3 enemies, 9 seconds free and 4-second deaths,
                 // they start at 3, 10 and 17.
                 enemyPickList[j].TimeStartAt = spawn_start_at + randomWaveDis[j];
-                spawn_start_at = spawn_start_at + randomWaveDis[j] + enemyPickList[j].RuntimeData.GetDeathDuration(levelPick.GuessDPS);
+                spawn_start_at = spawn_start_at + randomWaveDis[j] + enemyPickList[j].RuntimeData.GetDeathDuration(guessDPS);
             }
 
             // 怪出来前，一定是原地
             for (int j = 0; j < enemyPickList.Count; ++j)
             {
-                var estAct = enemyPickList[j].RuntimeData.GetNoActDuration(levelPick.GuessDPS);
+                var estAct = enemyPickList[j].RuntimeData.GetNoActDuration(guessDPS);
 
                 if(j == 0)
                 {
@@ -660,7 +661,7 @@ public class EndlessLevelCtrl : LevelCtrl
             return maxFreePercent;
         }
 
-        return maxFreePercent - (maxFreePercent - minFreePercent) * ((100f - difficulty) / 100f);
+        return maxFreePercent - (maxFreePercent - minFreePercent) * (difficulty / 100f);
     }
 
     public override void PrepareLevel()
