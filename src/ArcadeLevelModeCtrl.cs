@@ -139,9 +139,9 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 	{
 		if (CurrentLevelCtrl != null)
 		{
-			// The old level is destroyed before LevelNumber advances, so only one ArcadeLevelCtrl
-			// is ever current.
-			UnityEngine.Object.DestroyImmediate(CurrentLevelCtrl);
+			// The old level and its waves are destroyed before LevelNumber advances, so only one
+			// ArcadeLevelCtrl is ever current.
+			UnityEngine.Object.DestroyImmediate(CurrentLevelCtrl.gameObject);
 		}
 		LevelNumber++;
 		CurrentLevelCtrl = CreateLevel(LevelNumber);
@@ -270,7 +270,7 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 		{
 			IsNoInjured = false;
 		}
-		if (IsNoInjured)
+		if (IsNoInjured && Difficulty == EDifficulty.Normal)
 		{
 			if (LevelNumber == 6)
 			{
@@ -588,6 +588,11 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 			}
 		}
 		int rewardPrepareCound = GetRewardPrepareCound();
+		// With fewer skills left than choices, only those left are offered.
+		if (list.Count < rewardPrepareCound)
+		{
+			rewardPrepareCound = list.Count;
+		}
 		string[] array2 = new string[rewardPrepareCound];
 		for (int n = 0; n < rewardPrepareCound; n++)
 		{
@@ -770,7 +775,7 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 			readyConfList.Add(itemRewardConf6);
 		}
 		abilityItemByNameString = DevCtrl.GetAbilityItemByNameString("AIGunFireLv1");
-		if (LevelNumber >= 6 && !MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.GunFireLv1.IsUsing())
+		if (abilityItemByNameString != null && abilityItemByNameString.HasUnlocked() && LevelNumber >= 6 && !MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.GunFireLv1.IsUsing())
 		{
 			bool flag = true;
 			// GunFire is offered only when both gun slots are filled and neither gun has a fire

@@ -573,6 +573,12 @@ public class EndlessLevelModeCtrl : MonoBehaviour
             }
         }
 
+        // With fewer skills left than asked for, only those left are offered.
+        if (avaliable.Count < preparePickCnt)
+        {
+            preparePickCnt = avaliable.Count;
+        }
+
         var name_pick = new string[preparePickCnt];
 
         for (int i = 0; i < preparePickCnt; ++i)
@@ -922,9 +928,8 @@ public class EndlessLevelModeCtrl : MonoBehaviour
         }
 
         aitm = DevCtrl.GetAbilityItemByNameString("AIGunFireLv1");
-        // GunFire needs both gun slots filled with fire types other than None. The item fetched above does
-        // not gate this entry.
-        if (LevelNumber >= 6)
+        // GunFire needs to be unlocked and both gun slots filled with fire types other than None.
+        if (aitm != null && aitm.HasUnlocked() && LevelNumber >= 6)
         {
             if (!GamePlayCtrl.Instance.Player.AbilityPacakge.GunFireLv1.IsUsing())
             {
