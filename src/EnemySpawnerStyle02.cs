@@ -112,10 +112,10 @@ public class EnemySpawnerStyle02 : GamePlayObjPool, IEnemySpawner
                 if (_addUpAmountByFrame >= 1)
                 {
                     int amount = (int)Math.Floor(_addUpAmountByFrame);
-                    // On the second-to-last index the amount becomes whatever remains of
+                    // From the second-to-last index on, the amount becomes whatever remains of
                     // TotalAmount, absorbing float rounding, but only when the accumulator reached
-                    // 1 on that tick.
-                    if (_hasSpawnSegCount == _spawnSegCount - 1)
+                    // 1 on that tick; the last tick then only makes up a shortfall.
+                    if (_hasSpawnSegCount >= _spawnSegCount - 1)
                     {
                         amount = TotalAmount - _hasSpawnAmount;
                     }

@@ -95,8 +95,8 @@ public class EnemySpawnerStyle04 : GamePlayObjPool, IEnemySpawner
     }     
     
 	/// <summary>
-	/// Only isFinished counts toward FinishCnt and fires OnFinish; nothing in this class calls it
-	/// once TotalAmount is reached.
+	/// Only isFinished counts toward FinishCnt and fires OnFinish; SpawnNext calls it that way
+	/// after the last of TotalAmount.
 	/// </summary>
 	public void StopSpawn(bool isFinished = false)
 	{
@@ -123,10 +123,14 @@ public class EnemySpawnerStyle04 : GamePlayObjPool, IEnemySpawner
         Transform enemyPrefab       = Fetch(PlayRuntimeParent);
         
         int useIdx = 0;
-        // Seq keeps useIdx at 0, so every enemy comes from the first point.
+        // Seq takes the points in turn, starting again from the first after the last.
         if (RelPointsStyle == ERelPointsStyle.Random)
         {
             useIdx              = RandomUtil.RandomIdx(RelSpawnPoints.Length);
+        }
+        else if (RelPointsStyle == ERelPointsStyle.Seq)
+        {
+            useIdx              = (_hasSpawnAmount - 1) % RelSpawnPoints.Length;
         }
    
         Transform spawnPoint        = RelSpawnPoints[useIdx]; 
@@ -180,6 +184,10 @@ public class EnemySpawnerStyle04 : GamePlayObjPool, IEnemySpawner
             // Random.Range on floats includes both ends, giving 0.1 to 3.0 seconds by default.
             float delay = UnityEngine.Random.Range(MinInterval, MaxInterval);
             Invoke("SpawnNext", delay);  
+        }
+        else
+        {
+            StopSpawn(true);
         }
     }
     

@@ -48,8 +48,7 @@ public class WaveCtrl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A spawner that reports finished is done; so is one with nothing left to invoke, since
-	/// EnemySpawnerStyle04 stops after its last spawn without ever reporting finished.
+	/// A spawner that reports finished is done; so is one with nothing left to invoke.
 	/// </summary>
 	protected bool HasStepDone(int idx)
 	{
