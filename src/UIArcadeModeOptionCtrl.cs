@@ -35,6 +35,12 @@ public class UIArcadeModeOptionCtrl : MonoBehaviour {
 		CharactorFocus.OnFocusChanged -= OnCharactorFocusChanged;
 	}
 
+	// The refreshes stop while the panel is hidden; OnEnable starts them again.
+	public void OnDisable()
+	{
+		CancelInvoke();
+	}
+
 	public void OnEnable()
 	{
 		if(ADUtil.IsUsingAD())
@@ -44,8 +50,8 @@ public class UIArcadeModeOptionCtrl : MonoBehaviour {
 			{
 				PowerArea.SetActive (false);
 			}
-			// These repeats run for the object's lifetime, and each refresh returns early while
-			// the object is inactive.
+			// These repeats run while the panel shows, and each refresh returns early while the
+			// object is inactive.
 			InvokeRepeating ("RefreshADTGift", 0, 1);
 			InvokeRepeating ("RefreshFreeCharactorArea", 0, 0.3f);
 			InvokeRepeating ("RefreshPowerArea", 0, 1);
@@ -116,6 +122,8 @@ public class UIArcadeModeOptionCtrl : MonoBehaviour {
 			if(_isUsingFreeAdPlay) {
 				HasCostPlay.SetActive(false);
 				FreePlayArea.SetActive(true);
+			} else {
+				FreePlayArea.SetActive(false);
 			}
 			OwnNumber.text = GameGlobalData.StarAmount.ToString ();
 			CostNumber.text = costByStarCnt.ToString ();
@@ -169,6 +177,7 @@ public class UIArcadeModeOptionCtrl : MonoBehaviour {
 			if (freeCost > 0)
 			{
 				_isUsingFreeAdPlay = false;
+				OnCharactorFocusChanged ();
 				MonoSingleton<FreeCharactorPlayLimitMgr>.Instance.CostPL();
 				MonoSingleton<ADUtil>.Instance.ShowFreeClassVideoAD();
 				return;
@@ -257,7 +266,11 @@ public class UIArcadeModeOptionCtrl : MonoBehaviour {
 
 		if(ADUtil.IsNoAdsPurchased())
 		{
-			_isUsingFreeAdPlay = false;
+			if(_isUsingFreeAdPlay)
+			{
+				_isUsingFreeAdPlay = false;
+				OnCharactorFocusChanged();
+			}
 			TxtFreeCharactorPowerRegenTimer.gameObject.SetActive (false);
 			return;
 		}

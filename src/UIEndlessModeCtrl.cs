@@ -35,6 +35,12 @@ public class UIEndlessModeCtrl : MonoBehaviour {
         CharactorFocus.OnFocusChanged -= OnCharactorFocusChanged;
     }
 
+    // The gift poll stops while the panel is hidden; OnEnable starts it again.
+    protected void OnDisable()
+    {
+        CancelInvoke("RefreshADTGift");
+    }
+
 	/// <summary>
 	/// The gift poll runs only when ads are in use. It calls every second and also keeps the star
 	/// count current while the gift is not ready.
@@ -151,8 +157,7 @@ public class UIEndlessModeCtrl : MonoBehaviour {
 
     public void RefreshADTGift()
     {
-        // InvokeRepeating keeps running while the object is disabled, so this guard stops hidden
-        // updates.
+        // OnDisable cancels the poll, so this guard only skips a call on a hidden object.
         if (!gameObject.activeInHierarchy)
         {
             return;
