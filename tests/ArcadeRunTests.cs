@@ -1,8 +1,9 @@
 // An Arcade run on the scene that example/ builds, from the menu's Play to its results: the item
-// choice between levels, the boss room and its boss wave, the last level's pass, death and the game
-// over's choices; pause, resume and quitting to the menu.
+// choice between levels, the waves a level is filled with, the boss room and its boss wave, the last
+// level's pass, death and the game over's choices; pause, resume and quitting to the menu.
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -129,6 +130,8 @@ public class ArcadeRunTests : GameTest
 		Assert.Equal(2, Offer(choose.ShowAbilityItems).OfType<AbilityItem>().Count());
 		Assert.True(Take<AbilityItem>().GetAbility().IsUsing());
 		Assert.False(choose.gameObject.activeSelf);
+		// the level before goes with its waves: one level object under the run
+		Assert.Single(arcade.transform.Cast<Transform>(), t => t.name == "ArcadeLevelCtrl");
 
 		// the boss level: with a gun slot free the Lizard's wave, cloned from the boss waves
 		Assert.Equal(arcade.Boss1Level, arcade.CurrentLevelCtrl.Level);
@@ -173,6 +176,48 @@ public class ArcadeRunTests : GameTest
 		}
 		Assert.True(arcade.StarGotInRuntime > 0);
 		Assert.Equal(arcade.StarGotInRuntime, GameGlobalData.StarAmount);
+		NoErrors();
+	}
+
+	[Fact]
+	public void AHardRunsChoicesOfferWhatThePlayerMayTakeAndItsTwoWaveLevelIsFilledFromItsPickAsSet()
+	{
+		// a player who switched off four of the five free skills in the research list
+		foreach (SkillItem off in new SkillItem[] { new SICircularSaw(), new SIElectricFence(), new SIFlashLight(), new SIWebGun() })
+		{
+			off.SetEnabled(false);
+		}
+		StartRun(ArcadeLevelModeCtrl.ECharactor.Soldier, 10, ArcadeLevelModeCtrl.EDifficulty.Hard);
+		ArcadeLevelModeCtrl arcade = GamePlayCtrl.Instance.ArcadeLevelMode;
+		GuardPlayer player = GamePlayCtrl.Instance.Player;
+		UIPanelChooseItem choose = _canvas.PanelChooseItem;
+
+		// level 10 passed unhurt on Hard is no Normal no-injury pass; the one skill left is offered
+		PlayLevel(false);
+		Assert.Equal(0, GameStatistic.GetStatNumber(GameStatistic.EItem.NLvNoIj10PassCnt));
+		Assert.IsType<SIFastShooting>(Assert.Single(Offer(choose.ShowSkillItems)));
+		Offer(choose.ShowGunItems);
+		Take<WeaponItem>();
+
+		// two guns that fire together, as their prefabs give them a fire type: the gun fire ability,
+		// still locked, is not offered
+		PlayLevel(false);
+		player.GunPackage.Slot0.GunFireType = Gun.EGunFireType.Fast;
+		player.GunPackage.Slot1.GunFireType = Gun.EGunFireType.Mid;
+		Assert.DoesNotContain(Offer(choose.ShowAbilityItems), item => item is AIGunFireLv1);
+
+		// level 12 has two waves from one pick, here one of difficulty 90: its last wave keeps about
+		// a quarter of its length free (0.66 at difficulty 1 down to 0.22 at 100), and the pick's
+		// assumed damage stays as set
+		ArcadeLevelPickConf pick = GamePlayCtrl.Instance.WaveCategory.GetPickConf(12);
+		pick.Difficulty = 90;
+		Engine.Logs.Clear();
+		Take<AbilityItem>();
+		Assert.Equal(12, arcade.CurrentLevelCtrl.Level);
+		Assert.Equal(2, arcade.CurrentLevelCtrl.Waves.Length);
+		Assert.Equal(50f, pick.GuessDPS);
+		Match wave = Engine.Logs.Select(l => Regex.Match(l, @"Wave Duration : ([\d.]+), currentDifficulty:90, freeTimeDuration:([\d.]+)")).Single(m => m.Success);
+		Assert.Equal(0.264f, float.Parse(wave.Groups[2].Value) / float.Parse(wave.Groups[1].Value), 3);
 		NoErrors();
 	}
 

@@ -100,4 +100,32 @@ public class EndlessRunTests : GameTest
 		Assert.Equal(mode.ScoreGotInRuntime.ToString(), options.TxtBestScore.text);
 		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
 	}
+
+	[Fact]
+	public void ALevelsSkillRewardOffersTheOneSkillLeft()
+	{
+		// a player who switched off four of the five free skills in the research list
+		foreach (SkillItem off in new SkillItem[] { new SICircularSaw(), new SIElectricFence(), new SIFlashLight(), new SIWebGun() })
+		{
+			off.SetEnabled(false);
+		}
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassNormalCnt, 1);
+		BootToMenu();
+		UICanvas canvas = UICanvas.Instance;
+		canvas.PanelMain.OpenSubModePanel();
+		Engine.Frame();
+		canvas.PanelGuardSubMode.ModeSelect.transform.Find("BtnEndless").GetComponent<Button>().onClick.Invoke();
+		Engine.Run(0.5f);
+		canvas.PanelGuardSubMode.EndlessModeCtrl.Play();
+		Engine.Run(1f);
+
+		UIPanelEndlessLevelComplete complete = canvas.PanelEndlessLevelComplete;
+		Assert.True(Engine.RunUntil(() => { GamePlayCtrl.Instance.LetAllEnemyDie(); return complete.gameObject.activeSelf; }, 200f));
+		complete.ShowSkillItems();
+		Engine.Frame();
+		UITabHead head = Assert.Single(complete.TabCtrl.TabHeads, h => h != null);
+		Assert.IsType<SIFastShooting>(((UIItem)head).theItem);
+		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
+	}
 }

@@ -228,6 +228,9 @@ public class MenuJobsTests : GameTest
 		Monetization.StandInReadyAd("rewardedVideo");
 		UIArcadeModeOptionCtrl options = OpenArcadeOptions();
 		Assert.False(options.ADGiftButton.activeSelf);
+		// the paid character is offered for the free play meanwhile
+		Focus<UICharactorOption>(options.CharactorFocus, o => o.Charactor == ArcadeLevelModeCtrl.ECharactor.Gambler);
+		Assert.True(options.FreePlayArea.activeSelf);
 
 		Engine.Run(120f, 0.5f);
 		int amount = ADUtil.Instance.GetCurrentTGiftAwardAmt();
@@ -241,6 +244,13 @@ public class MenuJobsTests : GameTest
 		Assert.Equal(stars + amount, GameGlobalData.StarAmount);
 		Engine.Run(1f);
 		Assert.False(options.ADGiftButton.activeSelf);
+
+		// the gift took the one video: Play spends the free play without one, and the character's
+		// star cost shows in place of the free play
+		options.Play();
+		Assert.Equal(JsonLocalization.GetLanText("ad_no_ready"), _canvas.TipAlert.AlertInfo.text);
+		Assert.False(options.FreePlayArea.activeSelf);
+		Assert.True(options.HasCostPlay.activeSelf);
 		NoErrors();
 	}
 

@@ -1,6 +1,6 @@
 // Mission mode on the scene that example/ builds: a mission started from the mission list runs its
 // waves to the complete panel and its score, the next mission starts from that panel, and the list
-// shows the saved scores.
+// shows the saved scores; a wave's spawner brings its total.
 using System.Linq;
 using StandIn;
 using UnityEngine;
@@ -74,6 +74,24 @@ public class MissionTests : GameTest
 		Assert.Equal(new[] { 2, 2, 0 }, items.Take(3).Select(i => StarsOn(i.Scores)).ToArray());
 		Assert.True(items[2].Btn.interactable);
 		Assert.Equal(14, GameGlobalData.StarAmount);
+		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
+	}
+
+	[Fact]
+	public void AWavesSpawnerBringsItsTotalAndNoMore()
+	{
+		BootToMenu();
+		// mission 1's wave with its spawner as the component's defaults have it: a hundred enemies
+		// in a second
+		EnemySpawnerStyle02 spawner = GamePlayCtrl.Instance.GamePlayPrefab.GetComponentInChildren<MissionWaveList>(true).transform.Find("missions_1").GetComponentInChildren<EnemySpawnerStyle02>(true);
+		spawner.TotalAmount = 100;
+		spawner.SpwarnDuration = 1f;
+		UICanvas.Instance.PanelMain.OpenMissionPanel();
+		Engine.Frame();
+		UICanvas.Instance.PanelMissions.MissionBlockGrids.GetComponentsInChildren<UIMissionItem>(true)[0].Btn.onClick.Invoke();
+		RunningMission();
+		Engine.Run(1.5f);
+		Assert.Equal(100, Object.FindObjectsOfType<Enemy>().Length);
 		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
 	}
 }
