@@ -624,9 +624,15 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 	public Item[] GetAbilityCategoryItems()
 	{
 		ArcadeLevelRewardConf levelRewardConf = MonoSingleton<GamePlayCtrl>.Instance.WaveCategory.GetLevelRewardConf(LevelNumber);
-		ArcadeLevelRewardConf.ItemRewardConf[] abilities = levelRewardConf.Abilities;
+		// Copies, so that the names rewritten below never alter the shared config that the next
+		// offer of this level reads again.
+		ArcadeLevelRewardConf.ItemRewardConf[] abilities = new ArcadeLevelRewardConf.ItemRewardConf[levelRewardConf.Abilities.Length];
+		for (int num2 = 0; num2 < abilities.Length; num2++)
+		{
+			abilities[num2] = levelRewardConf.Abilities[num2].Clone();
+		}
 		// Engineer has DefenseBall swapped for LightningStrike at double weight. This edit goes
-		// into the shared config entries, which the lookups and filtering below also read.
+		// into the copied entries, which the lookups and filtering below also read.
 		if (Charactor == ECharactor.Engineer)
 		{
 			for (int i = 0; i < abilities.Length; i++)

@@ -222,6 +222,19 @@ public class ArcadeRunTests : GameTest
 	}
 
 	[Fact]
+	public void TheHackersFirstAbilityOfferHoldsNoneHeAlreadyUses()
+	{
+		// the Hacker starts with the three abilities that the first level's rewards would offer
+		GameGlobalData.AddStars(800);
+		StartRun(ArcadeLevelModeCtrl.ECharactor.Hacker);
+		PlayLevel(false);
+		Item[] offer = Offer(_canvas.PanelChooseItem.ShowAbilityItems);
+		Assert.Equal(2, offer.Length);
+		Assert.All(offer, item => Assert.False(((AbilityItem)item).GetAbility().IsUsing()));
+		NoErrors();
+	}
+
+	[Fact]
 	public void DyingOpensTheGameOverWithItsTipWhoseRestartAndHomeDoWhatTheySay()
 	{
 		// the Passerby on Hard: one life, and a star for his price
