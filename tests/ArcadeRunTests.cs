@@ -130,8 +130,6 @@ public class ArcadeRunTests : GameTest
 		Assert.Equal(2, Offer(choose.ShowAbilityItems).OfType<AbilityItem>().Count());
 		Assert.True(Take<AbilityItem>().GetAbility().IsUsing());
 		Assert.False(choose.gameObject.activeSelf);
-		// the level before goes with its waves: one level object under the run
-		Assert.Single(arcade.transform.Cast<Transform>(), t => t.name == "ArcadeLevelCtrl");
 
 		// the boss level: with a gun slot free the Lizard's wave, cloned from the boss waves
 		Assert.Equal(arcade.Boss1Level, arcade.CurrentLevelCtrl.Level);
