@@ -1,7 +1,8 @@
 // The Endless run on the scene that example/ builds, from the mode choice's Endless button to its
 // result: a quick start bought with stars, the Flare illumination chosen, levels cleared with a
-// fate card and a reward between them, and the death that saves the rank score and death count; the
-// extra stick card's wall pusher, pushed back as far by each hit.
+// fate card and a reward between them, and the death that saves the rank score and death count; a
+// skill reward with one skill left; the extra stick card's wall pusher, pushed back as far by each
+// hit.
 using System;
 using StandIn;
 using UnityEngine;
@@ -103,18 +104,28 @@ public class EndlessRunTests : GameTest
 	}
 
 	[Fact]
+	public void ALevelsSkillRewardOffersTheOneSkillLeft()
+	{
+		// a player who switched off four of the five free skills in the research list
+		foreach (SkillItem off in new SkillItem[] { new SICircularSaw(), new SIElectricFence(), new SIFlashLight(), new SIWebGun() })
+		{
+			off.SetEnabled(false);
+		}
+		UICanvas canvas = PlayEndlessAfterANormalPass();
+
+		UIPanelEndlessLevelComplete complete = canvas.PanelEndlessLevelComplete;
+		Assert.True(Engine.RunUntil(() => { GamePlayCtrl.Instance.LetAllEnemyDie(); return complete.gameObject.activeSelf; }, 200f));
+		complete.ShowSkillItems();
+		Engine.Frame();
+		UITabHead head = Assert.Single(complete.TabCtrl.TabHeads, h => h != null);
+		Assert.IsType<SIFastShooting>(((UIItem)head).theItem);
+		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
+	}
+
+	[Fact]
 	public void TheExtraStickCardsWallPusherIsPushedBackAsFarByEachHit()
 	{
-		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
-		GameStatistic.SaveAddition(GameStatistic.EItem.PassNormalCnt, 1);
-		BootToMenu();
-		UICanvas canvas = UICanvas.Instance;
-		canvas.PanelMain.OpenSubModePanel();
-		Engine.Frame();
-		canvas.PanelGuardSubMode.ModeSelect.transform.Find("BtnEndless").GetComponent<Button>().onClick.Invoke();
-		Engine.Run(0.5f);
-		canvas.PanelGuardSubMode.EndlessModeCtrl.Play();
-		Engine.Run(1f);
+		UICanvas canvas = PlayEndlessAfterANormalPass();
 
 		// the extra stick card's wall pusher comes with the next level
 		EndlessLevelModeCtrl mode = GamePlayCtrl.Instance.EndlessLevelMode;
@@ -148,5 +159,21 @@ public class EndlessRunTests : GameTest
 			Engine.Run(0.5f);
 		}
 		NoErrors();
+	}
+
+	/// <summary>A player past the tutorial and a Normal pass plays Endless from the mode choice.</summary>
+	static UICanvas PlayEndlessAfterANormalPass()
+	{
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassTutorialCnt, 1);
+		GameStatistic.SaveAddition(GameStatistic.EItem.PassNormalCnt, 1);
+		BootToMenu();
+		UICanvas canvas = UICanvas.Instance;
+		canvas.PanelMain.OpenSubModePanel();
+		Engine.Frame();
+		canvas.PanelGuardSubMode.ModeSelect.transform.Find("BtnEndless").GetComponent<Button>().onClick.Invoke();
+		Engine.Run(0.5f);
+		canvas.PanelGuardSubMode.EndlessModeCtrl.Play();
+		Engine.Run(1f);
+		return canvas;
 	}
 }
