@@ -28,15 +28,10 @@ public class UIUnlockResearchItem : MonoBehaviour {
 		{
 			Assembly assembly = Assembly.GetExecutingAssembly();
 			object o = assembly.CreateInstance(ItemName);
-			theItem = (UpgradeAbleItem)o;
+			// CreateInstance gives null, not an exception, for a name that is no type
+			theItem = (UpgradeAbleItem)o ?? throw new System.TypeLoadException(ItemName);
 		}
 		catch
-		{
-			Debug.LogError("can not get UpgradeAbleItem:" + ItemName);
-			return;
-		}
-		// CreateInstance gives null, not an exception, for a name that is no type
-		if (theItem == null)
 		{
 			Debug.LogError("can not get UpgradeAbleItem:" + ItemName);
 			return;
