@@ -33,14 +33,14 @@ public class NotCalculateThingsCtrl : MonoBehaviour
     /// </summary>
     public void ReleaseWallPusher(int cnt = 1)
     {
-        GameObject obj = GameObject.Instantiate(WallPusherTpl.gameObject, MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.NotCalculateParent);
-        obj.gameObject.name = WallPusherTpl.name;
-        obj.gameObject.SetActive(true);
+        GameObject wallPusher = GameObject.Instantiate(WallPusherTpl.gameObject, MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.NotCalculateParent);
+        wallPusher.gameObject.name = WallPusherTpl.name;
+        wallPusher.gameObject.SetActive(true);
         // RandomIdx(360) gives a whole-degree heading, so each spawn enters at a random angle
         // around the centre.
         int angle = RandomUtil.RandomIdx(360);
-        obj.transform.Rotate(new Vector3(0.0f, 0.0f, angle));
-        EnemyWrapBase enemyWrap = obj.GetComponent<EnemyWrapBase>();
+        wallPusher.transform.Rotate(new Vector3(0.0f, 0.0f, angle));
+        EnemyWrapBase enemyWrap = wallPusher.GetComponent<EnemyWrapBase>();
         if (enemyWrap != null)
         {
             enemyWrap.TheEnemy.gameObject.SetActive(true);
@@ -56,12 +56,12 @@ public class NotCalculateThingsCtrl : MonoBehaviour
 
     public void ReleaseProtectBar()
     {
-        GameObject obj = GameObject.Instantiate(ProtectBarTpl.gameObject, MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.NotCalculateParent);
-        obj.gameObject.name = ProtectBarTpl.name;
-        obj.gameObject.SetActive(true);
+        GameObject protectBar = GameObject.Instantiate(ProtectBarTpl.gameObject, MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.NotCalculateParent);
+        protectBar.gameObject.name = ProtectBarTpl.name;
+        protectBar.gameObject.SetActive(true);
         int angle = RandomUtil.RandomIdx(360);
-        obj.transform.Rotate(new Vector3(0.0f, 0.0f, angle));
-        EnemyWrapBase enemyWrap = obj.GetComponent<EnemyWrapBase>();
+        protectBar.transform.Rotate(new Vector3(0.0f, 0.0f, angle));
+        EnemyWrapBase enemyWrap = protectBar.GetComponent<EnemyWrapBase>();
         if (enemyWrap != null)
         {
             enemyWrap.TheEnemy.gameObject.SetActive(true);
@@ -84,10 +84,10 @@ public class NotCalculateThingsCtrl : MonoBehaviour
     /// </summary>
     public void ReleaseBonusSnake()
     {
-        GameObject obj = GameObject.Instantiate(BonusSnakeTpl.gameObject, MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.NotCalculateParent);
-        obj.gameObject.name = BonusSnakeTpl.name;
-        obj.gameObject.SetActive(true);
-        EnemyWrapBase enemyWrap = obj.GetComponent<EnemyWrapBase>();
+        GameObject bonusSnake = GameObject.Instantiate(BonusSnakeTpl.gameObject, MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.NotCalculateParent);
+        bonusSnake.gameObject.name = BonusSnakeTpl.name;
+        bonusSnake.gameObject.SetActive(true);
+        EnemyWrapBase enemyWrap = bonusSnake.GetComponent<EnemyWrapBase>();
         if (enemyWrap != null)
         {
             enemyWrap.TheEnemy.gameObject.SetActive(true);
@@ -118,11 +118,11 @@ public class NotCalculateThingsCtrl : MonoBehaviour
 
     public void ReleaseMandra()
     {
-        GameObject obj = GameObject.Instantiate(MandraTpl.gameObject,
+        GameObject mandra = GameObject.Instantiate(MandraTpl.gameObject,
             MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.NotCalculateParent);
-        obj.gameObject.name = MandraTpl.name;
-        obj.gameObject.SetActive(true);
-        EnemyWrapBase enemyWrap = obj.GetComponent<EnemyWrapBase>();
+        mandra.gameObject.name = MandraTpl.name;
+        mandra.gameObject.SetActive(true);
+        EnemyWrapBase enemyWrap = mandra.GetComponent<EnemyWrapBase>();
         if (enemyWrap != null)
         {
             enemyWrap.TheEnemy.gameObject.SetActive(true);
@@ -149,10 +149,10 @@ public class NotCalculateThingsCtrl : MonoBehaviour
     /// </summary>
     public void ReleaseChest()
     {
-        GameObject obj = GameObject.Instantiate(ChestTpl.gameObject, MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.transform);
-        obj.gameObject.name = ChestTpl.name;
-        obj.gameObject.SetActive(true);
-        EnemyWrapBase enemyWrap = obj.GetComponent<EnemyWrapBase>();
+        GameObject chest = GameObject.Instantiate(ChestTpl.gameObject, MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.transform);
+        chest.gameObject.name = ChestTpl.name;
+        chest.gameObject.SetActive(true);
+        EnemyWrapBase enemyWrap = chest.GetComponent<EnemyWrapBase>();
         if (enemyWrap != null)
         {
             enemyWrap.TheEnemy.gameObject.SetActive(true);
@@ -194,12 +194,12 @@ public class NotCalculateThingsCtrl : MonoBehaviour
 
         if (diffLevel > 0)
         {
-            int ran = diffLevel * 6;
+            int chance = diffLevel * 6;
             if (MoreChest)
             {
-                ran = (int)(ran * 2.0f);
+                chance = (int)(chance * 2.0f);
             }
-            if (RandomUtil.RandomIdx(100) < ran)
+            if (RandomUtil.RandomIdx(100) < chance)
             {
                 _lastChestLevel = MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.LevelNumber;
                 ThisLevelNeedChest = true;
@@ -212,10 +212,10 @@ public class NotCalculateThingsCtrl : MonoBehaviour
 
     public void ReleaseSekiro()
     {
-        GameObject obj = GameObject.Instantiate(SekiroTpl.gameObject, MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.transform);
-        obj.gameObject.name = SekiroTpl.name;
-        obj.gameObject.SetActive(true);
-        EnemyWrapBase enemyWrap = obj.GetComponent<EnemyWrapBase>();
+        GameObject sekiro = GameObject.Instantiate(SekiroTpl.gameObject, MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.transform);
+        sekiro.gameObject.name = SekiroTpl.name;
+        sekiro.gameObject.SetActive(true);
+        EnemyWrapBase enemyWrap = sekiro.GetComponent<EnemyWrapBase>();
         if (enemyWrap != null)
         {
             enemyWrap.TheEnemy.gameObject.SetActive(true);
@@ -234,12 +234,12 @@ public class NotCalculateThingsCtrl : MonoBehaviour
         // is remembered and consumed by the next CalculateAndReleaseThings.
         if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.LevelNumber >= 5)
         {
-            int ran = 15;
+            int chance = 15;
             if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.Illumination == EndlessLevelModeCtrl.EIllumination.Flare)
             {
-                ran = 22;
+                chance = 22;
             }
-            if (RandomUtil.RandomIdx(100) < ran)
+            if (RandomUtil.RandomIdx(100) < chance)
             {
                 _shouldReleaseSekiro = true;
                 return true;
@@ -279,18 +279,18 @@ public class NotCalculateThingsCtrl : MonoBehaviour
             && RandomUtil.RandomIdx(100) < 18)
         {
             // Release Things
-            int randomSeed = RandomUtil.RandomIdx(100);
+            int helperRoll = RandomUtil.RandomIdx(100);
             // This split of the 100 gives the helpers: protect bar 30, defense gun 30, portal 20,
             // wall pusher 20.
-            if(randomSeed < 30)
+            if(helperRoll < 30)
             {
                 ReleaseProtectBar();
             }
-            else if(randomSeed < 60)
+            else if(helperRoll < 60)
             {
                 ReleaseDefenseGun();
             }
-            else if(randomSeed < 80)
+            else if(helperRoll < 80)
             {
                 PortalRuntime.gameObject.SetActive(true);
             }
