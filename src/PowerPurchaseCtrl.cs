@@ -9,16 +9,16 @@ public class PowerPurchaseCtrl : MonoBehaviour {
 	{
 		// PlayTimes minus one is treated as the count of finished plays; fewer plays earn a larger
 		// video award, e.g. 11 gives +5, 12 gives +3.
-		var ttc = GameStatistic.GetStatNumber(GameStatistic.EItem.PlayTimes);
-		ttc--;
+		var finishedPlays = GameStatistic.GetStatNumber(GameStatistic.EItem.PlayTimes);
+		finishedPlays--;
 
-		if(ttc <12)
+		if(finishedPlays <12)
 		{
 			PowerVideoAward.text = "+5";
-		}else if(ttc<20)
+		}else if(finishedPlays<20)
 		{
 			PowerVideoAward.text = "+3";
-		}else if(ttc < 30)
+		}else if(finishedPlays < 30)
 		{
 			PowerVideoAward.text = "+2";
 		}else
