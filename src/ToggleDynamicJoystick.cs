@@ -50,12 +50,12 @@ public class ToggleDynamicJoystick : MonoBehaviour {
 
 	public void OnToggleChanged(bool isChecked)
 	{
-		int v = 0;
+		int savedValue = 0;
 		if(isChecked)
 		{
-			v = 1;
+			savedValue = 1;
 		}
-		PlayerPrefs.SetInt(saveKey, v);
+		PlayerPrefs.SetInt(saveKey, savedValue);
 
 		// Saves first, so the gameplay panel reads the new value when it decides which joysticks
 		// to show.
