@@ -36,18 +36,18 @@ public class SkillButton : MonoBehaviour
 
     public SkillItem GetSkillItem()
     {
-        SkillItem si = null;
+        SkillItem skillItem = null;
         // Only slots 0 and 1 exist; any other index yields null.
         if (SkillSlotIdx == 0)
         {
-            si = GamePlayCtrl.Instance.Player.SkillPackage.Slot0Item;
+            skillItem = GamePlayCtrl.Instance.Player.SkillPackage.Slot0Item;
         }
         else if (SkillSlotIdx == 1)
         {
-            si = GamePlayCtrl.Instance.Player.SkillPackage.Slot1Item;
+            skillItem = GamePlayCtrl.Instance.Player.SkillPackage.Slot1Item;
         }
 
-        return si;
+        return skillItem;
     }
 
     public Skill GetSkill()
@@ -58,17 +58,17 @@ public class SkillButton : MonoBehaviour
             return null;
         }
 
-        Skill s = null;
+        Skill skill = null;
         if (SkillSlotIdx == 0)
         {
-            s = GamePlayCtrl.Instance.Player.SkillPackage.Slot0;
+            skill = GamePlayCtrl.Instance.Player.SkillPackage.Slot0;
         }
         else if (SkillSlotIdx == 1)
         {
-            s = GamePlayCtrl.Instance.Player.SkillPackage.Slot1;
+            skill = GamePlayCtrl.Instance.Player.SkillPackage.Slot1;
         }
 
-        return s;
+        return skill;
     }
 
     public void CheckAndDispSkillStatus()
@@ -79,8 +79,8 @@ public class SkillButton : MonoBehaviour
             return;
         }
 
-        Skill s = GetSkill();
-        if (s == null)
+        Skill skill = GetSkill();
+        if (skill == null)
         {
             if (UIButton.IsInteractable())
             {
@@ -102,7 +102,7 @@ public class SkillButton : MonoBehaviour
         // Re-shown here because the null branch hides it.
         SkillImage.gameObject.SetActive(true);
 
-        if (s.State == Skill.EState.Idle)
+        if (skill.State == Skill.EState.Idle)
         {
             UIButton.interactable = true;
             SkillImage.color = new Color(0.7686f, 0.8274f, 0.996f);
@@ -113,11 +113,11 @@ public class SkillButton : MonoBehaviour
             SkillImage.color = new Color(0.3f, 0.3f, 0.3f);
         }
         // The countdown shows only in CD; other unavailable states show just the dimmed icon.
-        if (s.State == Skill.EState.CD)
+        if (skill.State == Skill.EState.CD)
         {
             CDCountDown.gameObject.SetActive(true);
             // Rounded up so the label shows 1 until the cooldown ends, e.g. 0.2s left shows 1.
-            int cdLeft = (int)Math.Ceiling(s.GetNextCDOKTime() - Time.time);
+            int cdLeft = (int)Math.Ceiling(skill.GetNextCDOKTime() - Time.time);
 			CDCountDown.text = cdLeft.ToString ();
         }
         else
@@ -128,11 +128,11 @@ public class SkillButton : MonoBehaviour
 
     public void UseSkill()
     {
-        Skill s = GetSkill();
-        if (s == null)
+        Skill skill = GetSkill();
+        if (skill == null)
         {
             return;
         }
-        s.UseSkill();
+        skill.UseSkill();
     }
 }
