@@ -26,7 +26,7 @@ public class SkillButton : MonoBehaviour
         SkillItem skillItem = GetSkillItem();
         if (skillItem != null)
         {
-            SkillImage.sprite = (Sprite)Resources.Load <Sprite>(skillItem.GetIconPath());
+            SkillImage.sprite = Resources.Load <Sprite>(skillItem.GetIconPath());
         }
         else
         {

@@ -14,7 +14,7 @@ public class SkillDoubleGun : Skill
     public override void RunSkillEffect()
     {
         Gun currGun = GamePlayCtrl.Instance.Player.CurrGun;
-        GameObject copyGun = GameObject.Instantiate(currGun.gameObject, transform) as GameObject;
+        GameObject copyGun = GameObject.Instantiate(currGun.gameObject, transform);
         copyGun.SetActive(true);
         copyGun.name = currGun.name;
         CopyGun = copyGun.GetComponent<Gun>();

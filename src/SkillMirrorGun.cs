@@ -13,7 +13,7 @@ public class SkillMirrorGun : Skill
     public override void RunSkillEffect()
     {
         Gun currGun = GamePlayCtrl.Instance.Player.CurrGun;
-        GameObject copyGun = GameObject.Instantiate(currGun.gameObject, transform) as GameObject;
+        GameObject copyGun = GameObject.Instantiate(currGun.gameObject, transform);
         copyGun.SetActive(true);
         copyGun.name = currGun.name;
         _mirrorGun = copyGun.GetComponent<Gun>();

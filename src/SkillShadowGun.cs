@@ -25,15 +25,15 @@ public class SkillShadowGun : Skill
     {
         // Everything spawned is parented under this point, so destroying it later removes the
         // whole cast.
-        _copyStartPoint = GameObject.Instantiate(StartLocationPoint.gameObject, transform) as GameObject;
+        _copyStartPoint = GameObject.Instantiate(StartLocationPoint.gameObject, transform);
         _copyStartPoint.transform.position = StartLocationPoint.transform.position;
 
         //复制一个临时射击点
-        GameObject shootPoint = GameObject.Instantiate(MonoSingleton<GamePlayCtrl>.Instance.LightSector.ShootAtPoint.gameObject, _copyStartPoint.transform) as GameObject;
+        GameObject shootPoint = GameObject.Instantiate(MonoSingleton<GamePlayCtrl>.Instance.LightSector.ShootAtPoint.gameObject, _copyStartPoint.transform);
         shootPoint.transform.position = MonoSingleton<GamePlayCtrl>.Instance.LightSector.ShootAtPoint.transform.position;
 
         GameObject copyGun = GameObject.Instantiate(
-            MonoSingleton<GamePlayCtrl>.Instance.Player.CurrGun.gameObject, _copyStartPoint.transform) as GameObject;
+            MonoSingleton<GamePlayCtrl>.Instance.Player.CurrGun.gameObject, _copyStartPoint.transform);
 
         copyGun.SetActive(true);
         copyGun.name = MonoSingleton<GamePlayCtrl>.Instance.Player.CurrGun.name;
@@ -58,7 +58,7 @@ public class SkillShadowGun : Skill
         mo.Direction = shootPoint.transform.position;
         mo.VelocityValue = 0.2f;
 
-        GameObject bot = GameObject.Instantiate(ShadowBotTpl.gameObject, _copyStartPoint.transform) as GameObject;
+        GameObject bot = GameObject.Instantiate(ShadowBotTpl.gameObject, _copyStartPoint.transform);
         bot.transform.localPosition = Vector3.zero;
         bot.transform.up = shootPoint.transform.position;
         bot.transform.localEulerAngles = new Vector3(0f, 0f, bot.transform.localEulerAngles.z);
