@@ -9,7 +9,7 @@ public class AbilityTriBladeLv1 : Ability
     {
         // Fire runs once after Delay seconds; calling StartFire again before it fires queues a
         // second call.
-        base.Invoke("Fire", this.Delay);
+        Invoke("Fire", this.Delay);
     }
 
     protected void Fire()
@@ -21,7 +21,7 @@ public class AbilityTriBladeLv1 : Ability
     {
         // CancelInvoke with no name drops every pending Invoke on this component, so a queued Fire
         // never reaches the gun.
-        base.CancelInvoke();
+        CancelInvoke();
         this.TriBladeGun.StopFire();
     }
 }

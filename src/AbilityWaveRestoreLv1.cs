@@ -20,7 +20,7 @@ public class AbilityWaveRestoreLv1 : Ability
     {
         this.HeartEffect.SetActive(true);
         // The heart effect hides itself after 4 seconds.
-        base.Invoke("CloseHeartEffect", 4f);
+        Invoke("CloseHeartEffect", 4f);
     }
 
     public void CloseHeartEffect()

@@ -138,7 +138,7 @@ public class SkillFlashLight : Skill
                 this.DDLight.uv_Scale = this._initUvScale;
                 this.DDLight.gameObject.AddComponent<Fire>();
                 this.DDLight.Rebuild();
-                base.Invoke("LightToNone", this.GetLightStayDuraion());
+                Invoke("LightToNone", this.GetLightStayDuraion());
             }
         }
 
