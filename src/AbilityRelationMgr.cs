@@ -126,19 +126,19 @@ public class AbilityRelationMgr
     public static List<AbilityItem> GetAllFirstLvItem()
     {
         Init();
-        List<AbilityItem> list = new List<AbilityItem>();
-        List<string> listKeysAI = new List<string>(AbilityDict.Keys);
+        List<AbilityItem> items = new List<AbilityItem>();
+        List<string> keys = new List<string>(AbilityDict.Keys);
         for(int i = 0; i < AbilityDict.Count; i++)
         {
-            string name = GetFirstLvNameByAbilityName(listKeysAI[i]);
+            string name = GetFirstLvNameByAbilityName(keys[i]);
             // Items are named with an "AI" prefix where the table uses "Ability".
             AbilityItem itemNew = DevCtrl.GetAbilityItemByNameString(name.Replace("Ability", "AI"));
             if(itemNew != null)
             {
-                list.Add(itemNew);
+                items.Add(itemNew);
             }
         }
-        return list;
+        return items;
     }
 
     /// <summary>
@@ -151,7 +151,7 @@ public class AbilityRelationMgr
         // Removes every "AI" in the name, not only the prefix.
         itemName = itemName.Replace("AI", string.Empty);
         string key = itemName;
-        string itemNameWithoutAI = "Ability" + itemName;
+        string abilityName = "Ability" + itemName;
         // Strips "Lv1" to "Lv5" to get the key; a level from 6 up would leave its suffix and the
         // key lookup fails.
         for(int i = 0; i < 5; i++)
@@ -160,12 +160,12 @@ public class AbilityRelationMgr
         }
         if (AbilityDict.ContainsKey(key))
         {
-            List<string> list = AbilityDict[key];
-            for (int i = 0; i < list.Count; i++)
+            List<string> levelNames = AbilityDict[key];
+            for (int i = 0; i < levelNames.Count; i++)
             {
-                if (list[i] == itemNameWithoutAI && i < list.Count - 1)
+                if (levelNames[i] == abilityName && i < levelNames.Count - 1)
                 {
-                    nextAIName = list[i + 1];
+                    nextAIName = levelNames[i + 1];
                     nextAIName = nextAIName.Replace("Ability", "AI");
                     break;
                 }
@@ -180,7 +180,7 @@ public class AbilityRelationMgr
     /// </summary>
     public static string GetNextLvNameByAbilityName(string abilityName)
     {
-        string nextAIName = string.Empty;
+        string nextName = string.Empty;
         string key = abilityName.Replace("Ability", string.Empty);
         for (int i = 0; i < 5; i++)
         {
@@ -188,21 +188,21 @@ public class AbilityRelationMgr
         }
         if (AbilityDict.ContainsKey(key))
         {
-            List<string> list = AbilityDict[key];
-            for (int i = 0; i < list.Count; i++)
+            List<string> levelNames = AbilityDict[key];
+            for (int i = 0; i < levelNames.Count; i++)
             {
-                if (list[i] == abilityName)
+                if (levelNames[i] == abilityName)
                 {
-                    if(i < list.Count - 1)
+                    if(i < levelNames.Count - 1)
                     {
-                        nextAIName = list[i + 1];
+                        nextName = levelNames[i + 1];
                     }
 
                     break;
                 }
             }
         }
-        return nextAIName;
+        return nextName;
     }
 
     /// <summary>
