@@ -16,8 +16,7 @@ public class AbilityMachinegunCmpntLv1 : Ability
         {
             MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.TakeOffGun(0);
 
-            WISuperHeavyMachinegun wiNew = new WISuperHeavyMachinegun();
-            wiNew.RunEffect();
+            new WISuperHeavyMachinegun().RunEffect();
 
         }
         else if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item != null
@@ -25,8 +24,7 @@ public class AbilityMachinegunCmpntLv1 : Ability
         {
             MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.TakeOffGun(1);
 
-            WISuperHeavyMachinegun wiNew = new WISuperHeavyMachinegun();
-            wiNew.RunEffect();
+            new WISuperHeavyMachinegun().RunEffect();
         }
     }
 }

@@ -212,8 +212,7 @@ public class AbilityRelationMgr
     {
         if (AbilityDict.ContainsKey(abilityName))
         {
-            List<string> list = AbilityDict[abilityName];
-            return list[0];
+            return AbilityDict[abilityName][0];
         }
         return null;
     }

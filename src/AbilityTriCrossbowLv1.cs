@@ -11,16 +11,12 @@ public class AbilityTriCrossbowLv1 : Ability
             MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.TakeOffGun(0);
             // The new item is only created and run here; nothing in this method puts it back into
             // the emptied slot.
-            WITriCrossbow wi = new WITriCrossbow();
-
-            wi.RunEffect();
+            new WITriCrossbow().RunEffect();
         }
         else if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item != null && typeof(WICrossbow).IsInstanceOfType(MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item))
         {
             MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.TakeOffGun(1);
-            WITriCrossbow wi = new WITriCrossbow();
-
-            wi.RunEffect();
+            new WITriCrossbow().RunEffect();
         }
     }
 }
