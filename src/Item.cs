@@ -38,14 +38,14 @@ public class Item
     /// An empty explanation returns the bare localized description, so no trailing space is added.
     /// </summary>
     public virtual string GetLocalizedDescribeWithExplanation() {
-        string ret = GetExplanation();
-        if (string.IsNullOrEmpty(ret))
+        string explanation = GetExplanation();
+        if (string.IsNullOrEmpty(explanation))
         {
             return GetLocalizedDescribe();
         }
         else
         {
-            return GetLocalizedDescribe() + " " + ret;
+            return GetLocalizedDescribe() + " " + explanation;
         }
     }
     public virtual string GetIconPath() {
