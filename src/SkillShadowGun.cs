@@ -53,10 +53,10 @@ public class SkillShadowGun : Skill
         }
         CopyGun.Fire();
 
-        Movement mo = _copyStartPoint.AddComponent<Movement>();
+        Movement movement = _copyStartPoint.AddComponent<Movement>();
         // The drift uses the shoot point's world position as its direction at 0.2 speed.
-        mo.Direction = shootPoint.transform.position;
-        mo.VelocityValue = 0.2f;
+        movement.Direction = shootPoint.transform.position;
+        movement.VelocityValue = 0.2f;
 
         GameObject bot = GameObject.Instantiate(ShadowBotTpl.gameObject, _copyStartPoint.transform);
         bot.transform.localPosition = Vector3.zero;
