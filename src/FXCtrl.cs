@@ -8,22 +8,19 @@ using UnityEngine;
 public class FXCtrl : MonoBehaviour {
 	public Transform FXPlayParent;
 
-	public FXCtrl() {
-	}
-
 	/// <summary>
 	/// The returned effect is not positioned, so it plays wherever the pool places it under
 	/// FXPlayParent.
 	/// </summary>
 	public void PlayFXByFullName(string name) {
-		SimpleAnimFX fX = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetFXByFullName(name, this.FXPlayParent);
+		MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetFXByFullName(name, this.FXPlayParent);
 	}
 
 	public void PlayParticleByFullName(string fullName, Vector3 position) {
-		SimpleParticleItem particleByFullName = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName(fullName, this.FXPlayParent);
-		if (particleByFullName != null) {
-			particleByFullName.transform.position = position;
-			particleByFullName.PlayParticle();
+		SimpleParticleItem particle = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName(fullName, this.FXPlayParent);
+		if (particle != null) {
+			particle.transform.position = position;
+			particle.PlayParticle();
 		}
 	}
 
@@ -40,75 +37,75 @@ public class FXCtrl : MonoBehaviour {
 			localPosition *= (enemy.SR.size.y / 2f / localPosition.magnitude);
 		}
 		if (enemy.SkinType == Enemy.ESkinType.Metal) {
-			SimpleParticleItem particleByFullName = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName("ParticleOnHitPools.BodyMetalOnHit", this.FXPlayParent);
-			if (particleByFullName != null) {
-				particleByFullName.transform.position = enemy.transform.position + localPosition;
-				particleByFullName.PlayParticle();
+			SimpleParticleItem metalParticle = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName("ParticleOnHitPools.BodyMetalOnHit", this.FXPlayParent);
+			if (metalParticle != null) {
+				metalParticle.transform.position = enemy.transform.position + localPosition;
+				metalParticle.PlayParticle();
 			}
 		} else if (enemy.SkinType == Enemy.ESkinType.Shell) {
-			SimpleParticleItem particleByFullName2 = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName("ParticleOnHitPools.BodyShellOnHit2", this.FXPlayParent);
-			if (particleByFullName2 != null) {
-				particleByFullName2.transform.position = enemy.transform.position + localPosition;
-				particleByFullName2.PlayParticle();
+			SimpleParticleItem shellParticle = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName("ParticleOnHitPools.BodyShellOnHit2", this.FXPlayParent);
+			if (shellParticle != null) {
+				shellParticle.transform.position = enemy.transform.position + localPosition;
+				shellParticle.PlayParticle();
 			}
 		} else {
-			SimpleAnimFX simpleAnimFX = null;
+			SimpleAnimFX bloodFX = null;
 			// A killing hit gets the BloodStyle01 splat at the enemy centre; a non-lethal hit gets
 			// BloodStyle02 at the hit point.
 			if (enemy.HasDead()) {
-				simpleAnimFX = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetBloodFXByName("BloodStyle01", this.FXPlayParent);
-				if (simpleAnimFX != null) {
-					simpleAnimFX.transform.position = enemy.transform.position;
+				bloodFX = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetBloodFXByName("BloodStyle01", this.FXPlayParent);
+				if (bloodFX != null) {
+					bloodFX.transform.position = enemy.transform.position;
 				}
 				if (!string.IsNullOrEmpty(enemy.FXNameOnDead)) {
-					string[] array = enemy.FXNameOnDead.Split(new char[]{
+					string[] deadFXNameParts = enemy.FXNameOnDead.Split(new char[]{
 						'.'
 					});
 					// FXNameOnDead must be exactly "group.name"; any other shape logs an error and
 					// returns, so the hit particle, plasma and critical effects below are skipped
 					// too.
-					if (array.Length != 2) {
+					if (deadFXNameParts.Length != 2) {
 						Debug.LogError("bad FXNameOnDead:" + enemy.FXNameOnDead);
 						return;
 					}
-					SimpleAnimFX fXByName = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetFXByName(array[0], array[1], this.FXPlayParent);
-					if (fXByName != null) {
-						fXByName.transform.position = enemy.transform.position;
+					SimpleAnimFX deadFX = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetFXByName(deadFXNameParts[0], deadFXNameParts[1], this.FXPlayParent);
+					if (deadFX != null) {
+						deadFX.transform.position = enemy.transform.position;
 					}
 				}
 			} else {
-				simpleAnimFX = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetBloodFXByName("BloodStyle02", this.FXPlayParent);
-				if (simpleAnimFX != null) {
+				bloodFX = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetBloodFXByName("BloodStyle02", this.FXPlayParent);
+				if (bloodFX != null) {
 					// The splat is turned to the light sector's rotation.
-					simpleAnimFX.transform.rotation = MonoSingleton<GamePlayCtrl>.Instance.LightSector.transform.rotation;
-					simpleAnimFX.transform.position = enemy.transform.position + localPosition;
+					bloodFX.transform.rotation = MonoSingleton<GamePlayCtrl>.Instance.LightSector.transform.rotation;
+					bloodFX.transform.position = enemy.transform.position + localPosition;
 				}
 			}
-			SimpleParticleItem particleByFullName3 = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName("ParticleOnHitPools.BodyOnHit2", this.FXPlayParent);
-			if (particleByFullName3 != null) {
-				particleByFullName3.transform.position = enemy.transform.position + localPosition;
-				particleByFullName3.PlayParticle();
+			SimpleParticleItem bodyParticle = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName("ParticleOnHitPools.BodyOnHit2", this.FXPlayParent);
+			if (bodyParticle != null) {
+				bodyParticle.transform.position = enemy.transform.position + localPosition;
+				bodyParticle.PlayParticle();
 			}
 		}
 		if (bullet.BulletCategory == Bullet.EBulletCategory.Plasma) {
-			SimpleAnimFX bloodFXByName = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetBloodFXByName("PlasmaHitFX", this.FXPlayParent);
-			if (bloodFXByName != null) {
-				bloodFXByName.transform.position = enemy.transform.position + localPosition;
+			SimpleAnimFX plasmaFX = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetBloodFXByName("PlasmaHitFX", this.FXPlayParent);
+			if (plasmaFX != null) {
+				plasmaFX.transform.position = enemy.transform.position + localPosition;
 			}
 		}
 		if (bullet.IsCritical) {
-			SimpleParticleItem particleByFullName4 = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName("ParticleOnHitPools.OnCriticalHit", this.FXPlayParent);
-			if (particleByFullName4 != null) {
-				particleByFullName4.transform.position = enemy.transform.position + localPosition;
-				particleByFullName4.PlayParticle();
+			SimpleParticleItem criticalParticle = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName("ParticleOnHitPools.OnCriticalHit", this.FXPlayParent);
+			if (criticalParticle != null) {
+				criticalParticle.transform.position = enemy.transform.position + localPosition;
+				criticalParticle.PlayParticle();
 			}
 		}
 		// The bullet's own hit particle plays at the enemy centre, not at the offset hit point.
 		if (!string.IsNullOrEmpty(bullet.OnHitParticalEffect)) {
-			SimpleParticleItem particleByFullName5 = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName(bullet.OnHitParticalEffect, this.FXPlayParent);
-			if (particleByFullName5 != null) {
-				particleByFullName5.transform.position = enemy.transform.position;
-				particleByFullName5.PlayParticle();
+			SimpleParticleItem bulletParticle = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName(bullet.OnHitParticalEffect, this.FXPlayParent);
+			if (bulletParticle != null) {
+				bulletParticle.transform.position = enemy.transform.position;
+				bulletParticle.PlayParticle();
 			}
 		}
 	}
@@ -138,35 +135,35 @@ public class FXCtrl : MonoBehaviour {
 			localPosition = Vector3.zero;
 		}
 		if (bodyPart.BodyPartSkinType == Enemy.ESkinType.Metal) {
-			SimpleParticleItem particleByFullName = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName("ParticleOnHitPools.BodyMetalOnHit", this.FXPlayParent);
-			if (particleByFullName != null) {
-				particleByFullName.transform.position = bodyPart.transform.position + localPosition;
-				particleByFullName.PlayParticle();
+			SimpleParticleItem metalParticle = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName("ParticleOnHitPools.BodyMetalOnHit", this.FXPlayParent);
+			if (metalParticle != null) {
+				metalParticle.transform.position = bodyPart.transform.position + localPosition;
+				metalParticle.PlayParticle();
 			}
 		} else {
-			SimpleAnimFX simpleAnimFX = null;
-			simpleAnimFX = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetBloodFXByName("BloodStyle02", this.FXPlayParent);
-			if (simpleAnimFX != null) {
-				simpleAnimFX.transform.rotation = MonoSingleton<GamePlayCtrl>.Instance.LightSector.transform.rotation;
-				simpleAnimFX.transform.position = bodyPart.transform.position + localPosition;
+			SimpleAnimFX bloodFX = null;
+			bloodFX = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetBloodFXByName("BloodStyle02", this.FXPlayParent);
+			if (bloodFX != null) {
+				bloodFX.transform.rotation = MonoSingleton<GamePlayCtrl>.Instance.LightSector.transform.rotation;
+				bloodFX.transform.position = bodyPart.transform.position + localPosition;
 			}
-			SimpleParticleItem particleByFullName2 = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName("ParticleOnHitPools.BodyOnHit2", this.FXPlayParent);
-			if (particleByFullName2 != null) {
-				particleByFullName2.transform.position = bodyPart.transform.position + localPosition;
-				particleByFullName2.PlayParticle();
+			SimpleParticleItem bodyParticle = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName("ParticleOnHitPools.BodyOnHit2", this.FXPlayParent);
+			if (bodyParticle != null) {
+				bodyParticle.transform.position = bodyPart.transform.position + localPosition;
+				bodyParticle.PlayParticle();
 			}
 		}
 		if (bullet.BulletCategory == Bullet.EBulletCategory.Plasma) {
-			SimpleAnimFX bloodFXByName = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetBloodFXByName("PlasmaHitFX", this.FXPlayParent);
-			if (bloodFXByName != null) {
-				bloodFXByName.transform.position = bodyPart.transform.position + localPosition;
+			SimpleAnimFX plasmaFX = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetBloodFXByName("PlasmaHitFX", this.FXPlayParent);
+			if (plasmaFX != null) {
+				plasmaFX.transform.position = bodyPart.transform.position + localPosition;
 			}
 		}
 		if (bullet.IsCritical) {
-			SimpleParticleItem particleByFullName3 = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName("ParticleOnHitPools.OnCriticalHit", this.FXPlayParent);
-			if (particleByFullName3 != null) {
-				particleByFullName3.transform.position = bodyPart.transform.position + localPosition;
-				particleByFullName3.PlayParticle();
+			SimpleParticleItem criticalParticle = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName("ParticleOnHitPools.OnCriticalHit", this.FXPlayParent);
+			if (criticalParticle != null) {
+				criticalParticle.transform.position = bodyPart.transform.position + localPosition;
+				criticalParticle.PlayParticle();
 			}
 		}
 	}
@@ -176,8 +173,8 @@ public class FXCtrl : MonoBehaviour {
 	/// box; with no SpriteRenderer the effect sits at the shell's centre.
 	/// </summary>
 	public void PlayEnemyShellOnHitFx(ShellBody shell, Bullet bullet) {
-		SimpleParticleItem particleByFullName = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName("ParticleOnHitPools.BodyShellOnHit2", this.FXPlayParent);
-		if (particleByFullName != null) {
+		SimpleParticleItem shellParticle = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName("ParticleOnHitPools.BodyShellOnHit2", this.FXPlayParent);
+		if (shellParticle != null) {
 			Vector3 localPosition = bullet.transform.position - shell.transform.position;
 			localPosition = new Vector3(localPosition.x * 0.4f, localPosition.y * 0.4f, 0f);
 			if (shell.SR != null) {
@@ -190,8 +187,8 @@ public class FXCtrl : MonoBehaviour {
 			} else {
 				localPosition = Vector3.zero;
 			}
-			particleByFullName.transform.position = shell.transform.position + localPosition;
-			particleByFullName.PlayParticle();
+			shellParticle.transform.position = shell.transform.position + localPosition;
+			shellParticle.PlayParticle();
 		}
 	}
 }
