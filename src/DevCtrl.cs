@@ -86,9 +86,7 @@ public class DevCtrl : MonoBehaviour
 			// The name must be the full type name in this assembly with a public parameterless
 			// constructor; an unknown name gives null, and a wrong type fails the cast and is
 			// logged.
-			object obj = Assembly.GetExecutingAssembly().CreateInstance(className);
-
-			return (WeaponItem)obj;
+			return (WeaponItem)Assembly.GetExecutingAssembly().CreateInstance(className);
 		}
 		catch
 		{
@@ -102,9 +100,7 @@ public class DevCtrl : MonoBehaviour
 		try
 		{
 			string className = name;
-			object obj = Assembly.GetExecutingAssembly().CreateInstance(className);
-
-			return (SkillItem)obj;
+			return (SkillItem)Assembly.GetExecutingAssembly().CreateInstance(className);
 		}
 		catch
 		{
@@ -118,9 +114,7 @@ public class DevCtrl : MonoBehaviour
 		try
 		{
 			string className = name;
-			object obj = Assembly.GetExecutingAssembly().CreateInstance(className);
-			
-			return (AbilityItem)obj;
+			return (AbilityItem)Assembly.GetExecutingAssembly().CreateInstance(className);
 		}
 		catch
 		{
