@@ -50,16 +50,16 @@ public class GamePlayObjMgr : MonoBehaviour
         }
 
         // Assumes Fetch returns an object; a pool that gives null would throw on the next line.
-        Transform go = pool.Fetch(parent);
+        Transform fetched = pool.Fetch(parent);
 
-        Bullet obj = go.GetComponent<Bullet>();
+        Bullet bullet = fetched.GetComponent<Bullet>();
 
-        if (obj != null)
+        if (bullet != null)
         {
             // Every fetched bullet gets a fresh index, so a reused instance is not mistaken for
             // its previous use.
-            obj.Idx = IdxMgr.GetNextBulletIdx();
-            return obj;
+            bullet.Idx = IdxMgr.GetNextBulletIdx();
+            return bullet;
         }
 
         return null;
@@ -89,9 +89,9 @@ public class GamePlayObjMgr : MonoBehaviour
             Debug.LogError("can not get pool:" + name + "Pool");
             return null;
         }
-        Transform go = pool.Fetch(parent);
+        Transform fetched = pool.Fetch(parent);
 
-        SimpleAnimFX fx = go.GetComponent<SimpleAnimFX>();
+        SimpleAnimFX fx = fetched.GetComponent<SimpleAnimFX>();
 
         if (fx != null)
         {
@@ -101,17 +101,17 @@ public class GamePlayObjMgr : MonoBehaviour
         return null;
 
     }
-    public void RecycleBloodFX(SimpleAnimFX go)
+    public void RecycleBloodFX(SimpleAnimFX fx)
     {
-        var pool = GetPool(FX_BLOOD_POOLS_DIR + "/" + go.name + "Pool");
+        var pool = GetPool(FX_BLOOD_POOLS_DIR + "/" + fx.name + "Pool");
 
         if (pool == null)
         {
-            Debug.LogError("can not get pool to recycle:" + go.name + "Pool");
+            Debug.LogError("can not get pool to recycle:" + fx.name + "Pool");
             return;
         }
 
-        pool.Recycle(go.transform);
+        pool.Recycle(fx.transform);
     }
 
     public SimpleAnimFX GetFXByName(string dir, string name, Transform parent)
@@ -123,9 +123,9 @@ public class GamePlayObjMgr : MonoBehaviour
             Debug.LogError("can not get pool:" + name + "Pool");
             return null;
         }
-        Transform go = pool.Fetch(parent);
+        Transform fetched = pool.Fetch(parent);
 
-        SimpleAnimFX fx = go.GetComponent<SimpleAnimFX>();
+        SimpleAnimFX fx = fetched.GetComponent<SimpleAnimFX>();
 
         if (fx != null)
         {
@@ -144,8 +144,8 @@ public class GamePlayObjMgr : MonoBehaviour
             Debug.LogError("can not get pool:" + name + "Pool");
             return null;
         }
-        Transform go = pool.Fetch(parent);
-        return go.gameObject;
+        Transform fetched = pool.Fetch(parent);
+        return fetched.gameObject;
     }
 
     public SimpleAnimFX GetFXByFullName(string fullname, Transform parent)
@@ -170,9 +170,9 @@ public class GamePlayObjMgr : MonoBehaviour
             Debug.LogError("can not get pool:" + name + "Pool");
             return null;
         }
-        Transform go = pool.Fetch(parent);
+        Transform fetched = pool.Fetch(parent);
 
-        Gun gun = go.GetComponent<Gun>();
+        Gun gun = fetched.GetComponent<Gun>();
 
         if (gun != null)
         {
@@ -202,9 +202,9 @@ public class GamePlayObjMgr : MonoBehaviour
             Debug.LogError("can not get pool:" + name + "Pool");
             return null;
         }
-        Transform go = pool.Fetch(parent);
+        Transform fetched = pool.Fetch(parent);
 
-        SimpleParticleItem p = go.GetComponent<SimpleParticleItem>();
+        SimpleParticleItem p = fetched.GetComponent<SimpleParticleItem>();
 
         if (p != null)
         {
