@@ -184,23 +184,23 @@ public class Gun : MonoBehaviour
         {
             // The random offset lies within a circle of radius AimShakeRange around the target, on
             // x and y only.
-            Vector2 v = Random.insideUnitCircle * AimShakeRange;
-            aimShakeOffset.x = v.x;
-            aimShakeOffset.y = v.y;
+            Vector2 shake = Random.insideUnitCircle * AimShakeRange;
+            aimShakeOffset.x = shake.x;
+            aimShakeOffset.y = shake.y;
         }
 
         // With no target, the direction stays zero; normalizing leaves it zero and Atan2(0,0) is
         // 0, so the bullet gets a -90 degree rotation.
-        Vector3 v3 = Vector3.zero;
+        Vector3 aimDir = Vector3.zero;
         if (ShootTarget != null && ShootTarget.gameObject != null)
         {
             //正对目标
-            v3 = ShootTarget.position + aimShakeOffset - transform.position;
+            aimDir = ShootTarget.position + aimShakeOffset - transform.position;
         }
         //标准化dir
-        v3.Normalize();
+        aimDir.Normalize();
         //目标与坐标轴正向之间形成的夹角的弧度值
-        float angle = Mathf.Atan2(v3.y, v3.x) * Mathf.Rad2Deg;
+        float angle = Mathf.Atan2(aimDir.y, aimDir.x) * Mathf.Rad2Deg;
         //偏差90度，因为炸弹本身的方向实际是向上的
         bullet.transform.rotation = Quaternion.Euler(0, 0, angle - 90.0f);
     }
@@ -254,13 +254,13 @@ public class Gun : MonoBehaviour
             Debug.LogWarning("no ShootTarget error");
             return;
         }
-        Transform btName = BulletRuntimeParent;
-        if(btName == null)
+        Transform bulletParent = BulletRuntimeParent;
+        if(bulletParent == null)
         {
             //子弹的父物体，统一放一处
-            btName = GamePlayCtrl.Instance.BulletRuntimeParent;
+            bulletParent = GamePlayCtrl.Instance.BulletRuntimeParent;
         }
-        Bullet bullet = GamePlayCtrl.Instance.PlayObjMgr.GetBulletByName(BulletName, btName);
+        Bullet bullet = GamePlayCtrl.Instance.PlayObjMgr.GetBulletByName(BulletName, bulletParent);
         if (bullet == null)
         {
             Debug.LogError("can not get a bullet");
@@ -375,12 +375,12 @@ public class Gun : MonoBehaviour
         // sector's shoot point when no target is found.
         if (GameGlobalConf.AutoAim > 0 && CanAutoAim)
         {
-            Transform th = GamePlayCtrl.Instance.AutoAimArea.GetAutoAimTarget();
-            if (th == null)
+            Transform target = GamePlayCtrl.Instance.AutoAimArea.GetAutoAimTarget();
+            if (target == null)
             {
-                th = GamePlayCtrl.Instance.LightSector.ShootAtPoint;
+                target = GamePlayCtrl.Instance.LightSector.ShootAtPoint;
             }
-            ShootTarget = th;
+            ShootTarget = target;
         }
 
         // _nextFireTime starts at -1, so the first Fire shoots on the next frame. At most one
