@@ -381,10 +381,8 @@ public class GamePlayCtrl : MonoSingleton<GamePlayCtrl>
             // In Endless mode each star also counts as score unless withoutScore is set. For
             // example, amount 5 adds 5 to the level base score, 5 to the run score and 5 stars.
             if(!withoutScore){
-	            int scoreA = amount;
-
-				EndlessLevelMode.BaseScoreThisLevel += scoreA;
-	            EndlessLevelMode.ScoreGotInRuntime += scoreA;
+				EndlessLevelMode.BaseScoreThisLevel += amount;
+	            EndlessLevelMode.ScoreGotInRuntime += amount;
 			}
             EndlessLevelMode.StarGotInRuntime += amount;
             MonoSingleton<UICanvas>.Instance.PanelGamePlay.MoneyStarDisp.DispGetMoneyStar(amount);
