@@ -93,14 +93,14 @@ public class CommSoundFXCtrl : MonoBehaviour
 
             for (int i = 0; i < Sounds.Length; i++)
             {
-                var pool = new GameObject("Pool" + i);
-                pool.transform.SetParent(transform);
-                pool.AddComponent(typeof(GamePlayObjPool));
-                var pl = pool.GetComponent<GamePlayObjPool>();
+                var poolObj = new GameObject("Pool" + i);
+                poolObj.transform.SetParent(transform);
+                poolObj.AddComponent(typeof(GamePlayObjPool));
+                var pool = poolObj.GetComponent<GamePlayObjPool>();
                
-                pl.Template = Sounds[i].gameObject;
+                pool.Template = Sounds[i].gameObject;
 
-                Pools[i] = pl;
+                Pools[i] = pool;
             }
         }
     }
