@@ -14,7 +14,7 @@ public class PlayerLightSector : MonoBehaviour
 		Angle90 = 90
 	}
 
-	public PlayerLightSector.EAngle Angle = PlayerLightSector.EAngle.Angle60;
+	public EAngle Angle = EAngle.Angle60;
 
     public DynamicLight TheLight;
     public DynamicLight TheBackLight;
@@ -54,7 +54,7 @@ public class PlayerLightSector : MonoBehaviour
     /// With realChange false the cone and mask change for now but Angle keeps the set value that
     /// ResumeAngle eases back to.
     /// </summary>
-    public void UseAngle(PlayerLightSector.EAngle angle, bool realChange = true)
+    public void UseAngle(EAngle angle, bool realChange = true)
     {
         if (realChange)
         {
@@ -62,29 +62,29 @@ public class PlayerLightSector : MonoBehaviour
         }
 
         // A value outside the enum still sets RangeAngle but turns no mask on or off.
-        this.TheLight.RangeAngle = ((float)angle);
-        if (angle == PlayerLightSector.EAngle.Angle30)
+        this.TheLight.RangeAngle = (float)angle;
+        if (angle == EAngle.Angle30)
         {
             this.Angle30Mask.SetActive(true);
             this.Angle60Mask.SetActive(false);
             this.Angle75Mask.SetActive(false);
             this.Angle90Mask.SetActive(false);
         }
-        if (angle == PlayerLightSector.EAngle.Angle60)
+        if (angle == EAngle.Angle60)
         {
             this.Angle30Mask.SetActive(false);
             this.Angle60Mask.SetActive(true);
             this.Angle75Mask.SetActive(false);
             this.Angle90Mask.SetActive(false);
         }
-        if (angle == PlayerLightSector.EAngle.Angle75)
+        if (angle == EAngle.Angle75)
         {
             this.Angle30Mask.SetActive(false);
             this.Angle60Mask.SetActive(false);
             this.Angle75Mask.SetActive(true);
             this.Angle90Mask.SetActive(false);
         }
-        if (angle == PlayerLightSector.EAngle.Angle90)
+        if (angle == EAngle.Angle90)
         {
             this.Angle30Mask.SetActive(false);
             this.Angle60Mask.SetActive(false);
