@@ -15,11 +15,11 @@ public class ShadowBot : MonoBehaviour {
     {
         HP--;
 
-        SimpleParticleItem p = GamePlayCtrl.Instance.PlayObjMgr.GetParticleByFullName("ParticleOnHitPools.BodyMetalOnHit", GamePlayCtrl.Instance.transform);
-        if (p != null)
+        SimpleParticleItem particle = GamePlayCtrl.Instance.PlayObjMgr.GetParticleByFullName("ParticleOnHitPools.BodyMetalOnHit", GamePlayCtrl.Instance.transform);
+        if (particle != null)
         {
-            p.transform.position = transform.position;
-            p.PlayParticle();
+            particle.transform.position = transform.position;
+            particle.PlayParticle();
         }
 
         GamePlayCtrl.Instance.SoundEffectOM.PlayCommonSoundEffect("HitOnMetal");
@@ -34,29 +34,29 @@ public class ShadowBot : MonoBehaviour {
 
     protected void OnTriggerEnter2D(Collider2D collision)
     {
-        Enemy enter = collision.gameObject.GetComponent<Enemy>();
-        if( enter != null )
+        Enemy enemy = collision.gameObject.GetComponent<Enemy>();
+        if( enemy != null )
         {
             OnDamage();
             return;
         }
 
-        EnemyBodyPart p = collision.gameObject.GetComponent<EnemyBodyPart>();
-        if (p != null)
+        EnemyBodyPart part = collision.gameObject.GetComponent<EnemyBodyPart>();
+        if (part != null)
         {
             OnDamage();
             return;
         }
 
-        ShellBody s = collision.gameObject.GetComponent<ShellBody>();
-        if (s != null)
+        ShellBody shell = collision.gameObject.GetComponent<ShellBody>();
+        if (shell != null)
         {
             OnDamage();
             return;
         }
         
-        EnemyBullet b = collision.gameObject.GetComponent<EnemyBullet>();
-        if (b != null)
+        EnemyBullet enemyBullet = collision.gameObject.GetComponent<EnemyBullet>();
+        if (enemyBullet != null)
         {
             OnDamage();
             return;

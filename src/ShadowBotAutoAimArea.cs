@@ -58,17 +58,17 @@ public class ShadowBotAutoAimArea : MonoBehaviour {
     /// </summary>
     protected void OnTriggerEnter2D(Collider2D collision)
     {
-        Enemy enter = collision.gameObject.GetComponent<Enemy>();
-        if (enter != null)
+        Enemy enemy = collision.gameObject.GetComponent<Enemy>();
+        if (enemy != null)
         {
-            _findMinTrans.Add(enter.transform);
+            _findMinTrans.Add(enemy.transform);
             return;
         }
 
-        EnemyBodyPart p = collision.gameObject.GetComponent<EnemyBodyPart>();
-        if (p != null)
+        EnemyBodyPart part = collision.gameObject.GetComponent<EnemyBodyPart>();
+        if (part != null)
         {
-            _findMinTrans.Add(p.transform);
+            _findMinTrans.Add(part.transform);
 
             return;
         }
@@ -76,17 +76,17 @@ public class ShadowBotAutoAimArea : MonoBehaviour {
 
     protected void OnTriggerExit2D(Collider2D collision)
     {
-        Enemy enter = collision.gameObject.GetComponent<Enemy>();
-        if (enter != null)
+        Enemy enemy = collision.gameObject.GetComponent<Enemy>();
+        if (enemy != null)
         {
-            _findMinTrans.Remove(enter.transform);
+            _findMinTrans.Remove(enemy.transform);
             return;
         }
 
-        EnemyBodyPart p = collision.gameObject.GetComponent<EnemyBodyPart>();
-        if (p != null)
+        EnemyBodyPart part = collision.gameObject.GetComponent<EnemyBodyPart>();
+        if (part != null)
         {
-            _findMinTrans.Remove(p.transform);
+            _findMinTrans.Remove(part.transform);
 
             return;
         }
