@@ -434,22 +434,22 @@ public class SoundEffectObjMgr : MonoBehaviour {
 	/// </summary>
 	public void PlayCommonSoundEffectFullName(string fullname, bool useClone = false)
 	{
-		string[] strs = fullname.Split('.');
+		string[] pathParts = fullname.Split('.');
 		// Split always returns at least one element, so this guard never returns.
-		if(strs.Length == 0)
+		if(pathParts.Length == 0)
 			return ;
-		Transform tt = this.transform;
-		for(int i = 0; i < strs.Length; i++)
+		Transform current = this.transform;
+		for(int i = 0; i < pathParts.Length; i++)
 		{
-			Transform c = tt.Find(strs[i]);
-			if(c == null)
+			Transform child = current.Find(pathParts[i]);
+			if(child == null)
 			{
 				Debug.LogError ("can not find sound to play");
 				return;
 			}
-			tt = c;
+			current = child;
 		}
-		CommSoundFXCtrl commSE = tt.GetComponent<CommSoundFXCtrl>();
+		CommSoundFXCtrl commSE = current.GetComponent<CommSoundFXCtrl>();
 		if(commSE == null)
 		{
 			// This logs the manager's own name, not the requested path.
