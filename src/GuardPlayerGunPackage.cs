@@ -92,20 +92,20 @@ public class GuardPlayerGunPackage
     /// </summary>
     public Gun GetCurrentGun()
     {
-        Gun g = null;
+        Gun gun = null;
         if (_useSlot == 0)
         {
-            g = Slot0;
+            gun = Slot0;
         }
         else if (_useSlot == 1)
         {
-            g = Slot1;
+            gun = Slot1;
         }
 
-        if (g != null)
+        if (gun != null)
         {
             // AimRedLine must be assigned. The red line is toggled as a side effect of every call.
-            if (g.WithAimRedLine)
+            if (gun.WithAimRedLine)
             {
                 this.AimRedLine.SetActive(true);
             }
@@ -113,7 +113,7 @@ public class GuardPlayerGunPackage
             {
                 this.AimRedLine.SetActive(false);
             }
-            return g;
+            return gun;
         }
         else
         {
@@ -127,17 +127,17 @@ public class GuardPlayerGunPackage
     /// </summary>
     public Gun GetBackpackGun()
     {
-        Gun g = null;
+        Gun gun = null;
         if (_useSlot == 0)
         {
-            g = Slot1;
+            gun = Slot1;
         }
         else if (_useSlot == 1)
         {
-            g = Slot0;
+            gun = Slot0;
         }
 
-        return g;
+        return gun;
     }
 
     /// <summary>
@@ -199,15 +199,15 @@ public class GuardPlayerGunPackage
     public void UseWeaponItem(int slot, WeaponItem wi)
     {
         Debug.Log("UseWeaponItem  " + slot);
-        Gun g = wi.GetGun();
-        if (g == null)
+        Gun gun = wi.GetGun();
+        if (gun == null)
         {
             return;
         }
 
         if (slot == 0)
         {
-            Slot0 = g;
+            Slot0 = gun;
             Slot0Item = wi;
 
             // Switching goes through the player rather than setting _useSlot directly. It runs
@@ -221,7 +221,7 @@ public class GuardPlayerGunPackage
         }
         else if (slot == 1)
         {
-            Slot1 = g;
+            Slot1 = gun;
             Slot1Item = wi;
             if (_useSlot != slot)
             {

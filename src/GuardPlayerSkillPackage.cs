@@ -80,13 +80,13 @@ public class GuardPlayerSkillPackage
 
     public void UseSkillDirectly(string name)
     {
-        Skill s = GetSkillByName(name);
-        if (s == null)
+        Skill skill = GetSkillByName(name);
+        if (skill == null)
         {
             Debug.LogError("can no find skill to use:" + name);
             return;
         }
-        s.UseSkill();
+        skill.UseSkill();
     }
 
     /// <summary>
@@ -114,19 +114,19 @@ public class GuardPlayerSkillPackage
     public void UseSkillItem(int slot, SkillItem si)
     {
         Debug.Log("UseSkillItem  " + slot);
-        Skill s = si.GetSkill();
-        if(s == null)
+        Skill skill = si.GetSkill();
+        if(skill == null)
         {
             return;
         }
         if(slot == 0)
         {
-            Slot0 = s;
+            Slot0 = skill;
             Slot0Item = si;
         }
         else if(slot == 1)
         {
-            Slot1 = s;
+            Slot1 = skill;
             Slot1Item = si;
         }
     }
