@@ -483,14 +483,14 @@ public class GuardPlayer : MonoBehaviour {
             }
         }
         
-        EnemyEnergyBall[] eeb = MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.GetComponentsInChildren<EnemyEnergyBall>();
-        if (eeb == null || eeb.Length == 0) {
+        EnemyEnergyBall[] energyBalls = MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.GetComponentsInChildren<EnemyEnergyBall>();
+        if (energyBalls == null || energyBalls.Length == 0) {
             IsSkillForbidden = false;
             MonoSingleton<UICanvas>.Instance.PanelGamePlay.CancelSkillForbidden();
         } else {
-            for(int i=0;i< eeb.Length; i++){
+            for(int i=0;i< energyBalls.Length; i++){
                 // 如果有能量球存活，则无对应UI显示
-                if(eeb[i].HasDead() == false) {
+                if(energyBalls[i].HasDead() == false) {
                     return;
                 }
             }
