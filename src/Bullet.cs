@@ -147,20 +147,20 @@ public class Bullet : MonoBehaviour , IPoolItem
         }
     }
 
-    public void SetVeloctiy(Vector2 direction, float VelSpeed)
+    public void SetVeloctiy(Vector2 direction, float speed)
     {
         if (_movement != null)
         {
             _movement.Direction = direction;
-            _movement.VelocityValue = VelSpeed;
+            _movement.VelocityValue = speed;
         }
     }
 
-    public void SetSpeed(float VelSpeed)
+    public void SetSpeed(float speed)
     {
         if (_movement != null)
         {
-            _movement.VelocityValue = VelSpeed;
+            _movement.VelocityValue = speed;
         }
     }
 
