@@ -21,8 +21,8 @@ public class CameraResumer : MonoBehaviour
     void Update()
     {
         // Only the tweens of the camera itself are checked, not those of its transform.
-        List<Tween> ts = DOTween.TweensByTarget(Camera.main, true);
-        if (ts == null)
+        List<Tween> tweens = DOTween.TweensByTarget(Camera.main, true);
+        if (tweens == null)
         {
             // The position is saved once in Start, so later deliberate camera moves are pulled
             // back as well.

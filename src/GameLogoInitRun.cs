@@ -16,7 +16,7 @@ public class GameLogoInitRun : MonoBehaviour
     public Slider LoadingSl;
     public Text TxtLoading;
 
-    private AsyncOperation asy;
+    private AsyncOperation _loadOperation;
 
     // Use this for initialization
     protected void Awake()
@@ -86,21 +86,21 @@ public class GameLogoInitRun : MonoBehaviour
 
     private IEnumerator LoadScene()
     {
-        asy = SceneManager.LoadSceneAsync(1);
-        while (!asy.isDone)
+        _loadOperation = SceneManager.LoadSceneAsync(1);
+        while (!_loadOperation.isDone)
         {
-            Debug.Log("load progress:" + asy.progress);
+            Debug.Log("load progress:" + _loadOperation.progress);
 
             //滑竿最后一段进度比较长
             float dispAddition = 0f;
             // The progress value stops at 0.9 until activation, so adding 0.1 past 0.8 lets the
             // slider reach full. For example, 0.9 is shown as 1.0.
-            if (asy.progress > 0.8f)
+            if (_loadOperation.progress > 0.8f)
             {
                 dispAddition = 0.1f;
             }
 
-            LoadingSl.value = asy.progress + dispAddition;
+            LoadingSl.value = _loadOperation.progress + dispAddition;
 
             yield return null;
         }

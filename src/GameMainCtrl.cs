@@ -69,20 +69,20 @@ public class GameMainCtrl : MonoSingleton<GameMainCtrl>
     
     public void LogCallback(string condition, string stackTrace, LogType type)
     {
-        var map = string.Empty;
+        var logText = string.Empty;
         switch (type)
         {
             case LogType.Error:
-                map = "[ERROR] condition=" + condition + ", stackTrace=" + stackTrace;
-                map += "\n------------------------------------\n";
+                logText = "[ERROR] condition=" + condition + ", stackTrace=" + stackTrace;
+                logText += "\n------------------------------------\n";
                 break;
             case LogType.Exception:
-                map = "[EXCEPTION] condition=" + condition + ", stackTrace=" + stackTrace;
-                map += "\n------------------------------------\n";
+                logText = "[EXCEPTION] condition=" + condition + ", stackTrace=" + stackTrace;
+                logText += "\n------------------------------------\n";
                 break;
         }
         // The built text is not sent anywhere after this.
-        if (string.IsNullOrEmpty(map))
+        if (string.IsNullOrEmpty(logText))
             return;
     }
 

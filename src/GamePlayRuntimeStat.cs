@@ -136,10 +136,10 @@ public class GamePlayRuntimeStat
     /// </summary>
     public void SaveCaches()
     {
-        List<GameStatistic.EItem> list = new List<GameStatistic.EItem>(CacheNumDict.Keys);
-        for(int i = 0; i < list.Count; i++)
+        List<GameStatistic.EItem> items = new List<GameStatistic.EItem>(CacheNumDict.Keys);
+        for(int i = 0; i < items.Count; i++)
         {
-            GameStatistic.EItem gsi = list[i];
+            GameStatistic.EItem gsi = items[i];
             if(CacheNumDict[gsi] > 0)
             {
                 GameStatistic.SaveAddition(gsi, CacheNumDict[gsi]);

@@ -39,12 +39,12 @@ public class StickCtrl : MonoBehaviour
         // The order rises by 2 so each stick's eye (order + 1) sits between it and the next stick.
         _sortingOrder += 2;
         var go = Instantiate(StickTpl.ParentWrap.gameObject, SpawnParent);
-        var st = go.transform.GetChild(0).GetComponent<ChaosStick>();
-        st.gameObject.SetActive(true);
-        st.SR.sortingOrder = _sortingOrder;
-        st.Eye.sortingOrder = _sortingOrder + 1;
-        st.BodyMov.SetMoveSpeedMulti(Random.Range(1, MaxSpeedMulti));
-        st.ParentWrap.localEulerAngles = new Vector3(0, 0, Random.Range(0, 360));
+        var stick = go.transform.GetChild(0).GetComponent<ChaosStick>();
+        stick.gameObject.SetActive(true);
+        stick.SR.sortingOrder = _sortingOrder;
+        stick.Eye.sortingOrder = _sortingOrder + 1;
+        stick.BodyMov.SetMoveSpeedMulti(Random.Range(1, MaxSpeedMulti));
+        stick.ParentWrap.localEulerAngles = new Vector3(0, 0, Random.Range(0, 360));
     }
     public void Update()
     {
