@@ -16,7 +16,6 @@ public class MiscUtils
     {
         // The arguments are given as x, y rather than y, x, so 0 degrees points along +Y and the
         // angle grows toward +X.
-        float value = (float)(Mathf.Atan2(x, y) / System.Math.PI * 180d);
-        return value;
+        return (float)(Mathf.Atan2(x, y) / System.Math.PI * 180d);
     }
 }

@@ -8,7 +8,7 @@ public class PhoneMatch : MonoBehaviour {
 	void Start () 
 	{
 		Resolution[] res = Screen.resolutions;
-		float rate = (float)Screen.width / (float)Screen.height;
+		float rate = (float)Screen.width / Screen.height;
 		Debug.Log("screen rate = " + rate + "(" + Screen.width + ":" + Screen.height + ")");
 
 		// Widths above 2.1 times the height move the joystick and buttons 100 inward toward the

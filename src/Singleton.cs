@@ -14,11 +14,11 @@ public abstract class Singleton<T> where T : class, new()
         {
             // Created lazily on first access with no locking, so simultaneous first access from
             // several threads could create two instances.
-            if (Singleton<T>._instance == null)
+            if (_instance == null)
             {
-                Singleton<T>._instance = Activator.CreateInstance<T>();
+                _instance = Activator.CreateInstance<T>();
             }
-            return Singleton<T>._instance;
+            return _instance;
         }
     }
 }
