@@ -1,4 +1,4 @@
-// The tutorial (issue 10, job 2) on the start's scene: a new player's arcade entry plays the story
+// The tutorial on the start's scene: a new player's arcade entry plays the story
 // and the four tutorial levels, each item choice shown with its mask, and the pass counts.
 using System;
 using StandIn;
