@@ -1,8 +1,8 @@
 // The host loop that stands in for the Unity engine's player loop. One call runs one frame: fixed
 // steps (FixedUpdate, 2D physics), Start and Update, Invoke timers, coroutines, tweens, LateUpdate,
 // end-of-frame coroutines, a pending scene load, then the destroys that are due. It also builds
-// scenes for the host (serialized references that the host leaves empty get blank placeholders, as
-// the GUIDE describes) and keeps what the game logs.
+// scenes for the host (serialized references that the host leaves empty get blank placeholders)
+// and keeps what the game logs.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
