@@ -161,13 +161,13 @@ public class BossWolfKing : EnemyBoss
 			this.CircleRunSpeed *= 1.3f;
 			// Hard arcade adds 6% HP, truncated to int: HPMax 10000 becomes 10600. _hpCurrent is
 			// reset so the boss starts at full health.
-			this.HPMax += (int)(0.06f * (float)this.HPMax);
+			this.HPMax += (int)(0.06f * this.HPMax);
 			this._hpCurrent = this.HPMax;
 		}
 		if (MonoSingleton<GamePlayCtrl>.Instance.GamePlayMode == GameDef.EGamePlayMode.Endless && MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NextToGoType == EndlessLevelModeCtrl.ENextToGoType.BossP1Lv2)
 		{
 			this.CircleRunSpeed *= 1.3f;
-			this.HPMax += (int)(0.1f * (float)this.HPMax);
+			this.HPMax += (int)(0.1f * this.HPMax);
 			this._hpCurrent = this.HPMax;
 		}
 		// Applied after the difficulty scaling, so Normal arcade gets 16*0.85-4 = 9.6 and other
@@ -179,10 +179,10 @@ public class BossWolfKing : EnemyBoss
 		// 1500.
 		if (statNumber == 0)
 		{
-			float num = 0.15f;
-			this.HPMax -= (int)(num * (float)this.HPMax);
+			float reducePercent = 0.15f;
+			this.HPMax -= (int)(reducePercent * this.HPMax);
 			this._hpCurrent = this.HPMax;
-			Debug.Log("Boss HP reduced:" + (int)(num * (float)this.HPMax));
+			Debug.Log("Boss HP reduced:" + (int)(reducePercent * this.HPMax));
 		}
 	}
 
@@ -318,13 +318,13 @@ public class BossWolfKing : EnemyBoss
 		{
 			// Sweep angle grows by 5 degrees per unit below RunOutY, so a boss close to the player
 			// swings further: at y=3.5 with base 60, 60+5*6 = 90 degrees.
-			float num = this._jumpNextSideAngle + 5f * (this.RunOutY - base.transform.localPosition.y);
-			float num2 = 1f;
+			float sweepAngle = this._jumpNextSideAngle + 5f * (this.RunOutY - base.transform.localPosition.y);
+			float sweepSign = 1f;
 			if (RandomUtil.RandomIdx(1, true) == 0)
 			{
-				num2 = -1f;
+				sweepSign = -1f;
 			}
-			this.TheWrap.transform.DORotate(new Vector3(0f, 0f, this.TheWrap.transform.eulerAngles.z + num2 * num), this._jumpNextDuration, RotateMode.Fast);
+			this.TheWrap.transform.DORotate(new Vector3(0f, 0f, this.TheWrap.transform.eulerAngles.z + sweepSign * sweepAngle), this._jumpNextDuration, RotateMode.Fast);
 		}
 		base.Invoke("OnJumpLand", this._jumpNextDuration);
 	}
@@ -454,19 +454,19 @@ public class BossWolfKing : EnemyBoss
 		this.SAnimator = this.FaceCoreStyleAnimator;
 		this.SAnimator.PlayAnimByName("Run");
 		this.SR.transform.localScale = new Vector3(1f, 1f, 1f);
-		float num = 1f;
+		float tiltSign = 1f;
 		if (RandomUtil.RandomIdx(1, true) == 0)
 		{
-			num = -1f;
+			tiltSign = -1f;
 		}
-		this.SR.transform.DOLocalRotate(new Vector3(0f, 0f, 90f * num), 0.2f, RotateMode.Fast);
+		this.SR.transform.DOLocalRotate(new Vector3(0f, 0f, 90f * tiltSign), 0.2f, RotateMode.Fast);
 		// Drops 1.2 units while circling. OnCircleRunFinish raises it back by 1.2 before a dash,
 		// but only by 0.5 before a run-out, whose climb makes up the rest.
 		base.transform.localPosition += new Vector3(0f, -1.2f, 0f);
 		this.BodyMovement.SetMoveSpeedMulti(0f);
 		this._afterRunCircleAction = afterRun;
 		// Rotation runs opposite to the sprite tilt sign so the body faces along the circle.
-		this.CircleRunRotater.Speed = this.GetCircleRunSpeed() * num * -1f;
+		this.CircleRunRotater.Speed = this.GetCircleRunSpeed() * tiltSign * -1f;
 		this.CircleRunRotater.State = Rotater.EState.Running;
 		base.Invoke("OnCircleRunFinish", runDuration);
 		MonoSingleton<GamePlayCtrl>.Instance.SoundEffectOM.PlayCommonSoundEffect("BossWolfKingCircleRun", false);
@@ -584,15 +584,9 @@ public class BossWolfKing : EnemyBoss
 	{
 		// Damage since the last anchor. Only a dash that has taken DashValidDamage or more makes
 		// the boss react, with a 50/50 split between a knock-back and a sideways jump.
-		int num = this._hpAnchor - this._hpCurrent;
-		Debug.Log(string.Concat(new object[]
-		{
-			"deltaHP = ",
-			num,
-			", ActState = ",
-			this.ActState
-		}));
-		if (this.ActState == BossWolfKing.EActState.Dash && num >= this.DashValidDamage)
+		int deltaHP = this._hpAnchor - this._hpCurrent;
+		Debug.Log("deltaHP = " + deltaHP + ", ActState = " + this.ActState);
+		if (this.ActState == BossWolfKing.EActState.Dash && deltaHP >= this.DashValidDamage)
 		{
 			if (RandomUtil.RandomIdx(2, true) == 0 || this._continuousJumpCnt >= 3)
 			{
