@@ -11,10 +11,6 @@ public class Enemy002EX : Enemy
 
 	public float OnHitVel = 0.4f;
 
-	public Enemy002EX()
-	{
-	}
-
 	protected override void OnHitNotDieDo(Bullet bullet)
 	{
 		// Only a Normal enemy gets the burst, so repeated hits while running do not reset its

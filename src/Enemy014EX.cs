@@ -9,10 +9,6 @@ public class Enemy014EX : Enemy
 
 	public float RTDurationMax = 0.5f;
 
-	public Enemy014EX()
-	{
-	}
-
 	/// <summary>
 	/// Picks a random spin direction, then stops spinning after a random time between RTDurationMin
 	/// and RTDurationMax.

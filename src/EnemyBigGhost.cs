@@ -21,10 +21,6 @@ public class EnemyBigGhost : EnemyMotherAndChildren
 
 	protected Tweener _flashTweener;
 
-	public EnemyBigGhost()
-	{
-	}
-
 	protected override void Awake()
 	{
 		base.Awake();

@@ -11,10 +11,6 @@ public class EnemyBoomer : Enemy
 
 	public string BommerBulletName = "BoomerExplosionBullet";
 
-	public EnemyBoomer()
-	{
-	}
-
 	/// <summary>
 	/// On death, a pooled explosion bullet is fired at this spot with ExplosionAtt damage, and the
 	/// main camera shakes.

@@ -13,10 +13,6 @@ public class EnemyChest : EnemyMotherAndChildren
 
 	private int _stepToAttackRuntime = 2;
 
-	public EnemyChest()
-	{
-	}
-
 	protected override void Start()
 	{
 		base.Start();
