@@ -47,10 +47,10 @@ public class EnemyBigGhost : EnemyMotherAndChildren
 	{
 		if (!this.HasDead())
 		{
-			LightDetectArea component = collision.GetComponent<LightDetectArea>();
+			LightDetectArea lightArea = collision.GetComponent<LightDetectArea>();
 			// The timer starts only on the first entry, so overlapping light areas do not restart
 			// it.
-			if (component != null && !this._needToCheckInLight)
+			if (lightArea != null && !this._needToCheckInLight)
 			{
 				this._needToCheckInLight = true;
 				this._inLightStartAt = Time.time;
@@ -62,8 +62,8 @@ public class EnemyBigGhost : EnemyMotherAndChildren
 	{
 		if (!this.HasDead())
 		{
-			LightDetectArea component = collision.GetComponent<LightDetectArea>();
-			if (component != null)
+			LightDetectArea lightArea = collision.GetComponent<LightDetectArea>();
+			if (lightArea != null)
 			{
 				this._needToCheckInLight = false;
 			}
@@ -90,7 +90,7 @@ public class EnemyBigGhost : EnemyMotherAndChildren
 		this._collider.enabled = false;
 		this.BodyMovement.StopMove();
 		MonoSingleton<GamePlayCtrl>.Instance.NeedUpdateLight();
-		this._flashTweener = this.SR.DOFade(0f, 1f).OnComplete(new TweenCallback(this.FlashEnd));
+		this._flashTweener = this.SR.DOFade(0f, 1f).OnComplete(this.FlashEnd);
 		MonoSingleton<GamePlayCtrl>.Instance.SoundEffectOM.PlayCommonSoundEffect("Enemy032Wooo", true);
 	}
 
@@ -102,7 +102,7 @@ public class EnemyBigGhost : EnemyMotherAndChildren
 		this.ActState = EnemyBigGhost.EActState.Move;
 		if (this.TheWrap != null)
 		{
-			this.TheWrap.transform.Rotate(new Vector3(0f, 0f, (float)RandomUtil.RandomIdx(360, false)));
+			this.TheWrap.transform.Rotate(new Vector3(0f, 0f, RandomUtil.RandomIdx(360, false)));
 		}
 		this.BodyMovement.StartMove();
 		this._collider.enabled = true;
@@ -114,7 +114,7 @@ public class EnemyBigGhost : EnemyMotherAndChildren
 		// Pausing the tween keeps FlashEnd from re-enabling the collider and movement after death.
 		if (this._flashTweener != null)
 		{
-			this._flashTweener.Pause<Tweener>();
+			this._flashTweener.Pause();
 		}
 		base.OnDead(bullet);
 	}
