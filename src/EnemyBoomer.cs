@@ -19,9 +19,9 @@ public class EnemyBoomer : Enemy
 	{
 		base.OnDead(bullet);
 		// The pool's return value is not null-checked.
-		Bullet bulletByName = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetBulletByName(this.BommerBulletName, MonoSingleton<GamePlayCtrl>.Instance.BulletRuntimeParent);
-		bulletByName.transform.position = base.transform.position;
-		bulletByName.Att = this.ExplosionAtt;
+		Bullet explosionBullet = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetBulletByName(this.BommerBulletName, MonoSingleton<GamePlayCtrl>.Instance.BulletRuntimeParent);
+		explosionBullet.transform.position = base.transform.position;
+		explosionBullet.Att = this.ExplosionAtt;
 		Camera.main.DOShakePosition(this.CameraShakeDuration, this.CameraShakeStrenth, 10, 90f, true);
 	}
 }
