@@ -57,8 +57,8 @@ public class BossLizard : EnemyBoss {
 		}
 		// The player with zero normal kills of this boss gets 12% less HP, applied after any mode
 		// bonus: 10500 becomes 9240.
-		int initHP = GameStatistic.GetStatNumber(GameStatistic.EItem.BossLizardNormalKillCnt);
-		if (initHP == 0) {
+		int killCnt = GameStatistic.GetStatNumber(GameStatistic.EItem.BossLizardNormalKillCnt);
+		if (killCnt == 0) {
 			float percent = 0.12f;
 			HPMax -= (int)(percent * HPMax);
 			_hpCurrent = HPMax;

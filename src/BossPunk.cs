@@ -107,7 +107,7 @@ public class BossPunk : EnemyBoss
      * Shield
      */
     public ShieldBodyPart ShieldBody;
-    protected int _shieldStartHP;
+    protected int _shieldDamaged;
     public float ShieldDurationState1 = 2;
     public float ShieldDurationState2 = 2.5f;
     public float ShieldDurationState3 = 3f;
@@ -272,12 +272,12 @@ public class BossPunk : EnemyBoss
             // that gives 880.
             if (killedPunkCnt == 0)
             {
-                float additionalHPPercent = 0.12f;
-                HPMax -= (int)(additionalHPPercent * HPMax);
+                float reducePercent = 0.12f;
+                HPMax -= (int)(reducePercent * HPMax);
                 _hpCurrent = HPMax;
                 // This log uses the reduced HPMax, so it prints 105 for 880, not the 120 that was
                 // taken off.
-                Debug.Log("Boss HP reduced:" + (int)(additionalHPPercent * HPMax));
+                Debug.Log("Boss HP reduced:" + (int)(reducePercent * HPMax));
             }
         }
 
@@ -923,7 +923,7 @@ public class BossPunk : EnemyBoss
     {
         ActState = EActState.LaserBoysSummon;
 
-        _shieldStartHP = 0;
+        _shieldDamaged = 0;
 
         GamePlayCtrl.Instance.SoundEffectOM.PlayCommonSoundEffect("BossPunkSummon");
 
@@ -1044,10 +1044,10 @@ public class BossPunk : EnemyBoss
 
     public void ShieldOnHit(int damage)
     {
-        _shieldStartHP = _shieldStartHP + damage;
-        if(_shieldStartHP >= ShieldBadDamageHP)
+        _shieldDamaged = _shieldDamaged + damage;
+        if(_shieldDamaged >= ShieldBadDamageHP)
         {
-            _shieldStartHP = 0;
+            _shieldDamaged = 0;
         }
     }
 
