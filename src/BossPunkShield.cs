@@ -32,7 +32,7 @@ public class BossPunkShield : Enemy
         int hpDiff = HPMax - _hpCurrent;
         // Damage taken as a fraction of ReboundHP, clamped to 1; e.g. 400 of 800 gives 0.5,
         // tinting pink, fully red at 800.
-        float factor = ((float)hpDiff) / ((float)ReboundHP);
+        float factor = (float)hpDiff / ReboundHP;
         if (factor > 1)
         {
             factor = 1;

@@ -29,7 +29,7 @@ public class EnemyFingertipGyro : Enemy
                 // Speed goes up in steps; with HPMax 100 and 35 HP lost, percent is 0.35, add is 3
                 // and Speed is 1 + 3*0.5 = 2.5.
                 int hpLose      = HPMax - _hpCurrent;                
-                float percent   = (float)hpLose / (float)HPMax;
+                float percent   = (float)hpLose / HPMax;
                 // AddUnitPerHPPercentLose must not be zero or the division gives an infinite step
                 // count.
                 int add         = (int)System.Math.Floor(percent / AddUnitPerHPPercentLose);

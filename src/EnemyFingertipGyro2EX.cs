@@ -30,7 +30,7 @@ public class EnemyFingertipGyro2EX : Enemy
             if (HasDead() == false)
             {  
                 int hpLose      = HPMax - _hpCurrent;                
-                float percent   = (float)hpLose / (float)HPMax;
+                float percent   = (float)hpLose / HPMax;
                 int add         = (int)System.Math.Floor(percent / AddUnitPerHPPercentLose);
                
                 RT.Speed = RotateInitValue + add * IncreaseRSpeedUnit;

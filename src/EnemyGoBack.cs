@@ -25,7 +25,7 @@ public class EnemyGoBack : Enemy
         if (HasDead() == false)
         {
             int loseHP = HPMax - _hpCurrent;
-            float hpPercent = (float)loseHP / (float)HPMax;
+            float hpPercent = (float)loseHP / HPMax;
             // The Forward check makes the turn happen only once, even though later hits push the
             // percentage higher.
             if(hpPercent >= LoseHPPercentToGoBack && MoveState == EMoveState.Forward)

@@ -75,7 +75,7 @@ public class EnemyGorilla : Enemy
     protected override void OnHitNotDieDo (Bullet bullet)
 	{
 	    int hpLose  = HPMax - _hpCurrent;
-	    float percent = (float)hpLose / (float)HPMax;
+	    float percent = (float)hpLose / HPMax;
         // Two conditions must both hold: another HpLosePercentGoInjured of HP lost since the last
         // stumble, and at least NoInjureTime + InjureDuration seconds since it, which is 4.5 s
         // with the defaults.

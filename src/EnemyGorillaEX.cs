@@ -86,7 +86,7 @@ public class EnemyGorillaEX : Enemy
     protected override void OnHitNotDieDo (Bullet bullet)
 	{
 	    int hpLose  = HPMax - _hpCurrent;
-	    float percent = (float)hpLose / (float)HPMax;
+	    float percent = (float)hpLose / HPMax;
         // Stumble rule as in EnemyGorilla: a new HP-loss step and a 4.5 s cooldown with the
         // defaults.
         if (percent - _lastInjuredPercent >= HpLosePercentGoInjured && _lastInjuredTime + NoInjureTime + InjureDuration <= Time.time)
