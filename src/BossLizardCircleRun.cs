@@ -30,7 +30,7 @@ public class BossLizardCircleRun : MonoBehaviour {
 		// starts.
 		InvokeRepeating("DoCameraShake", 0, CameraShakeDuration + 0.1f);
 		InvokeRepeating("PlayStepSound", 0, StepSoundPlayInterval);
-		_cloneSpawner = Instantiate(SpawnerTemplate, this.transform) as GameObject;
+		_cloneSpawner = Instantiate(SpawnerTemplate, this.transform);
 		_cloneSpawner.SetActive(true);
 		// The random direction flips both the rotation sign and the sprite's horizontal scale so
 		// they agree.

@@ -133,13 +133,13 @@ public class BossMillipede : EnemyBoss {
 	public void CloneSmokeAtPosSet0()
 	{
 		// Smoke clones are parented to the boss's parent and are not removed here.
-		GameObject go = Instantiate(ComeOutSmokePE, transform.parent) as GameObject;
+		GameObject go = Instantiate(ComeOutSmokePE, transform.parent);
 		go.transform.position = _smokePosSet0;
 		go.SetActive(true);
 	}
 	public void CloneSmokeAtPosSet1()
 	{
-		GameObject go = Instantiate(ComeOutSmokePE, transform.parent) as GameObject;
+		GameObject go = Instantiate(ComeOutSmokePE, transform.parent);
 		go.transform.position = _smokePosSet1;
 		go.SetActive(true);
 	}
@@ -148,7 +148,7 @@ public class BossMillipede : EnemyBoss {
 	{
 		// The hole is instantiated under the shared enemy parent with a fresh monster index, so it
 		// lives on independently of the boss.
-		GameObject go = Instantiate(GroundHole.gameObject, MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.transform) as GameObject;
+		GameObject go = Instantiate(GroundHole.gameObject, MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.transform);
 		go.name = GroundHole.name;
 
 		EnemyWrapBase ew = go.GetComponent<EnemyWrapBase>();
