@@ -150,7 +150,7 @@ public class BossWolfKing : EnemyBoss
 		this._startSpeed = this.TheMove.VelocityValue;
 		// The boss sits idle for StartActionDelay seconds; the caution tip is shown 0.5 s before
 		// it begins to move.
-		base.Invoke("ActionStart", this.StartActionDelay);
+		Invoke("ActionStart", this.StartActionDelay);
 		MonoSingleton<UICanvas>.Instance.CautionsCtrl.CheckAndShowTip("BossWolfKing", this.StartActionDelay - 0.5f);
 		if (MonoSingleton<GamePlayCtrl>.Instance.GamePlayMode == GameDef.EGamePlayMode.Arcade && MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Normal)
 		{
@@ -312,13 +312,13 @@ public class BossWolfKing : EnemyBoss
 		this.SAnimator.PlayAnimByName("JumpAir");
 		if (this._jumpNextBackDistance > 0f)
 		{
-			base.transform.DOLocalMoveY(base.transform.localPosition.y + this._jumpNextBackDistance, this._jumpNextDuration, false);
+			transform.DOLocalMoveY(transform.localPosition.y + this._jumpNextBackDistance, this._jumpNextDuration, false);
 		}
 		if (this._jumpNextSideAngle > 0f)
 		{
 			// Sweep angle grows by 5 degrees per unit below RunOutY, so a boss close to the player
 			// swings further: at y=3.5 with base 60, 60+5*6 = 90 degrees.
-			float sweepAngle = this._jumpNextSideAngle + 5f * (this.RunOutY - base.transform.localPosition.y);
+			float sweepAngle = this._jumpNextSideAngle + 5f * (this.RunOutY - transform.localPosition.y);
 			float sweepSign = 1f;
 			if (RandomUtil.RandomIdx(1, true) == 0)
 			{
@@ -326,7 +326,7 @@ public class BossWolfKing : EnemyBoss
 			}
 			this.TheWrap.transform.DORotate(new Vector3(0f, 0f, this.TheWrap.transform.eulerAngles.z + sweepSign * sweepAngle), this._jumpNextDuration, RotateMode.Fast);
 		}
-		base.Invoke("OnJumpLand", this._jumpNextDuration);
+		Invoke("OnJumpLand", this._jumpNextDuration);
 	}
 
 	public void OnJumpLand()
@@ -340,19 +340,19 @@ public class BossWolfKing : EnemyBoss
 			if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NextToGoType == EndlessLevelModeCtrl.ENextToGoType.BossP1Lv1)
 			{
 				this._hasJumpAgain = false;
-				base.Invoke("DoMoveDashShort", this.JumpLandDuration);
+				Invoke("DoMoveDashShort", this.JumpLandDuration);
 			}
 			else if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NextToGoType == EndlessLevelModeCtrl.ENextToGoType.BossP1Lv2)
 			{
 				if (!this._hasJumpAgain && RandomUtil.RandomIdx(10, false) < 5)
 				{
 					this._hasJumpAgain = true;
-					base.Invoke("DoJumpAgain", this.JumpLandDuration);
+					Invoke("DoJumpAgain", this.JumpLandDuration);
 				}
 				else
 				{
 					this._hasJumpAgain = false;
-					base.Invoke("DoMoveDashShort", this.JumpLandDuration);
+					Invoke("DoMoveDashShort", this.JumpLandDuration);
 				}
 			}
 		}
@@ -363,18 +363,18 @@ public class BossWolfKing : EnemyBoss
 				if (!this._hasJumpAgain && RandomUtil.RandomIdx(10, false) < 4)
 				{
 					this._hasJumpAgain = true;
-					base.Invoke("DoJumpAgain", this.JumpLandDuration);
+					Invoke("DoJumpAgain", this.JumpLandDuration);
 				}
 				else
 				{
 					this._hasJumpAgain = false;
-					base.Invoke("DoMoveDashShort", this.JumpLandDuration);
+					Invoke("DoMoveDashShort", this.JumpLandDuration);
 				}
 			}
 			else
 			{
 				this._hasJumpAgain = false;
-				base.Invoke("DoMoveDashShort", this.JumpLandDuration);
+				Invoke("DoMoveDashShort", this.JumpLandDuration);
 			}
 		}
 	}
@@ -422,9 +422,9 @@ public class BossWolfKing : EnemyBoss
 	{
 		// Only in the middle band, y 3.25 to 5.1, can a knock-back lead to circling
 		// (RandomIdx(10)<=7). Outside it the boss always runs out.
-		if (base.transform.localPosition.y >= 3.25)
+		if (transform.localPosition.y >= 3.25)
 		{
-			if (base.transform.localPosition.y <= 5.1)
+			if (transform.localPosition.y <= 5.1)
 			{
 				if (RandomUtil.RandomIdx(10, false) <= 7)
 				{
@@ -462,13 +462,13 @@ public class BossWolfKing : EnemyBoss
 		this.SR.transform.DOLocalRotate(new Vector3(0f, 0f, 90f * tiltSign), 0.2f, RotateMode.Fast);
 		// Drops 1.2 units while circling. OnCircleRunFinish raises it back by 1.2 before a dash,
 		// but only by 0.5 before a run-out, whose climb makes up the rest.
-		base.transform.localPosition += new Vector3(0f, -1.2f, 0f);
+		transform.localPosition += new Vector3(0f, -1.2f, 0f);
 		this.BodyMovement.SetMoveSpeedMulti(0f);
 		this._afterRunCircleAction = afterRun;
 		// Rotation runs opposite to the sprite tilt sign so the body faces along the circle.
 		this.CircleRunRotater.Speed = this.GetCircleRunSpeed() * tiltSign * -1f;
 		this.CircleRunRotater.State = Rotater.EState.Running;
-		base.Invoke("OnCircleRunFinish", runDuration);
+		Invoke("OnCircleRunFinish", runDuration);
 		MonoSingleton<GamePlayCtrl>.Instance.SoundEffectOM.PlayCommonSoundEffect("BossWolfKingCircleRun", false);
 	}
 
@@ -477,12 +477,12 @@ public class BossWolfKing : EnemyBoss
 		this.CircleRunRotater.State = Rotater.EState.Idle;
 		if (this._afterRunCircleAction == BossWolfKing.EActState.RunOut)
 		{
-			base.transform.localPosition += new Vector3(0f, 0.5f, 0f);
+			transform.localPosition += new Vector3(0f, 0.5f, 0f);
 			this.DoRunOutAuto();
 		}
 		else if (this._afterRunCircleAction == BossWolfKing.EActState.Dash)
 		{
-			base.transform.localPosition += new Vector3(0f, 1.2f, 0f);
+			transform.localPosition += new Vector3(0f, 1.2f, 0f);
 			this.DoActionDash();
 		}
 	}
@@ -510,14 +510,14 @@ public class BossWolfKing : EnemyBoss
 		this.SR.transform.localEulerAngles = Vector3.zero;
 		this._hpAnchor = this._hpCurrent;
 		// Moved far off-screen during the summon wave; DoSummonFinish brings it back to RunOutY.
-		base.transform.localPosition = new Vector3(0f, 99f, 0f);
+		transform.localPosition = new Vector3(0f, 99f, 0f);
 		if (this.SummonIdx == 0)
 		{
-			base.Invoke("DoSummonFinish", this.FirstSummonDuration);
+			Invoke("DoSummonFinish", this.FirstSummonDuration);
 		}
 		else if (this.SummonIdx == 1)
 		{
-			base.Invoke("DoSummonFinish", this.SecondSummonDuration);
+			Invoke("DoSummonFinish", this.SecondSummonDuration);
 		}
 		// The second threshold is checked first so a boss that crossed both at once gets the
 		// stronger wave. After the second summon the caution tip is turned off for later fights.
@@ -558,7 +558,7 @@ public class BossWolfKing : EnemyBoss
 
 	public void DoSummonFinish()
 	{
-		base.transform.localPosition = new Vector3(0f, this.RunOutY, 0f);
+		transform.localPosition = new Vector3(0f, this.RunOutY, 0f);
 		this.DoActionDash();
 	}
 
@@ -597,9 +597,9 @@ public class BossWolfKing : EnemyBoss
 				float fromDist = 0f;
 				// Near the player, the backward hop is at least enough to reach y=4.2: at y=3.0 it
 				// is Range(1.2, 1.5).
-				if (base.transform.localPosition.y <= 3.3f)
+				if (transform.localPosition.y <= 3.3f)
 				{
-					fromDist = 4.2f - base.transform.localPosition.y;
+					fromDist = 4.2f - transform.localPosition.y;
 				}
 				this.DoActionJump(this.JumpAirDuration, UnityEngine.Random.Range(fromDist, 1.5f), UnityEngine.Random.Range(40f, 90f), BossWolfKing.EMoveStyle.None);
 			}
@@ -615,7 +615,7 @@ public class BossWolfKing : EnemyBoss
 		}
 		if (this.ActState == BossWolfKing.EActState.Start)
 		{
-			if (base.transform.localPosition.y <= this.StartEndY)
+			if (transform.localPosition.y <= this.StartEndY)
 			{
 				this.ActionAfterStart();
 			}
@@ -627,7 +627,7 @@ public class BossWolfKing : EnemyBoss
 				this.BodyMovement.SetMoveSpeedMulti(this.BodyMovement.GetMoveSpeedMulti() + 0.6f);
 			}
 		}
-		else if (this.ActState == BossWolfKing.EActState.RunOut && base.transform.localPosition.y >= this.RunOutY)
+		else if (this.ActState == BossWolfKing.EActState.RunOut && transform.localPosition.y >= this.RunOutY)
 		{
 			this.BodyMovement.SetMoveSpeedMulti(0f);
 			if (Time.time >= this._nextActionDoAtTime)
@@ -652,7 +652,7 @@ public class BossWolfKing : EnemyBoss
 	public override void OnTouchPlayer()
 	{
 		// Touching the player makes the boss retreat at once; ResumeMovement runs 0.1 s later.
-		base.Invoke("ResumeMovement", 0.1f);
+		Invoke("ResumeMovement", 0.1f);
 		this.DoRunOutAuto();
 	}
 
@@ -661,6 +661,6 @@ public class BossWolfKing : EnemyBoss
 		base.OnDead(bullet);
 		this.CircleRunRotater.State = Rotater.EState.Idle;
 		// Cancels every pending Invoke so no jump, circle or summon callback fires after death.
-		base.CancelInvoke();
+		CancelInvoke();
 	}
 }

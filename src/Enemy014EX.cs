@@ -21,7 +21,7 @@ public class Enemy014EX : Enemy
 			this.RT.Speed = -1f * this.RT.Speed;
 		}
 		this.RT.State = Rotater.EState.Running;
-		base.Invoke("StopRotate", UnityEngine.Random.Range(this.RTDurationMin, this.RTDurationMax));
+		Invoke("StopRotate", UnityEngine.Random.Range(this.RTDurationMin, this.RTDurationMax));
 	}
 
 	public void StopRotate()

@@ -27,7 +27,7 @@ public class EnemyBigGhost : EnemyMotherAndChildren
 		if (this.TheWrap == null)
 		{
 			// The result is discarded; the base Awake has already looked up TheWrap.
-			base.GetComponentInParent<EnemyWrapBase>();
+			GetComponentInParent<EnemyWrapBase>();
 		}
 	}
 

@@ -20,7 +20,7 @@ public class EnemyBoomer : Enemy
 		base.OnDead(bullet);
 		// The pool's return value is not null-checked.
 		Bullet explosionBullet = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetBulletByName(this.BommerBulletName, MonoSingleton<GamePlayCtrl>.Instance.BulletRuntimeParent);
-		explosionBullet.transform.position = base.transform.position;
+		explosionBullet.transform.position = transform.position;
 		explosionBullet.Att = this.ExplosionAtt;
 		Camera.main.DOShakePosition(this.CameraShakeDuration, this.CameraShakeStrenth, 10, 90f, true);
 	}

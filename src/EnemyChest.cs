@@ -66,11 +66,11 @@ public class EnemyChest : EnemyMotherAndChildren
 	public override void OnDead(Bullet bullet)
 	{
 		base.OnDead(bullet);
-		base.CancelInvoke();
+		CancelInvoke();
 		// In Endless mode, the shared chest item effect is moved to the chest and shown.
 		if (MonoSingleton<GamePlayCtrl>.Instance.GamePlayMode == GameDef.EGamePlayMode.Endless)
 		{
-			MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NotCalculateThingCtrl.ChestItemEffect.transform.position = base.transform.position;
+			MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NotCalculateThingCtrl.ChestItemEffect.transform.position = transform.position;
 			MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NotCalculateThingCtrl.ChestItemEffect.gameObject.SetActive(true);
 		}
 		MonoSingleton<GamePlayCtrl>.Instance.SoundEffectOM.PlayCommonSoundEffect("ChestDead", false);
