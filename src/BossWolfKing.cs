@@ -32,9 +32,9 @@ public class BossWolfKing : EnemyBoss
 		SummonQueen
 	}
 
-	public BossWolfKing.EActState ActState;
+	public EActState ActState;
 
-	public BossWolfKing.EMoveStyle MoveStyle;
+	public EMoveStyle MoveStyle;
 
 	public float RunOutY = 9.5f;
 
@@ -42,9 +42,9 @@ public class BossWolfKing : EnemyBoss
 
 	public float StartEndY = 5.8f;
 
-	public BossWolfKing.EActState LastAct;
+	public EActState LastAct;
 
-	public BossWolfKing.EActState RunOutNextDo;
+	public EActState RunOutNextDo;
 
 	protected float _nextActionDoAtTime;
 
@@ -114,13 +114,13 @@ public class BossWolfKing : EnemyBoss
 
 	protected float _jumpNextSideAngle;
 
-	protected BossWolfKing.EMoveStyle _jumpNextMoveStyle;
+	protected EMoveStyle _jumpNextMoveStyle;
 
 	private bool _hasJumpAgain;
 
-	protected BossWolfKing.EActState _afterKnockBackAction;
+	protected EActState _afterKnockBackAction;
 
-	protected BossWolfKing.EActState _afterRunCircleAction;
+	protected EActState _afterRunCircleAction;
 
 	protected int SummonIdx;
 
@@ -195,7 +195,7 @@ public class BossWolfKing : EnemyBoss
 
 	public void ActionStart()
 	{
-		this.ActState = BossWolfKing.EActState.Start;
+		this.ActState = EActState.Start;
 		this.SAnimator = this.FaceCoreStyleAnimator;
 		this.SAnimator.PlayAnimByName("Walk");
 	}
@@ -211,7 +211,7 @@ public class BossWolfKing : EnemyBoss
 		this.LandscapeStyleGO.SetActive(false);
 		this.GoBackStyleGO.SetActive(false);
 		this.UsingPolygon.points = this.FaceCoreStylePolygon.points;
-		this.ActState = BossWolfKing.EActState.Dash;
+		this.ActState = EActState.Dash;
 		this.SR = this.FaceCoreStyleAnimator.SR;
 		this.SAnimator = this.FaceCoreStyleAnimator;
 		this.SAnimator.PlayAnimByName("Run");
@@ -221,7 +221,7 @@ public class BossWolfKing : EnemyBoss
 		this._hpAnchor = this._hpCurrent;
 		// A dash straight after a circle run keeps multiplier 1; any other starts at
 		// DashSpeedMulti*0.2. OtherInUpdate then raises it by 0.6 per frame.
-		if (this.LastAct == BossWolfKing.EActState.RunCircle)
+		if (this.LastAct == EActState.RunCircle)
 		{
 			this.BodyMovement.SetMoveSpeedMulti(1f);
 		}
@@ -234,9 +234,9 @@ public class BossWolfKing : EnemyBoss
 		MonoSingleton<GamePlayCtrl>.Instance.SoundEffectOM.PlayCommonSoundEffect("BossWolfKingDash", false);
 	}
 
-	public void DoRunOut(float stayOutDuration = 1f, BossWolfKing.EActState nextAction = BossWolfKing.EActState.Dash)
+	public void DoRunOut(float stayOutDuration = 1f, EActState nextAction = EActState.Dash)
 	{
-		this.ActState = BossWolfKing.EActState.RunOut;
+		this.ActState = EActState.RunOut;
 		this.UsingPolygon.points = this.GoBackStylePolygon.points;
 		this.SR = this.GoBackStyleAnimator.SR;
 		this.SAnimator = this.GoBackStyleAnimator;
@@ -254,14 +254,14 @@ public class BossWolfKing : EnemyBoss
 
 	public void AfterRunOutDo()
 	{
-		if (this.RunOutNextDo == BossWolfKing.EActState.Dash)
+		if (this.RunOutNextDo == EActState.Dash)
 		{
 			// Turns the wrap to a random angle so each dash from off-screen comes in from a new
 			// direction.
 			this.TheWrap.transform.Rotate(new Vector3(0f, 0f, UnityEngine.Random.Range(0f, 360f)));
 			this.DoActionDash();
 		}
-		else if (this.RunOutNextDo == BossWolfKing.EActState.Summon)
+		else if (this.RunOutNextDo == EActState.Summon)
 		{
 			this.DoActionSummon();
 		}
@@ -272,14 +272,14 @@ public class BossWolfKing : EnemyBoss
 		// Sets a plain dash first. The calls below replace it with a summon when an HP threshold
 		// is passed and that summon has not been used yet. SummonIdx 0 means the first summon is
 		// still pending; SummonIdx 1 or less lets the second one happen.
-		this.DoRunOut(1.5f, BossWolfKing.EActState.Dash);
+		this.DoRunOut(1.5f, EActState.Dash);
 		if (this.GetLoseHPPercent() >= this.FirstSummonHPLosePercent && this.SummonIdx == 0)
 		{
-			this.DoRunOut(1.5f, BossWolfKing.EActState.Summon);
+			this.DoRunOut(1.5f, EActState.Summon);
 		}
 		else if (this.GetLoseHPPercent() >= this.SecondSummonHPLosePercent && this.SummonIdx <= 1)
 		{
-			this.DoRunOut(1.5f, BossWolfKing.EActState.Summon);
+			this.DoRunOut(1.5f, EActState.Summon);
 		}
 	}
 
@@ -288,10 +288,10 @@ public class BossWolfKing : EnemyBoss
 	/// PlayJumpAirAnim, which the animation is expected to call. _continuousJumpCnt counts jumps in
 	/// a row; OnHitNotDieDo forces a knock-back once it reaches 3.
 	/// </summary>
-	public void DoActionJump(float duration, float backDistance, float sideAngle, BossWolfKing.EMoveStyle moveStyle)
+	public void DoActionJump(float duration, float backDistance, float sideAngle, EMoveStyle moveStyle)
 	{
 		this.UsingPolygon.points = this.FaceCoreStylePolygon.points;
-		this.ActState = BossWolfKing.EActState.Jump;
+		this.ActState = EActState.Jump;
 		this.LastAct = this.ActState;
 		this.SR = this.FaceCoreStyleAnimator.SR;
 		this.SAnimator = this.FaceCoreStyleAnimator;
@@ -382,17 +382,17 @@ public class BossWolfKing : EnemyBoss
 	public void DoJumpAgain()
 	{
 		// The follow-up jump is shorter (0.6x air time) with a small 0.2 backward hop.
-		this.DoActionJump(this.JumpAirDuration * 0.6f, 0.2f, UnityEngine.Random.Range(40f, 90f), BossWolfKing.EMoveStyle.None);
+		this.DoActionJump(this.JumpAirDuration * 0.6f, 0.2f, UnityEngine.Random.Range(40f, 90f), EMoveStyle.None);
 	}
 
 	public void OnJumpLandEnd()
 	{
 	}
 
-	public void DoActionKnockBack(BossWolfKing.EActState nextAction)
+	public void DoActionKnockBack(EActState nextAction)
 	{
 		this.UsingPolygon.points = this.FaceCoreStylePolygon.points;
-		this.ActState = BossWolfKing.EActState.KnockBack;
+		this.ActState = EActState.KnockBack;
 		this.LastAct = this.ActState;
 		this.SR = this.FaceCoreStyleAnimator.SR;
 		this.SAnimator = this.FaceCoreStyleAnimator;
@@ -408,11 +408,11 @@ public class BossWolfKing : EnemyBoss
 
 	public void DoAfterKnockBack()
 	{
-		if (this._afterKnockBackAction == BossWolfKing.EActState.RunOut)
+		if (this._afterKnockBackAction == EActState.RunOut)
 		{
 			this.DoRunOutAuto();
 		}
-		else if (this._afterKnockBackAction == BossWolfKing.EActState.RunCircle)
+		else if (this._afterKnockBackAction == EActState.RunCircle)
 		{
 			this.DoActionRunCircleAuto();
 		}
@@ -428,16 +428,16 @@ public class BossWolfKing : EnemyBoss
 			{
 				if (RandomUtil.RandomIdx(10, false) <= 7)
 				{
-					this.DoActionKnockBack(BossWolfKing.EActState.RunCircle);
+					this.DoActionKnockBack(EActState.RunCircle);
 				}
 				else
 				{
-					this.DoActionKnockBack(BossWolfKing.EActState.RunOut);
+					this.DoActionKnockBack(EActState.RunOut);
 				}
 				return;
 			}
 		}
-		this.DoActionKnockBack(BossWolfKing.EActState.RunOut);
+		this.DoActionKnockBack(EActState.RunOut);
 	}
 
 	public float GetCircleRunSpeed()
@@ -445,10 +445,10 @@ public class BossWolfKing : EnemyBoss
 		return this.CircleRunSpeed;
 	}
 
-	public void DoActionRunCircle(float runDuration, BossWolfKing.EActState afterRun)
+	public void DoActionRunCircle(float runDuration, EActState afterRun)
 	{
 		this.UsingPolygon.points = this.LandscapeStylePolygon.points;
-		this.ActState = BossWolfKing.EActState.RunCircle;
+		this.ActState = EActState.RunCircle;
 		this.LastAct = this.ActState;
 		this.SR = this.FaceCoreStyleAnimator.SR;
 		this.SAnimator = this.FaceCoreStyleAnimator;
@@ -475,12 +475,12 @@ public class BossWolfKing : EnemyBoss
 	public void OnCircleRunFinish()
 	{
 		this.CircleRunRotater.State = Rotater.EState.Idle;
-		if (this._afterRunCircleAction == BossWolfKing.EActState.RunOut)
+		if (this._afterRunCircleAction == EActState.RunOut)
 		{
 			transform.localPosition += new Vector3(0f, 0.5f, 0f);
 			this.DoRunOutAuto();
 		}
-		else if (this._afterRunCircleAction == BossWolfKing.EActState.Dash)
+		else if (this._afterRunCircleAction == EActState.Dash)
 		{
 			transform.localPosition += new Vector3(0f, 1.2f, 0f);
 			this.DoActionDash();
@@ -489,12 +489,12 @@ public class BossWolfKing : EnemyBoss
 
 	public void DoActionRunCircleAuto()
 	{
-		BossWolfKing.EActState nextAction = BossWolfKing.EActState.Dash;
+		EActState nextAction = EActState.Dash;
 		// About 40% chance to run out after circling, otherwise it dashes straight from the
 		// circle.
 		if (RandomUtil.RandomIdx(100, true) <= 40)
 		{
-			nextAction = BossWolfKing.EActState.RunOut;
+			nextAction = EActState.RunOut;
 		}
 		this.DoActionRunCircle(UnityEngine.Random.Range(this.CircleRunDurationMin, this.CircleRunDurationMax), nextAction);
 	}
@@ -502,7 +502,7 @@ public class BossWolfKing : EnemyBoss
 	public void DoActionSummon()
 	{
 		this.UsingPolygon.points = this.FaceCoreStylePolygon.points;
-		this.ActState = BossWolfKing.EActState.Summon;
+		this.ActState = EActState.Summon;
 		this.LastAct = this.ActState;
 		this.SR = this.FaceCoreStyleAnimator.SR;
 		this.SAnimator = this.FaceCoreStyleAnimator;
@@ -565,14 +565,14 @@ public class BossWolfKing : EnemyBoss
 	public void DoMoveDashFromOut()
 	{
 		this._hpAnchor = this._hpCurrent;
-		this.MoveStyle = BossWolfKing.EMoveStyle.DashFromOut;
+		this.MoveStyle = EMoveStyle.DashFromOut;
 		this.DoActionDash();
 	}
 
 	public void DoMoveDashShort()
 	{
 		this._hpAnchor = this._hpCurrent;
-		this.MoveStyle = BossWolfKing.EMoveStyle.DashShort;
+		this.MoveStyle = EMoveStyle.DashShort;
 		this.DoActionDash();
 	}
 
@@ -586,7 +586,7 @@ public class BossWolfKing : EnemyBoss
 		// the boss react, with a 50/50 split between a knock-back and a sideways jump.
 		int deltaHP = this._hpAnchor - this._hpCurrent;
 		Debug.Log("deltaHP = " + deltaHP + ", ActState = " + this.ActState);
-		if (this.ActState == BossWolfKing.EActState.Dash && deltaHP >= this.DashValidDamage)
+		if (this.ActState == EActState.Dash && deltaHP >= this.DashValidDamage)
 		{
 			if (RandomUtil.RandomIdx(2, true) == 0 || this._continuousJumpCnt >= 3)
 			{
@@ -601,7 +601,7 @@ public class BossWolfKing : EnemyBoss
 				{
 					fromDist = 4.2f - transform.localPosition.y;
 				}
-				this.DoActionJump(this.JumpAirDuration, UnityEngine.Random.Range(fromDist, 1.5f), UnityEngine.Random.Range(40f, 90f), BossWolfKing.EMoveStyle.None);
+				this.DoActionJump(this.JumpAirDuration, UnityEngine.Random.Range(fromDist, 1.5f), UnityEngine.Random.Range(40f, 90f), EMoveStyle.None);
 			}
 		}
 	}
@@ -613,21 +613,21 @@ public class BossWolfKing : EnemyBoss
 		{
 			return;
 		}
-		if (this.ActState == BossWolfKing.EActState.Start)
+		if (this.ActState == EActState.Start)
 		{
 			if (transform.localPosition.y <= this.StartEndY)
 			{
 				this.ActionAfterStart();
 			}
 		}
-		else if (this.ActState == BossWolfKing.EActState.Dash)
+		else if (this.ActState == EActState.Dash)
 		{
 			if (this.BodyMovement.GetMoveSpeedMulti() < this.DashSpeedMulti)
 			{
 				this.BodyMovement.SetMoveSpeedMulti(this.BodyMovement.GetMoveSpeedMulti() + 0.6f);
 			}
 		}
-		else if (this.ActState == BossWolfKing.EActState.RunOut && transform.localPosition.y >= this.RunOutY)
+		else if (this.ActState == EActState.RunOut && transform.localPosition.y >= this.RunOutY)
 		{
 			this.BodyMovement.SetMoveSpeedMulti(0f);
 			if (Time.time >= this._nextActionDoAtTime)
@@ -637,12 +637,12 @@ public class BossWolfKing : EnemyBoss
 		}
 		// Shake and step sounds repeat on timers only in the moving states; the shake interval
 		// equals its duration, so shakes run back to back without overlapping.
-		if (Time.time >= this._nextShakeTimeAt && (this.ActState == BossWolfKing.EActState.Dash || this.ActState == BossWolfKing.EActState.RunCircle || this.ActState == BossWolfKing.EActState.RunOut))
+		if (Time.time >= this._nextShakeTimeAt && (this.ActState == EActState.Dash || this.ActState == EActState.RunCircle || this.ActState == EActState.RunOut))
 		{
 			this._nextShakeTimeAt = Time.time + this._cameraShakeDuration;
 			Camera.main.DOShakePosition(this._cameraShakeDuration, this._cameraShakeForce, 10, 90f, true);
 		}
-		if (Time.time >= this._nextStepSoundAt && (this.ActState == BossWolfKing.EActState.Dash || this.ActState == BossWolfKing.EActState.RunCircle || this.ActState == BossWolfKing.EActState.RunOut))
+		if (Time.time >= this._nextStepSoundAt && (this.ActState == EActState.Dash || this.ActState == EActState.RunCircle || this.ActState == EActState.RunOut))
 		{
 			this._nextStepSoundAt = Time.time + UnityEngine.Random.Range(0.15f, 0.25f);
 			MonoSingleton<GamePlayCtrl>.Instance.SoundEffectOM.PlayCommonSoundEffect("BossWolfKingStep", true);

@@ -7,7 +7,7 @@ public class Enemy002EX : Enemy
 {
 	public Movement TheMov;
 
-	public Enemy002EX.EActState ActState;
+	public EActState ActState;
 
 	public float OnHitVel = 0.4f;
 
@@ -15,9 +15,9 @@ public class Enemy002EX : Enemy
 	{
 		// Only a Normal enemy gets the burst, so repeated hits while running do not reset its
 		// speed.
-		if (this.ActState == Enemy002EX.EActState.Normal)
+		if (this.ActState == EActState.Normal)
 		{
-			this.ActState = Enemy002EX.EActState.Run;
+			this.ActState = EActState.Run;
 			this.TheMov.VelocityValue = this.OnHitVel;
 		}
 	}
@@ -28,7 +28,7 @@ public class Enemy002EX : Enemy
 		// below.
 		if (this.TheMov.VelocityValue <= this.TheMov.ReduceAtLeastKeepV)
 		{
-			this.ActState = Enemy002EX.EActState.Normal;
+			this.ActState = EActState.Normal;
 		}
 	}
 

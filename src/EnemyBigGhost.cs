@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class EnemyBigGhost : EnemyMotherAndChildren
 {
-	public EnemyBigGhost.EActState ActState;
+	public EActState ActState;
 
 	public float InLightDuration = 2.5f;
 
@@ -81,11 +81,11 @@ public class EnemyBigGhost : EnemyMotherAndChildren
 
 	public void GoFlash()
 	{
-		if (this.ActState == EnemyBigGhost.EActState.Flash)
+		if (this.ActState == EActState.Flash)
 		{
 			return;
 		}
-		this.ActState = EnemyBigGhost.EActState.Flash;
+		this.ActState = EActState.Flash;
 		this._needToCheckInLight = false;
 		this._collider.enabled = false;
 		this.BodyMovement.StopMove();
@@ -99,7 +99,7 @@ public class EnemyBigGhost : EnemyMotherAndChildren
 	/// </summary>
 	public void FlashEnd()
 	{
-		this.ActState = EnemyBigGhost.EActState.Move;
+		this.ActState = EActState.Move;
 		if (this.TheWrap != null)
 		{
 			this.TheWrap.transform.Rotate(new Vector3(0f, 0f, RandomUtil.RandomIdx(360, false)));

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class EnemyChest : EnemyMotherAndChildren
 {
-	public EnemyChest.EActState ActState;
+	public EActState ActState;
 
 	public string AttackSound;
 
@@ -22,7 +22,7 @@ public class EnemyChest : EnemyMotherAndChildren
 
 	public void GoMove()
 	{
-		this.ActState = EnemyChest.EActState.Move;
+		this.ActState = EActState.Move;
 		this.SAnimator.PlayAnimByName("Move");
 		this.BodyMovement.StartMove();
 	}
@@ -42,7 +42,7 @@ public class EnemyChest : EnemyMotherAndChildren
 
 	public void Attack()
 	{
-		this.ActState = EnemyChest.EActState.Attack;
+		this.ActState = EActState.Attack;
 		this.SAnimator.PlayAnimByName("Attack");
 		this.BodyMovement.StopMove();
 	}
