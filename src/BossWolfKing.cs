@@ -32,9 +32,9 @@ public class BossWolfKing : EnemyBoss
 		SummonQueen
 	}
 
-	public BossWolfKing.EActState ActState;
+	public EActState ActState;
 
-	public BossWolfKing.EMoveStyle MoveStyle;
+	public EMoveStyle MoveStyle;
 
 	public float RunOutY = 9.5f;
 
@@ -42,9 +42,9 @@ public class BossWolfKing : EnemyBoss
 
 	public float StartEndY = 5.8f;
 
-	public BossWolfKing.EActState LastAct;
+	public EActState LastAct;
 
-	public BossWolfKing.EActState RunOutNextDo;
+	public EActState RunOutNextDo;
 
 	protected float _nextActionDoAtTime;
 
@@ -114,13 +114,13 @@ public class BossWolfKing : EnemyBoss
 
 	protected float _jumpNextSideAngle;
 
-	protected BossWolfKing.EMoveStyle _jumpNextMoveStyle;
+	protected EMoveStyle _jumpNextMoveStyle;
 
 	private bool _hasJumpAgain;
 
-	protected BossWolfKing.EActState _afterKnockBackAction;
+	protected EActState _afterKnockBackAction;
 
-	protected BossWolfKing.EActState _afterRunCircleAction;
+	protected EActState _afterRunCircleAction;
 
 	protected int SummonIdx;
 
@@ -150,7 +150,7 @@ public class BossWolfKing : EnemyBoss
 		this._startSpeed = this.TheMove.VelocityValue;
 		// The boss sits idle for StartActionDelay seconds; the caution tip is shown 0.5 s before
 		// it begins to move.
-		base.Invoke("ActionStart", this.StartActionDelay);
+		Invoke("ActionStart", this.StartActionDelay);
 		MonoSingleton<UICanvas>.Instance.CautionsCtrl.CheckAndShowTip("BossWolfKing", this.StartActionDelay - 0.5f);
 		if (MonoSingleton<GamePlayCtrl>.Instance.GamePlayMode == GameDef.EGamePlayMode.Arcade && MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Normal)
 		{
@@ -161,13 +161,13 @@ public class BossWolfKing : EnemyBoss
 			this.CircleRunSpeed *= 1.3f;
 			// Hard arcade adds 6% HP, truncated to int: HPMax 10000 becomes 10600. _hpCurrent is
 			// reset so the boss starts at full health.
-			this.HPMax += (int)(0.06f * (float)this.HPMax);
+			this.HPMax += (int)(0.06f * this.HPMax);
 			this._hpCurrent = this.HPMax;
 		}
 		if (MonoSingleton<GamePlayCtrl>.Instance.GamePlayMode == GameDef.EGamePlayMode.Endless && MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NextToGoType == EndlessLevelModeCtrl.ENextToGoType.BossP1Lv2)
 		{
 			this.CircleRunSpeed *= 1.3f;
-			this.HPMax += (int)(0.1f * (float)this.HPMax);
+			this.HPMax += (int)(0.1f * this.HPMax);
 			this._hpCurrent = this.HPMax;
 		}
 		// Applied after the difficulty scaling, so Normal arcade gets 16*0.85-4 = 9.6 and other
@@ -179,10 +179,10 @@ public class BossWolfKing : EnemyBoss
 		// 1500.
 		if (statNumber == 0)
 		{
-			float num = 0.15f;
-			this.HPMax -= (int)(num * (float)this.HPMax);
+			float reducePercent = 0.15f;
+			this.HPMax -= (int)(reducePercent * this.HPMax);
 			this._hpCurrent = this.HPMax;
-			Debug.Log("Boss HP reduced:" + (int)(num * (float)this.HPMax));
+			Debug.Log("Boss HP reduced:" + (int)(reducePercent * this.HPMax));
 		}
 	}
 
@@ -195,7 +195,7 @@ public class BossWolfKing : EnemyBoss
 
 	public void ActionStart()
 	{
-		this.ActState = BossWolfKing.EActState.Start;
+		this.ActState = EActState.Start;
 		this.SAnimator = this.FaceCoreStyleAnimator;
 		this.SAnimator.PlayAnimByName("Walk");
 	}
@@ -211,7 +211,7 @@ public class BossWolfKing : EnemyBoss
 		this.LandscapeStyleGO.SetActive(false);
 		this.GoBackStyleGO.SetActive(false);
 		this.UsingPolygon.points = this.FaceCoreStylePolygon.points;
-		this.ActState = BossWolfKing.EActState.Dash;
+		this.ActState = EActState.Dash;
 		this.SR = this.FaceCoreStyleAnimator.SR;
 		this.SAnimator = this.FaceCoreStyleAnimator;
 		this.SAnimator.PlayAnimByName("Run");
@@ -221,7 +221,7 @@ public class BossWolfKing : EnemyBoss
 		this._hpAnchor = this._hpCurrent;
 		// A dash straight after a circle run keeps multiplier 1; any other starts at
 		// DashSpeedMulti*0.2. OtherInUpdate then raises it by 0.6 per frame.
-		if (this.LastAct == BossWolfKing.EActState.RunCircle)
+		if (this.LastAct == EActState.RunCircle)
 		{
 			this.BodyMovement.SetMoveSpeedMulti(1f);
 		}
@@ -234,9 +234,9 @@ public class BossWolfKing : EnemyBoss
 		MonoSingleton<GamePlayCtrl>.Instance.SoundEffectOM.PlayCommonSoundEffect("BossWolfKingDash", false);
 	}
 
-	public void DoRunOut(float stayOutDuration = 1f, BossWolfKing.EActState nextAction = BossWolfKing.EActState.Dash)
+	public void DoRunOut(float stayOutDuration = 1f, EActState nextAction = EActState.Dash)
 	{
-		this.ActState = BossWolfKing.EActState.RunOut;
+		this.ActState = EActState.RunOut;
 		this.UsingPolygon.points = this.GoBackStylePolygon.points;
 		this.SR = this.GoBackStyleAnimator.SR;
 		this.SAnimator = this.GoBackStyleAnimator;
@@ -254,14 +254,14 @@ public class BossWolfKing : EnemyBoss
 
 	public void AfterRunOutDo()
 	{
-		if (this.RunOutNextDo == BossWolfKing.EActState.Dash)
+		if (this.RunOutNextDo == EActState.Dash)
 		{
 			// Turns the wrap to a random angle so each dash from off-screen comes in from a new
 			// direction.
 			this.TheWrap.transform.Rotate(new Vector3(0f, 0f, UnityEngine.Random.Range(0f, 360f)));
 			this.DoActionDash();
 		}
-		else if (this.RunOutNextDo == BossWolfKing.EActState.Summon)
+		else if (this.RunOutNextDo == EActState.Summon)
 		{
 			this.DoActionSummon();
 		}
@@ -272,14 +272,14 @@ public class BossWolfKing : EnemyBoss
 		// Sets a plain dash first. The calls below replace it with a summon when an HP threshold
 		// is passed and that summon has not been used yet. SummonIdx 0 means the first summon is
 		// still pending; SummonIdx 1 or less lets the second one happen.
-		this.DoRunOut(1.5f, BossWolfKing.EActState.Dash);
+		this.DoRunOut(1.5f, EActState.Dash);
 		if (this.GetLoseHPPercent() >= this.FirstSummonHPLosePercent && this.SummonIdx == 0)
 		{
-			this.DoRunOut(1.5f, BossWolfKing.EActState.Summon);
+			this.DoRunOut(1.5f, EActState.Summon);
 		}
 		else if (this.GetLoseHPPercent() >= this.SecondSummonHPLosePercent && this.SummonIdx <= 1)
 		{
-			this.DoRunOut(1.5f, BossWolfKing.EActState.Summon);
+			this.DoRunOut(1.5f, EActState.Summon);
 		}
 	}
 
@@ -288,10 +288,10 @@ public class BossWolfKing : EnemyBoss
 	/// PlayJumpAirAnim, which the animation is expected to call. _continuousJumpCnt counts jumps in
 	/// a row; OnHitNotDieDo forces a knock-back once it reaches 3.
 	/// </summary>
-	public void DoActionJump(float duration, float backDistance, float sideAngle, BossWolfKing.EMoveStyle moveStyle)
+	public void DoActionJump(float duration, float backDistance, float sideAngle, EMoveStyle moveStyle)
 	{
 		this.UsingPolygon.points = this.FaceCoreStylePolygon.points;
-		this.ActState = BossWolfKing.EActState.Jump;
+		this.ActState = EActState.Jump;
 		this.LastAct = this.ActState;
 		this.SR = this.FaceCoreStyleAnimator.SR;
 		this.SAnimator = this.FaceCoreStyleAnimator;
@@ -312,21 +312,21 @@ public class BossWolfKing : EnemyBoss
 		this.SAnimator.PlayAnimByName("JumpAir");
 		if (this._jumpNextBackDistance > 0f)
 		{
-			base.transform.DOLocalMoveY(base.transform.localPosition.y + this._jumpNextBackDistance, this._jumpNextDuration, false);
+			transform.DOLocalMoveY(transform.localPosition.y + this._jumpNextBackDistance, this._jumpNextDuration, false);
 		}
 		if (this._jumpNextSideAngle > 0f)
 		{
 			// Sweep angle grows by 5 degrees per unit below RunOutY, so a boss close to the player
 			// swings further: at y=3.5 with base 60, 60+5*6 = 90 degrees.
-			float num = this._jumpNextSideAngle + 5f * (this.RunOutY - base.transform.localPosition.y);
-			float num2 = 1f;
+			float sweepAngle = this._jumpNextSideAngle + 5f * (this.RunOutY - transform.localPosition.y);
+			float sweepSign = 1f;
 			if (RandomUtil.RandomIdx(1, true) == 0)
 			{
-				num2 = -1f;
+				sweepSign = -1f;
 			}
-			this.TheWrap.transform.DORotate(new Vector3(0f, 0f, this.TheWrap.transform.eulerAngles.z + num2 * num), this._jumpNextDuration, RotateMode.Fast);
+			this.TheWrap.transform.DORotate(new Vector3(0f, 0f, this.TheWrap.transform.eulerAngles.z + sweepSign * sweepAngle), this._jumpNextDuration, RotateMode.Fast);
 		}
-		base.Invoke("OnJumpLand", this._jumpNextDuration);
+		Invoke("OnJumpLand", this._jumpNextDuration);
 	}
 
 	public void OnJumpLand()
@@ -340,19 +340,19 @@ public class BossWolfKing : EnemyBoss
 			if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NextToGoType == EndlessLevelModeCtrl.ENextToGoType.BossP1Lv1)
 			{
 				this._hasJumpAgain = false;
-				base.Invoke("DoMoveDashShort", this.JumpLandDuration);
+				Invoke("DoMoveDashShort", this.JumpLandDuration);
 			}
 			else if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NextToGoType == EndlessLevelModeCtrl.ENextToGoType.BossP1Lv2)
 			{
 				if (!this._hasJumpAgain && RandomUtil.RandomIdx(10, false) < 5)
 				{
 					this._hasJumpAgain = true;
-					base.Invoke("DoJumpAgain", this.JumpLandDuration);
+					Invoke("DoJumpAgain", this.JumpLandDuration);
 				}
 				else
 				{
 					this._hasJumpAgain = false;
-					base.Invoke("DoMoveDashShort", this.JumpLandDuration);
+					Invoke("DoMoveDashShort", this.JumpLandDuration);
 				}
 			}
 		}
@@ -363,18 +363,18 @@ public class BossWolfKing : EnemyBoss
 				if (!this._hasJumpAgain && RandomUtil.RandomIdx(10, false) < 4)
 				{
 					this._hasJumpAgain = true;
-					base.Invoke("DoJumpAgain", this.JumpLandDuration);
+					Invoke("DoJumpAgain", this.JumpLandDuration);
 				}
 				else
 				{
 					this._hasJumpAgain = false;
-					base.Invoke("DoMoveDashShort", this.JumpLandDuration);
+					Invoke("DoMoveDashShort", this.JumpLandDuration);
 				}
 			}
 			else
 			{
 				this._hasJumpAgain = false;
-				base.Invoke("DoMoveDashShort", this.JumpLandDuration);
+				Invoke("DoMoveDashShort", this.JumpLandDuration);
 			}
 		}
 	}
@@ -382,17 +382,17 @@ public class BossWolfKing : EnemyBoss
 	public void DoJumpAgain()
 	{
 		// The follow-up jump is shorter (0.6x air time) with a small 0.2 backward hop.
-		this.DoActionJump(this.JumpAirDuration * 0.6f, 0.2f, UnityEngine.Random.Range(40f, 90f), BossWolfKing.EMoveStyle.None);
+		this.DoActionJump(this.JumpAirDuration * 0.6f, 0.2f, UnityEngine.Random.Range(40f, 90f), EMoveStyle.None);
 	}
 
 	public void OnJumpLandEnd()
 	{
 	}
 
-	public void DoActionKnockBack(BossWolfKing.EActState nextAction)
+	public void DoActionKnockBack(EActState nextAction)
 	{
 		this.UsingPolygon.points = this.FaceCoreStylePolygon.points;
-		this.ActState = BossWolfKing.EActState.KnockBack;
+		this.ActState = EActState.KnockBack;
 		this.LastAct = this.ActState;
 		this.SR = this.FaceCoreStyleAnimator.SR;
 		this.SAnimator = this.FaceCoreStyleAnimator;
@@ -408,11 +408,11 @@ public class BossWolfKing : EnemyBoss
 
 	public void DoAfterKnockBack()
 	{
-		if (this._afterKnockBackAction == BossWolfKing.EActState.RunOut)
+		if (this._afterKnockBackAction == EActState.RunOut)
 		{
 			this.DoRunOutAuto();
 		}
-		else if (this._afterKnockBackAction == BossWolfKing.EActState.RunCircle)
+		else if (this._afterKnockBackAction == EActState.RunCircle)
 		{
 			this.DoActionRunCircleAuto();
 		}
@@ -422,22 +422,22 @@ public class BossWolfKing : EnemyBoss
 	{
 		// Only in the middle band, y 3.25 to 5.1, can a knock-back lead to circling
 		// (RandomIdx(10)<=7). Outside it the boss always runs out.
-		if (base.transform.localPosition.y >= 3.25)
+		if (transform.localPosition.y >= 3.25)
 		{
-			if (base.transform.localPosition.y <= 5.1)
+			if (transform.localPosition.y <= 5.1)
 			{
 				if (RandomUtil.RandomIdx(10, false) <= 7)
 				{
-					this.DoActionKnockBack(BossWolfKing.EActState.RunCircle);
+					this.DoActionKnockBack(EActState.RunCircle);
 				}
 				else
 				{
-					this.DoActionKnockBack(BossWolfKing.EActState.RunOut);
+					this.DoActionKnockBack(EActState.RunOut);
 				}
 				return;
 			}
 		}
-		this.DoActionKnockBack(BossWolfKing.EActState.RunOut);
+		this.DoActionKnockBack(EActState.RunOut);
 	}
 
 	public float GetCircleRunSpeed()
@@ -445,56 +445,56 @@ public class BossWolfKing : EnemyBoss
 		return this.CircleRunSpeed;
 	}
 
-	public void DoActionRunCircle(float runDuration, BossWolfKing.EActState afterRun)
+	public void DoActionRunCircle(float runDuration, EActState afterRun)
 	{
 		this.UsingPolygon.points = this.LandscapeStylePolygon.points;
-		this.ActState = BossWolfKing.EActState.RunCircle;
+		this.ActState = EActState.RunCircle;
 		this.LastAct = this.ActState;
 		this.SR = this.FaceCoreStyleAnimator.SR;
 		this.SAnimator = this.FaceCoreStyleAnimator;
 		this.SAnimator.PlayAnimByName("Run");
 		this.SR.transform.localScale = new Vector3(1f, 1f, 1f);
-		float num = 1f;
+		float tiltSign = 1f;
 		if (RandomUtil.RandomIdx(1, true) == 0)
 		{
-			num = -1f;
+			tiltSign = -1f;
 		}
-		this.SR.transform.DOLocalRotate(new Vector3(0f, 0f, 90f * num), 0.2f, RotateMode.Fast);
+		this.SR.transform.DOLocalRotate(new Vector3(0f, 0f, 90f * tiltSign), 0.2f, RotateMode.Fast);
 		// Drops 1.2 units while circling. OnCircleRunFinish raises it back by 1.2 before a dash,
 		// but only by 0.5 before a run-out, whose climb makes up the rest.
-		base.transform.localPosition += new Vector3(0f, -1.2f, 0f);
+		transform.localPosition += new Vector3(0f, -1.2f, 0f);
 		this.BodyMovement.SetMoveSpeedMulti(0f);
 		this._afterRunCircleAction = afterRun;
 		// Rotation runs opposite to the sprite tilt sign so the body faces along the circle.
-		this.CircleRunRotater.Speed = this.GetCircleRunSpeed() * num * -1f;
+		this.CircleRunRotater.Speed = this.GetCircleRunSpeed() * tiltSign * -1f;
 		this.CircleRunRotater.State = Rotater.EState.Running;
-		base.Invoke("OnCircleRunFinish", runDuration);
+		Invoke("OnCircleRunFinish", runDuration);
 		MonoSingleton<GamePlayCtrl>.Instance.SoundEffectOM.PlayCommonSoundEffect("BossWolfKingCircleRun", false);
 	}
 
 	public void OnCircleRunFinish()
 	{
 		this.CircleRunRotater.State = Rotater.EState.Idle;
-		if (this._afterRunCircleAction == BossWolfKing.EActState.RunOut)
+		if (this._afterRunCircleAction == EActState.RunOut)
 		{
-			base.transform.localPosition += new Vector3(0f, 0.5f, 0f);
+			transform.localPosition += new Vector3(0f, 0.5f, 0f);
 			this.DoRunOutAuto();
 		}
-		else if (this._afterRunCircleAction == BossWolfKing.EActState.Dash)
+		else if (this._afterRunCircleAction == EActState.Dash)
 		{
-			base.transform.localPosition += new Vector3(0f, 1.2f, 0f);
+			transform.localPosition += new Vector3(0f, 1.2f, 0f);
 			this.DoActionDash();
 		}
 	}
 
 	public void DoActionRunCircleAuto()
 	{
-		BossWolfKing.EActState nextAction = BossWolfKing.EActState.Dash;
+		EActState nextAction = EActState.Dash;
 		// About 40% chance to run out after circling, otherwise it dashes straight from the
 		// circle.
 		if (RandomUtil.RandomIdx(100, true) <= 40)
 		{
-			nextAction = BossWolfKing.EActState.RunOut;
+			nextAction = EActState.RunOut;
 		}
 		this.DoActionRunCircle(UnityEngine.Random.Range(this.CircleRunDurationMin, this.CircleRunDurationMax), nextAction);
 	}
@@ -502,7 +502,7 @@ public class BossWolfKing : EnemyBoss
 	public void DoActionSummon()
 	{
 		this.UsingPolygon.points = this.FaceCoreStylePolygon.points;
-		this.ActState = BossWolfKing.EActState.Summon;
+		this.ActState = EActState.Summon;
 		this.LastAct = this.ActState;
 		this.SR = this.FaceCoreStyleAnimator.SR;
 		this.SAnimator = this.FaceCoreStyleAnimator;
@@ -510,14 +510,14 @@ public class BossWolfKing : EnemyBoss
 		this.SR.transform.localEulerAngles = Vector3.zero;
 		this._hpAnchor = this._hpCurrent;
 		// Moved far off-screen during the summon wave; DoSummonFinish brings it back to RunOutY.
-		base.transform.localPosition = new Vector3(0f, 99f, 0f);
+		transform.localPosition = new Vector3(0f, 99f, 0f);
 		if (this.SummonIdx == 0)
 		{
-			base.Invoke("DoSummonFinish", this.FirstSummonDuration);
+			Invoke("DoSummonFinish", this.FirstSummonDuration);
 		}
 		else if (this.SummonIdx == 1)
 		{
-			base.Invoke("DoSummonFinish", this.SecondSummonDuration);
+			Invoke("DoSummonFinish", this.SecondSummonDuration);
 		}
 		// The second threshold is checked first so a boss that crossed both at once gets the
 		// stronger wave. After the second summon the caution tip is turned off for later fights.
@@ -558,21 +558,21 @@ public class BossWolfKing : EnemyBoss
 
 	public void DoSummonFinish()
 	{
-		base.transform.localPosition = new Vector3(0f, this.RunOutY, 0f);
+		transform.localPosition = new Vector3(0f, this.RunOutY, 0f);
 		this.DoActionDash();
 	}
 
 	public void DoMoveDashFromOut()
 	{
 		this._hpAnchor = this._hpCurrent;
-		this.MoveStyle = BossWolfKing.EMoveStyle.DashFromOut;
+		this.MoveStyle = EMoveStyle.DashFromOut;
 		this.DoActionDash();
 	}
 
 	public void DoMoveDashShort()
 	{
 		this._hpAnchor = this._hpCurrent;
-		this.MoveStyle = BossWolfKing.EMoveStyle.DashShort;
+		this.MoveStyle = EMoveStyle.DashShort;
 		this.DoActionDash();
 	}
 
@@ -584,15 +584,9 @@ public class BossWolfKing : EnemyBoss
 	{
 		// Damage since the last anchor. Only a dash that has taken DashValidDamage or more makes
 		// the boss react, with a 50/50 split between a knock-back and a sideways jump.
-		int num = this._hpAnchor - this._hpCurrent;
-		Debug.Log(string.Concat(new object[]
-		{
-			"deltaHP = ",
-			num,
-			", ActState = ",
-			this.ActState
-		}));
-		if (this.ActState == BossWolfKing.EActState.Dash && num >= this.DashValidDamage)
+		int deltaHP = this._hpAnchor - this._hpCurrent;
+		Debug.Log("deltaHP = " + deltaHP + ", ActState = " + this.ActState);
+		if (this.ActState == EActState.Dash && deltaHP >= this.DashValidDamage)
 		{
 			if (RandomUtil.RandomIdx(2, true) == 0 || this._continuousJumpCnt >= 3)
 			{
@@ -603,11 +597,11 @@ public class BossWolfKing : EnemyBoss
 				float fromDist = 0f;
 				// Near the player, the backward hop is at least enough to reach y=4.2: at y=3.0 it
 				// is Range(1.2, 1.5).
-				if (base.transform.localPosition.y <= 3.3f)
+				if (transform.localPosition.y <= 3.3f)
 				{
-					fromDist = 4.2f - base.transform.localPosition.y;
+					fromDist = 4.2f - transform.localPosition.y;
 				}
-				this.DoActionJump(this.JumpAirDuration, UnityEngine.Random.Range(fromDist, 1.5f), UnityEngine.Random.Range(40f, 90f), BossWolfKing.EMoveStyle.None);
+				this.DoActionJump(this.JumpAirDuration, UnityEngine.Random.Range(fromDist, 1.5f), UnityEngine.Random.Range(40f, 90f), EMoveStyle.None);
 			}
 		}
 	}
@@ -619,21 +613,21 @@ public class BossWolfKing : EnemyBoss
 		{
 			return;
 		}
-		if (this.ActState == BossWolfKing.EActState.Start)
+		if (this.ActState == EActState.Start)
 		{
-			if (base.transform.localPosition.y <= this.StartEndY)
+			if (transform.localPosition.y <= this.StartEndY)
 			{
 				this.ActionAfterStart();
 			}
 		}
-		else if (this.ActState == BossWolfKing.EActState.Dash)
+		else if (this.ActState == EActState.Dash)
 		{
 			if (this.BodyMovement.GetMoveSpeedMulti() < this.DashSpeedMulti)
 			{
 				this.BodyMovement.SetMoveSpeedMulti(this.BodyMovement.GetMoveSpeedMulti() + 0.6f);
 			}
 		}
-		else if (this.ActState == BossWolfKing.EActState.RunOut && base.transform.localPosition.y >= this.RunOutY)
+		else if (this.ActState == EActState.RunOut && transform.localPosition.y >= this.RunOutY)
 		{
 			this.BodyMovement.SetMoveSpeedMulti(0f);
 			if (Time.time >= this._nextActionDoAtTime)
@@ -643,12 +637,12 @@ public class BossWolfKing : EnemyBoss
 		}
 		// Shake and step sounds repeat on timers only in the moving states; the shake interval
 		// equals its duration, so shakes run back to back without overlapping.
-		if (Time.time >= this._nextShakeTimeAt && (this.ActState == BossWolfKing.EActState.Dash || this.ActState == BossWolfKing.EActState.RunCircle || this.ActState == BossWolfKing.EActState.RunOut))
+		if (Time.time >= this._nextShakeTimeAt && (this.ActState == EActState.Dash || this.ActState == EActState.RunCircle || this.ActState == EActState.RunOut))
 		{
 			this._nextShakeTimeAt = Time.time + this._cameraShakeDuration;
 			Camera.main.DOShakePosition(this._cameraShakeDuration, this._cameraShakeForce, 10, 90f, true);
 		}
-		if (Time.time >= this._nextStepSoundAt && (this.ActState == BossWolfKing.EActState.Dash || this.ActState == BossWolfKing.EActState.RunCircle || this.ActState == BossWolfKing.EActState.RunOut))
+		if (Time.time >= this._nextStepSoundAt && (this.ActState == EActState.Dash || this.ActState == EActState.RunCircle || this.ActState == EActState.RunOut))
 		{
 			this._nextStepSoundAt = Time.time + UnityEngine.Random.Range(0.15f, 0.25f);
 			MonoSingleton<GamePlayCtrl>.Instance.SoundEffectOM.PlayCommonSoundEffect("BossWolfKingStep", true);
@@ -658,7 +652,7 @@ public class BossWolfKing : EnemyBoss
 	public override void OnTouchPlayer()
 	{
 		// Touching the player makes the boss retreat at once; ResumeMovement runs 0.1 s later.
-		base.Invoke("ResumeMovement", 0.1f);
+		Invoke("ResumeMovement", 0.1f);
 		this.DoRunOutAuto();
 	}
 
@@ -667,6 +661,6 @@ public class BossWolfKing : EnemyBoss
 		base.OnDead(bullet);
 		this.CircleRunRotater.State = Rotater.EState.Idle;
 		// Cancels every pending Invoke so no jump, circle or summon callback fires after death.
-		base.CancelInvoke();
+		CancelInvoke();
 	}
 }

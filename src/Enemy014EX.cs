@@ -9,10 +9,6 @@ public class Enemy014EX : Enemy
 
 	public float RTDurationMax = 0.5f;
 
-	public Enemy014EX()
-	{
-	}
-
 	/// <summary>
 	/// Picks a random spin direction, then stops spinning after a random time between RTDurationMin
 	/// and RTDurationMax.
@@ -25,7 +21,7 @@ public class Enemy014EX : Enemy
 			this.RT.Speed = -1f * this.RT.Speed;
 		}
 		this.RT.State = Rotater.EState.Running;
-		base.Invoke("StopRotate", UnityEngine.Random.Range(this.RTDurationMin, this.RTDurationMax));
+		Invoke("StopRotate", UnityEngine.Random.Range(this.RTDurationMin, this.RTDurationMax));
 	}
 
 	public void StopRotate()

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class EnemyBigGhost : EnemyMotherAndChildren
 {
-	public EnemyBigGhost.EActState ActState;
+	public EActState ActState;
 
 	public float InLightDuration = 2.5f;
 
@@ -21,17 +21,13 @@ public class EnemyBigGhost : EnemyMotherAndChildren
 
 	protected Tweener _flashTweener;
 
-	public EnemyBigGhost()
-	{
-	}
-
 	protected override void Awake()
 	{
 		base.Awake();
 		if (this.TheWrap == null)
 		{
 			// The result is discarded; the base Awake has already looked up TheWrap.
-			base.GetComponentInParent<EnemyWrapBase>();
+			GetComponentInParent<EnemyWrapBase>();
 		}
 	}
 
@@ -51,10 +47,10 @@ public class EnemyBigGhost : EnemyMotherAndChildren
 	{
 		if (!this.HasDead())
 		{
-			LightDetectArea component = collision.GetComponent<LightDetectArea>();
+			LightDetectArea lightArea = collision.GetComponent<LightDetectArea>();
 			// The timer starts only on the first entry, so overlapping light areas do not restart
 			// it.
-			if (component != null && !this._needToCheckInLight)
+			if (lightArea != null && !this._needToCheckInLight)
 			{
 				this._needToCheckInLight = true;
 				this._inLightStartAt = Time.time;
@@ -66,8 +62,8 @@ public class EnemyBigGhost : EnemyMotherAndChildren
 	{
 		if (!this.HasDead())
 		{
-			LightDetectArea component = collision.GetComponent<LightDetectArea>();
-			if (component != null)
+			LightDetectArea lightArea = collision.GetComponent<LightDetectArea>();
+			if (lightArea != null)
 			{
 				this._needToCheckInLight = false;
 			}
@@ -85,16 +81,16 @@ public class EnemyBigGhost : EnemyMotherAndChildren
 
 	public void GoFlash()
 	{
-		if (this.ActState == EnemyBigGhost.EActState.Flash)
+		if (this.ActState == EActState.Flash)
 		{
 			return;
 		}
-		this.ActState = EnemyBigGhost.EActState.Flash;
+		this.ActState = EActState.Flash;
 		this._needToCheckInLight = false;
 		this._collider.enabled = false;
 		this.BodyMovement.StopMove();
 		MonoSingleton<GamePlayCtrl>.Instance.NeedUpdateLight();
-		this._flashTweener = this.SR.DOFade(0f, 1f).OnComplete(new TweenCallback(this.FlashEnd));
+		this._flashTweener = this.SR.DOFade(0f, 1f).OnComplete(this.FlashEnd);
 		MonoSingleton<GamePlayCtrl>.Instance.SoundEffectOM.PlayCommonSoundEffect("Enemy032Wooo", true);
 	}
 
@@ -103,10 +99,10 @@ public class EnemyBigGhost : EnemyMotherAndChildren
 	/// </summary>
 	public void FlashEnd()
 	{
-		this.ActState = EnemyBigGhost.EActState.Move;
+		this.ActState = EActState.Move;
 		if (this.TheWrap != null)
 		{
-			this.TheWrap.transform.Rotate(new Vector3(0f, 0f, (float)RandomUtil.RandomIdx(360, false)));
+			this.TheWrap.transform.Rotate(new Vector3(0f, 0f, RandomUtil.RandomIdx(360, false)));
 		}
 		this.BodyMovement.StartMove();
 		this._collider.enabled = true;
@@ -118,7 +114,7 @@ public class EnemyBigGhost : EnemyMotherAndChildren
 		// Pausing the tween keeps FlashEnd from re-enabling the collider and movement after death.
 		if (this._flashTweener != null)
 		{
-			this._flashTweener.Pause<Tweener>();
+			this._flashTweener.Pause();
 		}
 		base.OnDead(bullet);
 	}

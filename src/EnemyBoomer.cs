@@ -11,10 +11,6 @@ public class EnemyBoomer : Enemy
 
 	public string BommerBulletName = "BoomerExplosionBullet";
 
-	public EnemyBoomer()
-	{
-	}
-
 	/// <summary>
 	/// On death, a pooled explosion bullet is fired at this spot with ExplosionAtt damage, and the
 	/// main camera shakes.
@@ -23,9 +19,9 @@ public class EnemyBoomer : Enemy
 	{
 		base.OnDead(bullet);
 		// The pool's return value is not null-checked.
-		Bullet bulletByName = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetBulletByName(this.BommerBulletName, MonoSingleton<GamePlayCtrl>.Instance.BulletRuntimeParent);
-		bulletByName.transform.position = base.transform.position;
-		bulletByName.Att = this.ExplosionAtt;
+		Bullet explosionBullet = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetBulletByName(this.BommerBulletName, MonoSingleton<GamePlayCtrl>.Instance.BulletRuntimeParent);
+		explosionBullet.transform.position = transform.position;
+		explosionBullet.Att = this.ExplosionAtt;
 		Camera.main.DOShakePosition(this.CameraShakeDuration, this.CameraShakeStrenth, 10, 90f, true);
 	}
 }

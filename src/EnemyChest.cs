@@ -5,17 +5,13 @@ using UnityEngine;
 /// </summary>
 public class EnemyChest : EnemyMotherAndChildren
 {
-	public EnemyChest.EActState ActState;
+	public EActState ActState;
 
 	public string AttackSound;
 
 	public int StepToAttack = 2;
 
 	private int _stepToAttackRuntime = 2;
-
-	public EnemyChest()
-	{
-	}
 
 	protected override void Start()
 	{
@@ -26,7 +22,7 @@ public class EnemyChest : EnemyMotherAndChildren
 
 	public void GoMove()
 	{
-		this.ActState = EnemyChest.EActState.Move;
+		this.ActState = EActState.Move;
 		this.SAnimator.PlayAnimByName("Move");
 		this.BodyMovement.StartMove();
 	}
@@ -46,7 +42,7 @@ public class EnemyChest : EnemyMotherAndChildren
 
 	public void Attack()
 	{
-		this.ActState = EnemyChest.EActState.Attack;
+		this.ActState = EActState.Attack;
 		this.SAnimator.PlayAnimByName("Attack");
 		this.BodyMovement.StopMove();
 	}
@@ -70,11 +66,11 @@ public class EnemyChest : EnemyMotherAndChildren
 	public override void OnDead(Bullet bullet)
 	{
 		base.OnDead(bullet);
-		base.CancelInvoke();
+		CancelInvoke();
 		// In Endless mode, the shared chest item effect is moved to the chest and shown.
 		if (MonoSingleton<GamePlayCtrl>.Instance.GamePlayMode == GameDef.EGamePlayMode.Endless)
 		{
-			MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NotCalculateThingCtrl.ChestItemEffect.transform.position = base.transform.position;
+			MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NotCalculateThingCtrl.ChestItemEffect.transform.position = transform.position;
 			MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NotCalculateThingCtrl.ChestItemEffect.gameObject.SetActive(true);
 		}
 		MonoSingleton<GamePlayCtrl>.Instance.SoundEffectOM.PlayCommonSoundEffect("ChestDead", false);
