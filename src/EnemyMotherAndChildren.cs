@@ -70,8 +70,8 @@ public class EnemyMotherAndChildren : Enemy
 		}
 		if (this.SpawnPointStyle == EnemyMotherAndChildren.ESpawnPointStyle.Random)
 		{
-			int num = RandomUtil.RandomIdx(this.ChildrenBornDeltaPoints.Length, false);
-			return base.transform.localPosition + this.ChildrenBornDeltaPoints[num].localPosition;
+			int pointIdx = RandomUtil.RandomIdx(this.ChildrenBornDeltaPoints.Length, false);
+			return base.transform.localPosition + this.ChildrenBornDeltaPoints[pointIdx].localPosition;
 		}
 		if (this.SpawnPointStyle == EnemyMotherAndChildren.ESpawnPointStyle.Seq)
 		{
@@ -104,10 +104,10 @@ public class EnemyMotherAndChildren : Enemy
 		if (typeof(LinarMovement).IsInstanceOfType(finalWrap.TheEnemy.BodyMovement))
 		{
 			LinarMovement linarMovement = (LinarMovement)finalWrap.TheEnemy.BodyMovement;
-			Rotater component = finalWrap.GetComponent<Rotater>();
-			if (component != null)
+			Rotater rotater = finalWrap.GetComponent<Rotater>();
+			if (rotater != null)
 			{
-				linarMovement.LRotater = component;
+				linarMovement.LRotater = rotater;
 			}
 		}
 	}
@@ -129,25 +129,25 @@ public class EnemyMotherAndChildren : Enemy
 		}
 		if (this.Children != null)
 		{
-			int num = this.Children.Length;
+			int spawnCount = this.Children.Length;
 			if (this.UseRandomChildren)
 			{
 				// Example: 5 children with a minimum of 2 spawn 2 plus a random extra, if
 				// RandomIdx(3, true) includes 3.
-				int num2 = this.Children.Length - this.MinRandomChildrenCnt;
-				if (num2 > 0)
+				int optionalCount = this.Children.Length - this.MinRandomChildrenCnt;
+				if (optionalCount > 0)
 				{
-					int num3 = RandomUtil.RandomIdx(num2, true);
-					num = this.MinRandomChildrenCnt + num3;
+					int extraCount = RandomUtil.RandomIdx(optionalCount, true);
+					spawnCount = this.MinRandomChildrenCnt + extraCount;
 				}
 			}
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < spawnCount; i++)
 			{
 				Enemy enemy = this.Children[i];
 				if (this.UseCloneChildren)
 				{
-					GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.Children[i].gameObject, base.transform.parent);
-					enemy = gameObject.GetComponent<Enemy>();
+					GameObject childClone = UnityEngine.Object.Instantiate<GameObject>(this.Children[i].gameObject, base.transform.parent);
+					enemy = childClone.GetComponent<Enemy>();
 				}
 				enemy.gameObject.SetActive(true);
 				enemy.transform.localPosition = base.transform.localPosition;
@@ -157,52 +157,52 @@ public class EnemyMotherAndChildren : Enemy
 				{
 					if (this.SourceWrap == null)
 					{
-						GameObject gameObject2 = new GameObject("SpawnWrapBy_" + this.TheWrap.gameObject.name);
-						gameObject2.transform.SetParent(MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.transform);
-						gameObject2.transform.localPosition = this.TheWrap.transform.localPosition;
-						gameObject2.transform.localRotation = this.TheWrap.transform.localRotation;
-						gameObject2.layer = this.TheWrap.gameObject.layer;
-						enemy.transform.SetParent(gameObject2.transform);
+						GameObject newWrapObject = new GameObject("SpawnWrapBy_" + this.TheWrap.gameObject.name);
+						newWrapObject.transform.SetParent(MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.transform);
+						newWrapObject.transform.localPosition = this.TheWrap.transform.localPosition;
+						newWrapObject.transform.localRotation = this.TheWrap.transform.localRotation;
+						newWrapObject.layer = this.TheWrap.gameObject.layer;
+						enemy.transform.SetParent(newWrapObject.transform);
 						enemy.transform.localPosition = this.GetNextSpawnLocalPosition();
 						enemy.Idx = IdxMgr.GetNextMonsterIdx();
 						// Sorting order follows the new monster index, so later spawns draw on
 						// top.
 						enemy.SR.sortingOrder = enemy.Idx;
-						gameObject2.AddComponent(typeof(EnemyWrapBase));
-						EnemyWrapBase component = gameObject2.GetComponent<EnemyWrapBase>();
-						component.TheEnemy = enemy;
-						this.FixEnemyLocalXPosition(component);
-						TempMoveCtrl component2 = enemy.GetComponent<TempMoveCtrl>();
-						if (component2 != null)
+						newWrapObject.AddComponent(typeof(EnemyWrapBase));
+						EnemyWrapBase newWrap = newWrapObject.GetComponent<EnemyWrapBase>();
+						newWrap.TheEnemy = enemy;
+						this.FixEnemyLocalXPosition(newWrap);
+						TempMoveCtrl tempMove = enemy.GetComponent<TempMoveCtrl>();
+						if (tempMove != null)
 						{
-							component2.StartTempMove();
+							tempMove.StartTempMove();
 						}
 					}
 					else
 					{
-						GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(this.SourceWrap.gameObject, MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.transform);
+						GameObject wrapClone = UnityEngine.Object.Instantiate<GameObject>(this.SourceWrap.gameObject, MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.transform);
 						// The cloned wrap's own children are destroyed, so only the spawned enemy
 						// stays inside it.
-						for (int j = gameObject3.transform.childCount - 1; j >= 0; j--)
+						for (int j = wrapClone.transform.childCount - 1; j >= 0; j--)
 						{
-							UnityEngine.Object.Destroy(gameObject3.transform.GetChild(j).gameObject);
+							UnityEngine.Object.Destroy(wrapClone.transform.GetChild(j).gameObject);
 						}
-						gameObject3.transform.localPosition = this.TheWrap.transform.localPosition;
-						gameObject3.transform.localRotation = this.TheWrap.transform.localRotation;
-						gameObject3.SetActive(true);
-						enemy.transform.SetParent(gameObject3.transform);
+						wrapClone.transform.localPosition = this.TheWrap.transform.localPosition;
+						wrapClone.transform.localRotation = this.TheWrap.transform.localRotation;
+						wrapClone.SetActive(true);
+						enemy.transform.SetParent(wrapClone.transform);
 						enemy.transform.localPosition = this.GetNextSpawnLocalPosition();
 						enemy.Idx = IdxMgr.GetNextMonsterIdx();
 						enemy.SR.sortingOrder = enemy.Idx;
-						EnemyWrapBase component3 = gameObject3.GetComponent<EnemyWrapBase>();
-						component3.TheEnemy = enemy;
-						component3.TheEnemy.gameObject.SetActive(true);
-						this.FixEnemyLocalXPosition(component3);
-						this.FixRotaterRel(component3);
-						TempMoveCtrl component4 = enemy.GetComponent<TempMoveCtrl>();
-						if (component4 != null)
+						EnemyWrapBase clonedWrap = wrapClone.GetComponent<EnemyWrapBase>();
+						clonedWrap.TheEnemy = enemy;
+						clonedWrap.TheEnemy.gameObject.SetActive(true);
+						this.FixEnemyLocalXPosition(clonedWrap);
+						this.FixRotaterRel(clonedWrap);
+						TempMoveCtrl tempMove = enemy.GetComponent<TempMoveCtrl>();
+						if (tempMove != null)
 						{
-							component4.StartTempMove();
+							tempMove.StartTempMove();
 						}
 					}
 				}
