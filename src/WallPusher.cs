@@ -15,20 +15,20 @@ public class WallPusher : Enemy
 		{
 			return;
 		}
-		float num = bullet.GetAtt();
-		num /= 420f;
-		float num2 = 0f;
+		float pushDistance = bullet.GetAtt();
+		pushDistance /= 420f;
+		float remainingShare = 0f;
 		if (GoBackTweener != null && GoBackTweener.IsActive())
 		{
-			num2 = 1f - GoBackTweener.ElapsedPercentage();
+			remainingShare = 1f - GoBackTweener.ElapsedPercentage();
 			GoBackTweener.Kill();
-			if (num2 > 0f)
+			if (remainingShare > 0f)
 			{
 				// A hit during an unfinished push adds the remaining share. With half the tween
 				// left, the push is 1.5 times as far.
-				num = (1f + num2) * num;
+				pushDistance = (1f + remainingShare) * pushDistance;
 			}
 		}
-		GoBackTweener = base.transform.DOLocalMoveY(base.transform.localPosition.y + num, 0.1f);
+		GoBackTweener = transform.DOLocalMoveY(transform.localPosition.y + pushDistance, 0.1f);
 	}
 }
