@@ -45,7 +45,7 @@ public class EnemyMotherAndChildren : Enemy
 		}
 		if (this.TheWrap == null)
 		{
-			this.TheWrap = base.GetComponentInParent<EnemyWrapBase>();
+			this.TheWrap = GetComponentInParent<EnemyWrapBase>();
 		}
 		// A MinRandomChildrenCnt of 0 means every child is always spawned.
 		if (this.Children != null && this.MinRandomChildrenCnt == 0)
@@ -54,7 +54,7 @@ public class EnemyMotherAndChildren : Enemy
 		}
 		if (this.BornStyle == EnemyMotherAndChildren.EBornStyle.Delay)
 		{
-			base.Invoke("SpawnChildrenAndWrapAfterDelay", this.BornDelay);
+			Invoke("SpawnChildrenAndWrapAfterDelay", this.BornDelay);
 		}
 	}
 
@@ -66,16 +66,16 @@ public class EnemyMotherAndChildren : Enemy
 	{
 		if (this.ChildrenBornDeltaPoints == null || this.ChildrenBornDeltaPoints.Length == 0)
 		{
-			return base.transform.localPosition;
+			return transform.localPosition;
 		}
 		if (this.SpawnPointStyle == EnemyMotherAndChildren.ESpawnPointStyle.Random)
 		{
 			int pointIdx = RandomUtil.RandomIdx(this.ChildrenBornDeltaPoints.Length, false);
-			return base.transform.localPosition + this.ChildrenBornDeltaPoints[pointIdx].localPosition;
+			return transform.localPosition + this.ChildrenBornDeltaPoints[pointIdx].localPosition;
 		}
 		if (this.SpawnPointStyle == EnemyMotherAndChildren.ESpawnPointStyle.Seq)
 		{
-			Vector3 result = base.transform.localPosition + this.ChildrenBornDeltaPoints[this._seqIdx].localPosition;
+			Vector3 result = transform.localPosition + this.ChildrenBornDeltaPoints[this._seqIdx].localPosition;
 			this._seqIdx++;
 			if (this._seqIdx == this.ChildrenBornDeltaPoints.Length)
 			{
@@ -125,7 +125,7 @@ public class EnemyMotherAndChildren : Enemy
 	{
 		if (this.TheWrap == null)
 		{
-			this.TheWrap = base.GetComponentInParent<EnemyWrapBase>();
+			this.TheWrap = GetComponentInParent<EnemyWrapBase>();
 		}
 		if (this.Children != null)
 		{
@@ -146,11 +146,11 @@ public class EnemyMotherAndChildren : Enemy
 				Enemy enemy = this.Children[i];
 				if (this.UseCloneChildren)
 				{
-					GameObject childClone = UnityEngine.Object.Instantiate<GameObject>(this.Children[i].gameObject, base.transform.parent);
+					GameObject childClone = UnityEngine.Object.Instantiate<GameObject>(this.Children[i].gameObject, transform.parent);
 					enemy = childClone.GetComponent<Enemy>();
 				}
 				enemy.gameObject.SetActive(true);
-				enemy.transform.localPosition = base.transform.localPosition;
+				enemy.transform.localPosition = transform.localPosition;
 				// Children take over the mother's latest bullet index.
 				enemy.AddBulletIdx(this.GetLatestBulletIdx());
 				if (this.TheWrap != null)
@@ -222,7 +222,7 @@ public class EnemyMotherAndChildren : Enemy
 		if (this.BornStyle == EnemyMotherAndChildren.EBornStyle.Delay)
 		{
 			// CancelInvoke with no arguments cancels every pending Invoke on this component.
-			base.CancelInvoke();
+			CancelInvoke();
 		}
 	}
 
