@@ -28,10 +28,6 @@ public class EnemyMotherAndChildren : Enemy
 
 	public float BornDelay = 2f;
 
-	public EnemyMotherAndChildren()
-	{
-	}
-
 	protected override void Awake()
 	{
 		base.Awake();

@@ -3,10 +3,6 @@
 /// </summary>
 public class EnemySoundEffectCtrl
 {
-	public EnemySoundEffectCtrl()
-	{
-	}
-
 	public static void PlayOnHitSound(Enemy enemy, Bullet bullet)
 	{
 		// A killing hit always plays HitToDie, even if the bullet has its own hit sound.

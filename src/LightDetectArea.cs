@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class LightDetectArea : MonoBehaviour
 {
-	public LightDetectArea()
-	{
-	}
-
 	private void Start()
 	{
 	}

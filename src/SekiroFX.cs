@@ -5,10 +5,6 @@ using UnityEngine;
 
 public class SekiroFX : MonoBehaviour
 {
-    public SekiroFX()
-    {
-    }
-
     /// <summary>
     /// Resets colour and scale on every enable so pooled reuse starts fresh: grows for 0.3 s, then
     /// rises and turns red, then recycles.
