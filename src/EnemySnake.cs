@@ -152,8 +152,8 @@ public class EnemySnake : EnemyMotherAndChildren {
 		transform.localPosition = new Vector3 (transform.localPosition.x, 99, transform.localPosition.z);
 		MonoSingleton<GamePlayCtrl>.Instance.NeedUpdateLight ();
 
-		int symbl = HPMax - _hpCurrent;
-		float lostPercent = (float)symbl / (float)HPMax;
+		int lostHP = HPMax - _hpCurrent;
+		float lostPercent = (float)lostHP / HPMax;
 		// Records the current loss as the new baseline so the next escape needs another
 		// EscapeDamagePercent of fresh damage.
 		_lastOnDamagePercent = lostPercent;
@@ -170,8 +170,8 @@ public class EnemySnake : EnemyMotherAndChildren {
 		// Hits while hidden still cost HP but never trigger a second hide.
 		if (ActState == EActState.Hidden)
 			return;
-		int symbl = HPMax - _hpCurrent;
-		float lostPercent = (float)symbl / (float)HPMax;
+		int lostHP = HPMax - _hpCurrent;
+		float lostPercent = (float)lostHP / HPMax;
 		float plusPercent = lostPercent - _lastOnDamagePercent;
 		// With 0.34 and a baseline of 0.2, the creature escapes once loss reaches 0.54 of HPMax.
 		if (plusPercent >= EscapeDamagePercent) {

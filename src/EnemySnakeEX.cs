@@ -193,8 +193,8 @@ public class EnemySnakeEX : EnemyMotherAndChildren {
 		transform.localPosition = new Vector3 (transform.localPosition.x, 99, transform.localPosition.z);
 		MonoSingleton<GamePlayCtrl>.Instance.NeedUpdateLight ();
 
-		int symbl = HPMax - _hpCurrent;
-		float lostPercent = (float)symbl / (float)HPMax;
+		int lostHP = HPMax - _hpCurrent;
+		float lostPercent = (float)lostHP / HPMax;
 		_lastOnDamagePercent = lostPercent;
 
 		float rdShowTime = Random.Range (HideTimeSecMin, HideTimeSecMax);
@@ -214,8 +214,8 @@ public class EnemySnakeEX : EnemyMotherAndChildren {
 			return;
 		if (ActState == EActState.Hidden)
 			return;
-		int symbl = HPMax - _hpCurrent;
-		float lostPercent = (float)symbl / (float)HPMax;
+		int lostHP = HPMax - _hpCurrent;
+		float lostPercent = (float)lostHP / HPMax;
 		float plusPercent = lostPercent - _lastOnDamagePercent;
 		if (plusPercent >= EscapeDamagePercent) {
 			_lastOnDamagePercent = lostPercent;
