@@ -39,9 +39,9 @@ public class EnemyPunkMissile : Enemy
         base.OnDead(bullet);
 
         // Explodes into a pooled bullet at the death position that carries ExplosionAtt damage.
-        Bullet shieldBoomerangB = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetBulletByName(BommerBulletName, MonoSingleton<GamePlayCtrl>.Instance.BulletRuntimeParent);
-        shieldBoomerangB.transform.position = transform.position;
-        shieldBoomerangB.Att = ExplosionAtt;
+        Bullet explosionBullet = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetBulletByName(BommerBulletName, MonoSingleton<GamePlayCtrl>.Instance.BulletRuntimeParent);
+        explosionBullet.transform.position = transform.position;
+        explosionBullet.Att = ExplosionAtt;
         Camera.main.DOShakePosition(CameraShakeDuration, CameraShakeStrenth);
     }
 }
