@@ -59,10 +59,10 @@ public class Rotater : MonoBehaviour,IDifferentiation
     public void MakeDifference() {
 
         //速度差异化
-        int flagOut = RandomUtil.RandomIdx(1, true);
+        int speedUpRoll = RandomUtil.RandomIdx(1, true);
         // Changes speed by up to 30 percent, for example 10 becomes between 7 and 13.
         float deltaSpeed = Random.Range(0, Speed * 0.3f);
-        if (flagOut == 1)
+        if (speedUpRoll == 1)
         {
             Speed += deltaSpeed; 
         }
@@ -72,9 +72,9 @@ public class Rotater : MonoBehaviour,IDifferentiation
         }
 
         //正反转的情况
-        int flagOut2 = RandomUtil.RandomIdx(1, true); //负数则要反转
+        int reverseRoll = RandomUtil.RandomIdx(1, true); //负数则要反转
         // About half the time the rotation direction flips.
-        if (flagOut2 == 1)
+        if (reverseRoll == 1)
         {
             Speed = -Speed;
         }
