@@ -304,15 +304,15 @@ public class Sekiro : Enemy
 
         SAnimator.PlayAnimByName("JumpStart");
 
-        float dataX = 1;
+        float side = 1;
         if (RandomUtil.RandomBool())
         {
-            dataX = -1;
+            side = -1;
         }
 
         // Jumping is a rotation of the wrapper by ±jumpAngle; JumpOnLand fires when it completes.
         _wrap.transform.DORotate(
-            new Vector3(0f, 0f, (_wrap.transform.eulerAngles.z + dataX * jumpAngle)),
+            new Vector3(0f, 0f, (_wrap.transform.eulerAngles.z + side * jumpAngle)),
             duration,
             RotateMode.Fast)
             .OnComplete(JumpOnLand);

@@ -23,12 +23,12 @@ public class SekiroPaperMan : Enemy
             _dir = -1f;
         }
 
-        float s = UnityEngine.Random.Range(0f, 1.5f);
+        float spinSpeed = UnityEngine.Random.Range(0f, 1.5f);
         _rt = _wrap.GetComponent<Rotater>();
         if (_rt != null)
         {
             _rt.State = Rotater.EState.Running;
-            _rt.Speed = s * _dir;
+            _rt.Speed = spinSpeed * _dir;
             // Spin decays to 10%-50% of the starting speed and keeps the same sign.
             _endSpeed = _rt.Speed * UnityEngine.Random.Range(0.1f, 0.5f);
         }
@@ -42,13 +42,13 @@ public class SekiroPaperMan : Enemy
             this.SAnimator.PlayAnimByName("HStyle");
         }
 
-        float datVal = 1f;
+        float spinSign = 1f;
         if (RandomUtil.RandomBool())
         {
-            datVal = -1f;
+            spinSign = -1f;
         }
 
-        this.SRRt.Speed = datVal * UnityEngine.Random.Range(0.1f, 0.4f);
+        this.SRRt.Speed = spinSign * UnityEngine.Random.Range(0.1f, 0.4f);
     }
 
     protected override void OtherInUpdate()
