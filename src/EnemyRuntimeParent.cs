@@ -41,8 +41,8 @@ public class EnemyRuntimeParent : MonoBehaviour {
 
 	public Enemy GetNearestEnemy(bool needAlive = false) {
 		// Enemies farther than 99999 are never returned.
-		float nearestLen2 = 99999;
-		Enemy re = null;
+		float nearestDistance = 99999;
+		Enemy nearestEnemy = null;
 		for (int i = 0; i < transform.childCount; i++) {
 			var tf = transform.GetChild(i);
 			Enemy enemy = tf.GetComponent<Enemy>();
@@ -58,12 +58,12 @@ public class EnemyRuntimeParent : MonoBehaviour {
 				continue;
 			// The distance is taken from the world origin minus half the sprite height, so larger
 			// enemies count as nearer. It needs SR and its sprite to be set.
-			float len2 = enemy.transform.position.magnitude - enemy.SR.sprite.bounds.size.y / 2f;
-			if (len2 < nearestLen2) {
-				nearestLen2 = len2;
-				re = enemy;
+			float distance = enemy.transform.position.magnitude - enemy.SR.sprite.bounds.size.y / 2f;
+			if (distance < nearestDistance) {
+				nearestDistance = distance;
+				nearestEnemy = enemy;
 			}
 		}
-		return re;
+		return nearestEnemy;
 	}
 }
