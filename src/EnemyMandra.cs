@@ -132,12 +132,12 @@ public class EnemyMandra : Enemy
             {
                 MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.BonusScoreThisLevel += 50;
                 MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.ScoreGotInRuntime += 50;
-                SimpleParticleItem si = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName(
+                SimpleParticleItem scoreParticle = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetParticleByFullName(
                     "ParticleEnemyThingPools.RankScore", MonoSingleton<GamePlayCtrl>.Instance.GamePlay.transform);
-                if (si != null)
+                if (scoreParticle != null)
                 {
-                    si.transform.position = transform.position;
-                    si.PlayParticle();
+                    scoreParticle.transform.position = transform.position;
+                    scoreParticle.PlayParticle();
                 }
             }
 
