@@ -496,10 +496,9 @@ public class Enemy : MonoBehaviour, IPoolItem, IDifferentiation {
 	/// </summary>
 	/// <returns></returns>
 	public float GetLoseHPPercent() {
-		var numMinus = HPMax - _hpCurrent;
+		var lostHP = HPMax - _hpCurrent;
 		// Example: HPMax 100 with 25 health left gives 0.75. An HPMax of 0 divides by zero.
-		var res = (float)numMinus / (float)HPMax;
-		return res;
+		return (float)lostHP / HPMax;
 	}
 	
 	public void ReuseReset() {
@@ -529,13 +528,13 @@ public class Enemy : MonoBehaviour, IPoolItem, IDifferentiation {
 		if (!isSoulExplosionLaunch && !isBulletMatch) {
 			return;
 		}
-		var g = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetGunByFullName("DynamicGunPools.SoulExplosionTriggerGun", MonoSingleton<GamePlayCtrl>.Instance.BulletRuntimeParent);
-		g.transform.position = transform.position;
-		g.Att = MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.SoulExplosion.GetAtt();
-		g.LaunchSpeed = 0;
-		g.BulletLauchStartPoint = transform.position;
-		g.ShootTarget = transform;
-		g.Fire();
+		var gun = MonoSingleton<GamePlayCtrl>.Instance.PlayObjMgr.GetGunByFullName("DynamicGunPools.SoulExplosionTriggerGun", MonoSingleton<GamePlayCtrl>.Instance.BulletRuntimeParent);
+		gun.transform.position = transform.position;
+		gun.Att = MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.SoulExplosion.GetAtt();
+		gun.LaunchSpeed = 0;
+		gun.BulletLauchStartPoint = transform.position;
+		gun.ShootTarget = transform;
+		gun.Fire();
 		// The skill is spent only when it was ready, not when the chain came from a matching
 		// bullet.
 		if (isSoulExplosionLaunch) {
@@ -560,8 +559,8 @@ public class Enemy : MonoBehaviour, IPoolItem, IDifferentiation {
 
 	public void MakeDifference() {
 		if (BodyMovement != null && typeof(IDifferentiation).IsAssignableFrom(BodyMovement.GetType())) {
-			var i = (IDifferentiation)BodyMovement;
-			i.MakeDifference();
+			var differentiation = (IDifferentiation)BodyMovement;
+			differentiation.MakeDifference();
 		}
 	}
 
