@@ -16,7 +16,7 @@ public class EnemyMotherAndChildren : Enemy
 
 	protected int _seqIdx;
 
-	public EnemyMotherAndChildren.EBornStyle BornStyle;
+	public EBornStyle BornStyle;
 
 	public bool UseRandomChildren;
 
@@ -24,7 +24,7 @@ public class EnemyMotherAndChildren : Enemy
 
 	public bool UseCloneChildren;
 
-	public EnemyMotherAndChildren.ESpawnPointStyle SpawnPointStyle = EnemyMotherAndChildren.ESpawnPointStyle.Seq;
+	public ESpawnPointStyle SpawnPointStyle = ESpawnPointStyle.Seq;
 
 	public float BornDelay = 2f;
 
@@ -48,7 +48,7 @@ public class EnemyMotherAndChildren : Enemy
 		{
 			this.MinRandomChildrenCnt = this.Children.Length;
 		}
-		if (this.BornStyle == EnemyMotherAndChildren.EBornStyle.Delay)
+		if (this.BornStyle == EBornStyle.Delay)
 		{
 			Invoke("SpawnChildrenAndWrapAfterDelay", this.BornDelay);
 		}
@@ -64,12 +64,12 @@ public class EnemyMotherAndChildren : Enemy
 		{
 			return transform.localPosition;
 		}
-		if (this.SpawnPointStyle == EnemyMotherAndChildren.ESpawnPointStyle.Random)
+		if (this.SpawnPointStyle == ESpawnPointStyle.Random)
 		{
 			int pointIdx = RandomUtil.RandomIdx(this.ChildrenBornDeltaPoints.Length, false);
 			return transform.localPosition + this.ChildrenBornDeltaPoints[pointIdx].localPosition;
 		}
-		if (this.SpawnPointStyle == EnemyMotherAndChildren.ESpawnPointStyle.Seq)
+		if (this.SpawnPointStyle == ESpawnPointStyle.Seq)
 		{
 			Vector3 result = transform.localPosition + this.ChildrenBornDeltaPoints[this._seqIdx].localPosition;
 			this._seqIdx++;
@@ -211,11 +211,11 @@ public class EnemyMotherAndChildren : Enemy
 		// OnDead children spawn even though the mother is dead; a pending Delay spawn is
 		// cancelled.
 		base.OnDead(bullet);
-		if (this.BornStyle == EnemyMotherAndChildren.EBornStyle.OnDead)
+		if (this.BornStyle == EBornStyle.OnDead)
 		{
 			this.SpawnChildrenAndWrap();
 		}
-		if (this.BornStyle == EnemyMotherAndChildren.EBornStyle.Delay)
+		if (this.BornStyle == EBornStyle.Delay)
 		{
 			// CancelInvoke with no arguments cancels every pending Invoke on this component.
 			CancelInvoke();
