@@ -57,10 +57,10 @@ public class UIPanelChooseItem : UIPanel
 		base.OnEnable();
 		MonoSingleton<GamePlayCtrl>.Instance.Player.StopFire();
 		MonoSingleton<UICanvas>.Instance.PanelGamePlay.ClosePanel();
-		CameraFilterPack_Drawing_Manga_FlashWhite component = Camera.main.gameObject.GetComponent<CameraFilterPack_Drawing_Manga_FlashWhite>();
-		if (component != null)
+		CameraFilterPack_Drawing_Manga_FlashWhite flashWhite = Camera.main.gameObject.GetComponent<CameraFilterPack_Drawing_Manga_FlashWhite>();
+		if (flashWhite != null)
 		{
-			component.enabled = false;
+			flashWhite.enabled = false;
 		}
 		Backpack.gameObject.SetActive(true);
 		Backpack.RefreshBackpack();
@@ -165,12 +165,12 @@ public class UIPanelChooseItem : UIPanel
 			{
 				// RandomIdx(100) below is compared with this value, so the Hacker gets the
 				// overheat-only choice about 13 times in 100, or 8 in 100 on Hard.
-				int num = 13;
+				int overheatChance = 13;
 				if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Hard)
 				{
-					num = 8;
+					overheatChance = 8;
 				}
-				if (RandomUtil.RandomIdx(100, false) < num)
+				if (RandomUtil.RandomIdx(100, false) < overheatChance)
 				{
 					BtnOverheat.SetActive(true);
 					BtnGunUpgrade.SetActive(false);
@@ -187,24 +187,24 @@ public class UIPanelChooseItem : UIPanel
 		// At full HP the button stays visible but cannot be pressed.
 		if (MonoSingleton<GamePlayCtrl>.Instance.Player.CurrentHP == MonoSingleton<GamePlayCtrl>.Instance.Player.MaxHP)
 		{
-			Button component2 = BtnRestoreHP.GetComponent<Button>();
-			if (component2 != null)
+			Button restoreButton = BtnRestoreHP.GetComponent<Button>();
+			if (restoreButton != null)
 			{
-				component2.interactable = false;
+				restoreButton.interactable = false;
 			}
 		}
 		else
 		{
-			Button component3 = BtnRestoreHP.GetComponent<Button>();
-			if (component3 != null)
+			Button restoreButton = BtnRestoreHP.GetComponent<Button>();
+			if (restoreButton != null)
 			{
 				if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.CanUseRestoreHP())
 				{
-					component3.interactable = true;
+					restoreButton.interactable = true;
 				}
 				else
 				{
-					component3.interactable = false;
+					restoreButton.interactable = false;
 				}
 			}
 		}
@@ -291,29 +291,29 @@ public class UIPanelChooseItem : UIPanel
 		Item[] gunCategoryItems = MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.GetGunCategoryItems();
 		Item[] skillCategoryItems = MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.GetSkillCategoryItems();
 		Item[] abilityCategoryItems = MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.GetAbilityCategoryItems();
-		Item[] array = new Item[3];
-		List<Item> list = new List<Item>();
+		Item[] picked = new Item[3];
+		List<Item> pool = new List<Item>();
 		for (int i = 0; i < gunCategoryItems.Length; i++)
 		{
-			list.Add(gunCategoryItems[i]);
+			pool.Add(gunCategoryItems[i]);
 		}
 		for (int j = 0; j < skillCategoryItems.Length; j++)
 		{
-			list.Add(skillCategoryItems[j]);
+			pool.Add(skillCategoryItems[j]);
 		}
 		for (int k = 0; k < abilityCategoryItems.Length; k++)
 		{
-			list.Add(abilityCategoryItems[k]);
+			pool.Add(abilityCategoryItems[k]);
 		}
-		int num = 0;
-		while (num < 3)
+		int pickCount = 0;
+		while (pickCount < 3)
 		{
-			int index = RandomUtil.RandomIdx(list.Count, false);
-			array[num] = list[index];
-			list.RemoveAt(index);
-			num++;
+			int index = RandomUtil.RandomIdx(pool.Count, false);
+			picked[pickCount] = pool[index];
+			pool.RemoveAt(index);
+			pickCount++;
 		}
-		RefreshByItems(array);
+		RefreshByItems(picked);
 		Backpack.gameObject.SetActive(false);
 	}
 
@@ -478,13 +478,13 @@ public class UIPanelChooseItem : UIPanel
 		TabCtrl.DestroyAllHeads();
 		for (int i = 0; i < items.Length; i++)
 		{
-			UIItem uIItem = Resources.Load<UIItem>("Prefabs/UI/UIItem");
-			uIItem = Object.Instantiate<UIItem>(uIItem);
-			uIItem.transform.SetParent(TabCtrl.HeadItemParent);
-			uIItem.theItem = items[i];
+			UIItem head = Resources.Load<UIItem>("Prefabs/UI/UIItem");
+			head = Object.Instantiate<UIItem>(head);
+			head.transform.SetParent(TabCtrl.HeadItemParent);
+			head.theItem = items[i];
 			// Resets the scale after re-parenting under the UI parent, so each entry keeps its
 			// prefab size.
-			uIItem.transform.localScale = Vector3.one;
+			head.transform.localScale = Vector3.one;
 		}
 		TabCtrl.ReloadAllHeads();
 	}
@@ -495,27 +495,27 @@ public class UIPanelChooseItem : UIPanel
 	/// </summary>
 	public void ConfirmUseCurrentItem()
 	{
-		UIItem uIItem = (UIItem)TabCtrl.CurrentSelected;
-		if (uIItem == null)
+		UIItem selected = (UIItem)TabCtrl.CurrentSelected;
+		if (selected == null)
 		{
 			return;
 		}
-		if (typeof(WeaponItem).IsInstanceOfType(uIItem.theItem))
+		if (typeof(WeaponItem).IsInstanceOfType(selected.theItem))
 		{
 			if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.GetFreeSlotIdx() == -1)
 			{
-				PanelChooseItemGunSwitch.RefreshSwitchThings(uIItem.theItem);
+				PanelChooseItemGunSwitch.RefreshSwitchThings(selected.theItem);
 			}
 			else
 			{
 				DoConfirmUseCurrentItem();
 			}
 		}
-		else if (typeof(SkillItem).IsInstanceOfType(uIItem.theItem))
+		else if (typeof(SkillItem).IsInstanceOfType(selected.theItem))
 		{
 			if (MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.GetFreeSlotIdx() == -1)
 			{
-				PanelChooseItemSkillSwitch.RefreshSwitchThings(uIItem.theItem);
+				PanelChooseItemSkillSwitch.RefreshSwitchThings(selected.theItem);
 			}
 			else
 			{
@@ -530,8 +530,8 @@ public class UIPanelChooseItem : UIPanel
 
 	public void DoConfirmUseCurrentItem()
 	{
-		UIItem uIItem = (UIItem)TabCtrl.CurrentSelected;
-		uIItem.theItem.RunEffect();
+		UIItem selected = (UIItem)TabCtrl.CurrentSelected;
+		selected.theItem.RunEffect();
 		if (OnItemConfirmAction != null)
 		{
 			OnItemConfirmAction();
