@@ -339,21 +339,21 @@ public class UIPanelChooseItem : UIPanel
 		}
 		MonoSingleton<GamePlayCtrl>.Instance.RuntimeStat.AddToCache(GameStatistic.EItem.UseHPRestoreCnt, 1);
 
-		// For the first character value, restoring HP also runs one ability. It is the first
+		// For the Soldier, restoring HP also runs one ability. It is the first
 		// ability, or the second when the first is AIMilkLv1, so that case needs at least 2
 		// entries.
-		if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Charactor == default(ArcadeLevelModeCtrl.ECharactor))
+		if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Charactor == ArcadeLevelModeCtrl.ECharactor.Soldier)
 		{
 			Item[] abilityCategoryItems = MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.GetAbilityCategoryItems();
 			if (abilityCategoryItems.Length > 0)
 			{
 				if (typeof(AIMilkLv1).IsInstanceOfType(abilityCategoryItems[0]))
 				{
-					((AbilityItem)((object)abilityCategoryItems[1])).RunEffect();
+					((AbilityItem)abilityCategoryItems[1]).RunEffect();
 				}
 				else
 				{
-					((AbilityItem)((object)abilityCategoryItems[0])).RunEffect();
+					((AbilityItem)abilityCategoryItems[0]).RunEffect();
 				}
 			}
 		}
