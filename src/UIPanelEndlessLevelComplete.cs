@@ -84,10 +84,10 @@ public class UIPanelEndlessLevelComplete : UIPanel
 		this.ScoreArea.CloseMe();
 		MonoSingleton<GamePlayCtrl>.Instance.Player.StopFire();
 		MonoSingleton<UICanvas>.Instance.PanelGamePlay.ClosePanel();
-		CameraFilterPack_Drawing_Manga_FlashWhite component = Camera.main.gameObject.GetComponent<CameraFilterPack_Drawing_Manga_FlashWhite>();
-		if (component != null)
+		CameraFilterPack_Drawing_Manga_FlashWhite flashWhite = Camera.main.gameObject.GetComponent<CameraFilterPack_Drawing_Manga_FlashWhite>();
+		if (flashWhite != null)
 		{
-			component.enabled = false;
+			flashWhite.enabled = false;
 		}
 		this.Backpack.gameObject.SetActive(true);
 		this.Backpack.RefreshBackpack();
@@ -145,24 +145,24 @@ public class UIPanelEndlessLevelComplete : UIPanel
 		// Healing stays disabled at full HP even when restores remain.
 		if (MonoSingleton<GamePlayCtrl>.Instance.Player.CurrentHP == MonoSingleton<GamePlayCtrl>.Instance.Player.MaxHP)
 		{
-			Button component2 = this.BtnRestoreHP.GetComponent<Button>();
-			if (component2 != null)
+			Button restoreButton = this.BtnRestoreHP.GetComponent<Button>();
+			if (restoreButton != null)
 			{
-				component2.interactable = false;
+				restoreButton.interactable = false;
 			}
 		}
 		else
 		{
-			Button component3 = this.BtnRestoreHP.GetComponent<Button>();
-			if (component3 != null)
+			Button restoreButton = this.BtnRestoreHP.GetComponent<Button>();
+			if (restoreButton != null)
 			{
 				if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.CanUseRestoreHP())
 				{
-					component3.interactable = true;
+					restoreButton.interactable = true;
 				}
 				else
 				{
-					component3.interactable = false;
+					restoreButton.interactable = false;
 				}
 			}
 		}
@@ -213,11 +213,11 @@ public class UIPanelEndlessLevelComplete : UIPanel
 		{
 			// Each item gets a fresh head instance under the tab parent; old heads were destroyed
 			// just above.
-			UIItem uiitem = Resources.Load<UIItem>("Prefabs/UI/UIItem");
-			uiitem = UnityEngine.Object.Instantiate<UIItem>(uiitem);
-			uiitem.transform.SetParent(this.TabCtrl.HeadItemParent);
-			uiitem.theItem = items[i];
-			uiitem.transform.localScale = Vector3.one;
+			UIItem head = Resources.Load<UIItem>("Prefabs/UI/UIItem");
+			head = UnityEngine.Object.Instantiate<UIItem>(head);
+			head.transform.SetParent(this.TabCtrl.HeadItemParent);
+			head.theItem = items[i];
+			head.transform.localScale = Vector3.one;
 		}
 		this.TabCtrl.ReloadAllHeads();
 	}
@@ -257,31 +257,31 @@ public class UIPanelEndlessLevelComplete : UIPanel
 		Item[] gunCategoryItems = MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.GetGunCategoryItems(3);
 		Item[] skillCategoryItems = MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.GetSkillCategoryItems(3);
 		Item[] abilityCategoryItems = MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.GetAbilityCategoryItems(3);
-		Item[] array = new Item[3];
-		List<Item> list = new List<Item>();
+		Item[] picked = new Item[3];
+		List<Item> pool = new List<Item>();
 		for (int i = 0; i < gunCategoryItems.Length; i++)
 		{
-			list.Add(gunCategoryItems[i]);
+			pool.Add(gunCategoryItems[i]);
 		}
 		for (int j = 0; j < skillCategoryItems.Length; j++)
 		{
-			list.Add(skillCategoryItems[j]);
+			pool.Add(skillCategoryItems[j]);
 		}
 		if (abilityCategoryItems != null)
 		{
 			for (int k = 0; k < abilityCategoryItems.Length; k++)
 			{
-				list.Add(abilityCategoryItems[k]);
+				pool.Add(abilityCategoryItems[k]);
 			}
 		}
 		for (int l = 0; l < 3; l++)
 		{
 			// Removing each pick prevents the same item from appearing twice among the three.
-			int index = RandomUtil.RandomIdx(list.Count, false);
-			array[l] = list[index];
-			list.RemoveAt(index);
+			int index = RandomUtil.RandomIdx(pool.Count, false);
+			picked[l] = pool[index];
+			pool.RemoveAt(index);
 		}
-		this.RefreshByItems(array);
+		this.RefreshByItems(picked);
 		this.Backpack.gameObject.SetActive(false);
 	}
 
@@ -359,12 +359,12 @@ public class UIPanelEndlessLevelComplete : UIPanel
 
 	public void DoConfirmUseCurrentItem()
 	{
-		UIItem uiitem = (UIItem)this.TabCtrl.CurrentSelected;
+		UIItem selected = (UIItem)this.TabCtrl.CurrentSelected;
 		// The tab selection wins over a card-set item; if neither is set, only the close logic
 		// runs.
 		if (this.TabCtrl.CurrentSelected != null)
 		{
-			uiitem.theItem.RunEffect();
+			selected.theItem.RunEffect();
 		}
 		else if (this._tmpUseItem != null)
 		{
