@@ -70,7 +70,7 @@ public class UIPanelEndlessLevelComplete : UIPanel
 			this.TabCtrl = base.GetComponent<UIItemChooseTabCtrl>();
 		}
 		// Selecting an already selected head confirms it.
-		this.TabCtrl.OnSelectedAgainDo = new UnityEngine.Events.UnityAction(this.ConfirmUseCurrentItem);
+		this.TabCtrl.OnSelectedAgainDo = this.ConfirmUseCurrentItem;
 		this.PanelChooseItemGunSwitch.ClosePanel();
 		this.PanelChooseItemSkillSwitch.ClosePanel();
 		this.PanelChooseItemGunUpgrade.ClosePanel();
@@ -133,15 +133,7 @@ public class UIPanelEndlessLevelComplete : UIPanel
 			}
 		}
 		// Label shows the remaining restore count over the total, e.g. "(1/3)".
-		this.RestoreHPTxt.text = string.Concat(new object[]
-		{
-			JsonLocalization.GetLanText("panel_resume_hp", new string[0]),
-			" (",
-			MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.GetCanRestoreCnt(),
-			"/",
-			MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.RestoreCanUseCnt,
-			")"
-		});
+		this.RestoreHPTxt.text = JsonLocalization.GetLanText("panel_resume_hp") + " (" + MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.GetCanRestoreCnt() + "/" + MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.RestoreCanUseCnt + ")";
 		// Healing stays disabled at full HP even when restores remain.
 		if (MonoSingleton<GamePlayCtrl>.Instance.Player.CurrentHP == MonoSingleton<GamePlayCtrl>.Instance.Player.MaxHP)
 		{
@@ -171,8 +163,7 @@ public class UIPanelEndlessLevelComplete : UIPanel
 
 	public void RefreshScore()
 	{
-		string s = string.Empty;
-		this.ScoreBase.text = "+" + MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.BaseScoreThisLevel + s;
+		this.ScoreBase.text = "+" + MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.BaseScoreThisLevel;
 		this.ScoreBonus.text = "+" + MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.BonusScoreThisLevel;
 		this.ScoreNoDamageCombo.text = "+" + MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NoDamageComboScoreThisLevel;
 		this.ScoreTotal.text = string.Empty + MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.ScoreGotInRuntime;
@@ -243,7 +234,7 @@ public class UIPanelEndlessLevelComplete : UIPanel
 		// instead.
 		if (abilityCategoryItems == null)
 		{
-			MonoSingleton<UICanvas>.Instance.TipAlert.ShowAlertInfo(JsonLocalization.GetLanText("alert_not_enough_ability", new string[0]), 2.2f);
+			MonoSingleton<UICanvas>.Instance.TipAlert.ShowAlertInfo(JsonLocalization.GetLanText("alert_not_enough_ability"), 2.2f);
 			return;
 		}
 		this.RefreshByItems(abilityCategoryItems);
