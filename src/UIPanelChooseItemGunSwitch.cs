@@ -21,7 +21,7 @@ public class UIPanelChooseItemGunSwitch : UIPanel
 
 	public void Awake()
 	{
-		this.TabCtrl.OnSelectedDoOut = new UnityEngine.Events.UnityAction(this.ConfirmChooseAndSwitch);
+		this.TabCtrl.OnSelectedDoOut = this.ConfirmChooseAndSwitch;
 	}
 
 	public void RefreshSwitchThings(Item toSwitch)
@@ -42,23 +42,23 @@ public class UIPanelChooseItemGunSwitch : UIPanel
 		this.TabCtrl.DestroyAllHeads();
 		Item slot0Item = MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0Item;
 		Item slot1Item = MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item;
-		UIItem uiitem = Resources.Load<UIItem>("Prefabs/UI/UIItem");
-		uiitem = UnityEngine.Object.Instantiate<UIItem>(uiitem);
-		uiitem.transform.SetParent(this.TabCtrl.HeadItemParent);
-		uiitem.transform.localScale = Vector3.one;
-		uiitem.theItem = slot0Item;
+		UIItem slot0Head = Resources.Load<UIItem>("Prefabs/UI/UIItem");
+		slot0Head = UnityEngine.Object.Instantiate<UIItem>(slot0Head);
+		slot0Head.transform.SetParent(this.TabCtrl.HeadItemParent);
+		slot0Head.transform.localScale = Vector3.one;
+		slot0Head.theItem = slot0Item;
 		// Copies each slot's live upgrade level onto its item so the heads show the current level.
-		WeaponItem weaponItem = (WeaponItem)uiitem.theItem;
-		weaponItem.SetUpgradeLv(MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0.UpgradeLevel);
-		uiitem.NeedShowName = true;
-		UIItem uiitem2 = Resources.Load<UIItem>("Prefabs/UI/UIItem");
-		uiitem2 = UnityEngine.Object.Instantiate<UIItem>(uiitem2);
-		uiitem2.transform.SetParent(this.TabCtrl.HeadItemParent);
-		uiitem2.transform.localScale = Vector3.one;
-		uiitem2.theItem = slot1Item;
-		WeaponItem weaponItem2 = (WeaponItem)uiitem2.theItem;
-		weaponItem2.SetUpgradeLv(MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1.UpgradeLevel);
-		uiitem2.NeedShowName = true;
+		WeaponItem slot0Gun = (WeaponItem)slot0Head.theItem;
+		slot0Gun.SetUpgradeLv(MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0.UpgradeLevel);
+		slot0Head.NeedShowName = true;
+		UIItem slot1Head = Resources.Load<UIItem>("Prefabs/UI/UIItem");
+		slot1Head = UnityEngine.Object.Instantiate<UIItem>(slot1Head);
+		slot1Head.transform.SetParent(this.TabCtrl.HeadItemParent);
+		slot1Head.transform.localScale = Vector3.one;
+		slot1Head.theItem = slot1Item;
+		WeaponItem slot1Gun = (WeaponItem)slot1Head.theItem;
+		slot1Gun.SetUpgradeLv(MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1.UpgradeLevel);
+		slot1Head.NeedShowName = true;
 		this.TabCtrl.ReloadAllHeads();
 		if (this.CancelBtn != null)
 		{
@@ -78,9 +78,9 @@ public class UIPanelChooseItemGunSwitch : UIPanel
 
 	public void ConfirmChooseAndSwitch()
 	{
-		UIItem uiitem = (UIItem)this.TabCtrl.CurrentSelected;
+		UIItem selected = (UIItem)this.TabCtrl.CurrentSelected;
 		// Drops the chosen gun first so the confirm that follows finds a free slot.
-		MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.TakeOffGun((WeaponItem)uiitem.theItem);
+		MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.TakeOffGun((WeaponItem)selected.theItem);
 		// Returns to the endless panel or the standard choose panel, whichever opened this one.
 		if (this.IsUseForEndless)
 		{

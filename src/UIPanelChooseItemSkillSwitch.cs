@@ -19,7 +19,7 @@ public class UIPanelChooseItemSkillSwitch : UIPanel
 
 	public void Awake()
 	{
-		this.TabCtrl.OnSelectedDoOut = new UnityEngine.Events.UnityAction(this.ConfirmChooseAndSwitch);
+		this.TabCtrl.OnSelectedDoOut = this.ConfirmChooseAndSwitch;
 	}
 
 	public void RefreshSwitchThings(Item toSwitch)
@@ -53,20 +53,20 @@ public class UIPanelChooseItemSkillSwitch : UIPanel
 
 	private UIItem CreateUIItem(Item item, Transform parent)
 	{
-		UIItem uiitem = Resources.Load<UIItem>("Prefabs/UI/UIItem");
-		uiitem = UnityEngine.Object.Instantiate<UIItem>(uiitem);
-		uiitem.transform.SetParent(parent);
-		uiitem.transform.localScale = Vector3.one;
-		uiitem.theItem = item;
-		uiitem.NeedShowName = true;
-		return uiitem;
+		UIItem head = Resources.Load<UIItem>("Prefabs/UI/UIItem");
+		head = UnityEngine.Object.Instantiate<UIItem>(head);
+		head.transform.SetParent(parent);
+		head.transform.localScale = Vector3.one;
+		head.theItem = item;
+		head.NeedShowName = true;
+		return head;
 	}
 
 	public void ConfirmChooseAndSwitch()
 	{
-		UIItem uiitem = (UIItem)this.TabCtrl.CurrentSelected;
+		UIItem selected = (UIItem)this.TabCtrl.CurrentSelected;
 		// Takes the chosen skill off first so the confirm that follows finds a free slot.
-		MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.TakeOffSkill((SkillItem)uiitem.theItem);
+		MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.TakeOffSkill((SkillItem)selected.theItem);
 		if (this.IsUseForEndless)
 		{
 			MonoSingleton<UICanvas>.Instance.PanelEndlessLevelComplete.DoConfirmUseCurrentItem();
