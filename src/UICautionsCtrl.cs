@@ -16,25 +16,25 @@ public class UICautionsCtrl : MonoBehaviour
     }
     public void ShowTutorial(string maskPanelName, float delayTime = 0)
     {
-        UICautionTips tm = GetCautionTipByName(maskPanelName);
-        if (tm == null)
+        UICautionTips tip = GetCautionTipByName(maskPanelName);
+        if (tip == null)
         {
             Debug.LogError("bad caution tip panel name");
             return;
         }
         if (delayTime > 0)
         {
-            StartCoroutine(DelayShow(tm, delayTime));
+            StartCoroutine(DelayShow(tip, delayTime));
         }
         else
         {
-            tm.OpenPanel();
+            tip.OpenPanel();
         }
     }
-    IEnumerator DelayShow(UICautionTips tm, float delayTime)
+    IEnumerator DelayShow(UICautionTips tip, float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
-        tm.OpenPanel();
+        tip.OpenPanel();
     }
     /// <summary>
     /// A tip is shown only while its PlayerPrefs key "CAUTION_&lt;name&gt;" is still 0 or absent.

@@ -122,10 +122,10 @@ public class UIEndlessModeCtrl : MonoBehaviour {
 	/// </summary>
 	public void Play()
 	{
-		UIIlluminationOption io = IlluminationFocus.GetCurrentFocus().GetComponent<UIIlluminationOption>();
-		UICharactorOption co = CharactorFocus.GetCurrentFocus().GetComponent<UICharactorOption>();
+		UIIlluminationOption illuminationOption = IlluminationFocus.GetCurrentFocus().GetComponent<UIIlluminationOption>();
+		UICharactorOption charactorOption = CharactorFocus.GetCurrentFocus().GetComponent<UICharactorOption>();
 
-        int starCost = ArcadeLevelModeCtrl.GetCostOfCharactor(co.Charactor);
+        int starCost = ArcadeLevelModeCtrl.GetCostOfCharactor(charactorOption.Charactor);
 
         // Check can play
         if( starCost > 0 )
@@ -140,7 +140,7 @@ public class UIEndlessModeCtrl : MonoBehaviour {
             }
         }
 
-		EndlessLevelModeCtrl.SetNextToGoOptions( EndlessLevelModeCtrl.ESubMode.Arcade, io.Illumination, co.Charactor );
+		EndlessLevelModeCtrl.SetNextToGoOptions( EndlessLevelModeCtrl.ESubMode.Arcade, illuminationOption.Illumination, charactorOption.Charactor );
 		GamePlayCtrl.Instance.StartGame( GameDef.EGamePlayMode.Endless );
 	}
 

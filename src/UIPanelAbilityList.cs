@@ -19,10 +19,10 @@ public class UIPanelAbilityList : MonoBehaviour {
 			GameObject.Destroy(t.gameObject);
 		}
 
-		var list = GamePlayCtrl.Instance.Player.GetUsedAbilityLogList();
-		for(int i=0; i<list.Count; i++)
+		var usedAbilities = GamePlayCtrl.Instance.Player.GetUsedAbilityLogList();
+		for(int i=0; i<usedAbilities.Count; i++)
 		{
-			string path = list[i].GetIconPath();
+			string path = usedAbilities[i].GetIconPath();
 			AddANewIcon(path);
 		}
 
@@ -32,15 +32,15 @@ public class UIPanelAbilityList : MonoBehaviour {
 			// One row holds five icons: a base of 145 plus 85 per extra row, e.g. 12 icons give
 			// 145 + 85 + 85 = 315; growth stops after four rows.
 			float height = 145;
-			if(list.Count > 5)
+			if(usedAbilities.Count > 5)
 			{
 				height += 85;
 			}
-			if(list.Count > 10)
+			if(usedAbilities.Count > 10)
 			{
 				height += 85;
 			}
-			if(list.Count > 15)
+			if(usedAbilities.Count > 15)
 			{
 				height += 85;
 			}

@@ -35,9 +35,9 @@ public class UIPanelUnlock : UIPanel {
 			this.InvokeRepeating("RefreshADTGift", 0, 1.0f);
 
 			// Shows the banner only once the play count, minus one, is above 10.
-			var num = GameStatistic.GetStatNumber(GameStatistic.EItem.PlayTimes);
-			num = num - 1;
-			if(num > 10)
+			var playCount = GameStatistic.GetStatNumber(GameStatistic.EItem.PlayTimes);
+			playCount = playCount - 1;
+			if(playCount > 10)
 			{
 				ADUtil.Instance.ShowBannerAD();
 			}

@@ -46,24 +46,24 @@ public class UITipLevelStart : MonoBehaviour
 	/// </summary>
 	public void ShowMissionTitle(int missionNumber)
 	{
-		string nmae = string.Empty;
+		string titleKey = string.Empty;
 		switch (missionNumber)
 		{
 		case 2:
-			nmae = "tutorial_good_luck";
+			titleKey = "tutorial_good_luck";
 			break;
 		case 3:
-			nmae = "tutorial_fast_enemy";
+			titleKey = "tutorial_fast_enemy";
 			break;
 		case 4:
-			nmae = "tutorial_long_press";
+			titleKey = "tutorial_long_press";
 			break;
 		case 6:
 			break;
 		}
-		if (!string.IsNullOrEmpty(nmae))
+		if (!string.IsNullOrEmpty(titleKey))
 		{
-			ShowMissionTitle(nmae);
+			ShowMissionTitle(titleKey);
 		}
 	}
 }
