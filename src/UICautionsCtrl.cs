@@ -9,8 +9,7 @@ public class UICautionsCtrl : MonoBehaviour
         Transform find = this.transform.Find(name);
         if(find != null)
         {
-            UICautionTips ucp = find.GetComponent<UICautionTips>();
-            return ucp;
+            return find.GetComponent<UICautionTips>();
         }
         return null;
     }

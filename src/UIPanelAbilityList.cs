@@ -50,7 +50,7 @@ public class UIPanelAbilityList : MonoBehaviour {
 
 	public void AddANewIcon(string path)
 	{
-		GameObject theIcon = (GameObject)GameObject.Instantiate(IconTemplate, GirdParent);
+		GameObject theIcon = GameObject.Instantiate(IconTemplate, GirdParent);
 		Image img = theIcon.GetComponent<Image>();
 		img.sprite = Resources.Load<Sprite>(path);
 		theIcon.SetActive(true);

@@ -24,8 +24,7 @@ public class UITabletDispCtrl : MonoBehaviour {
 	public static bool IsTablet()
 	{
 		// A diagonal of 7.2 inches or more counts as a tablet.
-		bool isTablet = DeviceDiagonalSizeInInches() >= 7.2f;
-		return isTablet;
+		return DeviceDiagonalSizeInInches() >= 7.2f;
 	}
 
 	public static bool IsSquareTablet()

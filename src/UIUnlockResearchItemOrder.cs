@@ -22,7 +22,7 @@ public class UIUnlockResearchItemOrder : MonoBehaviour {
 		// instantiate display objects by names
 		for(int i=0; i<ItemNames.Length; i++)
 		{
-			GameObject uiObj = (GameObject)GameObject.Instantiate(theItemTmplt.gameObject, UpgradeItemParent);
+			GameObject uiObj = GameObject.Instantiate(theItemTmplt.gameObject, UpgradeItemParent);
 			UIUnlockResearchItem unlockItem = uiObj.GetComponent<UIUnlockResearchItem>();
 			unlockItem.ItemName = ItemNames[i];
 			uiObj.SetActive(true);
