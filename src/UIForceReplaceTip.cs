@@ -60,7 +60,7 @@ public class UIForceReplaceTip : UIPanel
 
     public void ShowAndDoReplace()
     {
-        base.gameObject.SetActive(true);
+        gameObject.SetActive(true);
         Item theNewItem = GamePlayCtrl.Instance.EndlessLevelMode.NotCalculateThingCtrl.ItemInChest;
         if (theNewItem == null)
         {

@@ -39,7 +39,7 @@ public class UIPanelChooseItem : UIPanel
 	{
 		if (TabCtrl == null)
 		{
-			TabCtrl = base.GetComponent<UIItemChooseTabCtrl>();
+			TabCtrl = GetComponent<UIItemChooseTabCtrl>();
 		}
 		TabCtrl.OnSelectedAgainDo = ConfirmUseCurrentItem;
 
@@ -237,7 +237,7 @@ public class UIPanelChooseItem : UIPanel
 	/// </summary>
 	public void OpenAsCategorySelect()
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		CategorySelectArea.SetActive(true);
 		ItemSelectArea.SetActive(false);
 	}
@@ -471,7 +471,7 @@ public class UIPanelChooseItem : UIPanel
 	/// </summary>
 	public void RefreshByItems(Item[] items)
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		CategorySelectArea.SetActive(false);
 		ItemSelectArea.SetActive(true);
 		TabCtrl.CleanDesc();
@@ -537,7 +537,7 @@ public class UIPanelChooseItem : UIPanel
 			OnItemConfirmAction();
 		}
 		// Deactivating triggers OnDisable, which reopens and refreshes the gameplay panel.
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	/// <summary>

@@ -26,7 +26,7 @@ public class UIPanelChooseItemGunSwitch : UIPanel
 
 	public void RefreshSwitchThings(Item toSwitch)
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		if (this.NewItem != null)
 		{
 			// Destroyed immediately so the old preview is gone before the new one is created this

@@ -16,7 +16,7 @@ public class UIPanelChooseItemGunUpgrade : UIPanel
 	}
 
 	public void RefreshSwitchThings(){
-		base.gameObject.SetActive (true);
+		gameObject.SetActive (true);
 		TabCtrl.DestroyAllHeads ();
 
 		Item gun0 = GamePlayCtrl.Instance.Player.GunPackage.Slot0Item;

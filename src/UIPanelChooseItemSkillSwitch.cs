@@ -24,7 +24,7 @@ public class UIPanelChooseItemSkillSwitch : UIPanel
 
 	public void RefreshSwitchThings(Item toSwitch)
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		if (this.NewItem != null)
 		{
 			UnityEngine.Object.DestroyImmediate(this.NewItem.gameObject);

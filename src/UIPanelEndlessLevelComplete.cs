@@ -67,7 +67,7 @@ public class UIPanelEndlessLevelComplete : UIPanel
 	{
 		if (this.TabCtrl == null)
 		{
-			this.TabCtrl = base.GetComponent<UIItemChooseTabCtrl>();
+			this.TabCtrl = GetComponent<UIItemChooseTabCtrl>();
 		}
 		// Selecting an already selected head confirms it.
 		this.TabCtrl.OnSelectedAgainDo = this.ConfirmUseCurrentItem;
@@ -188,14 +188,14 @@ public class UIPanelEndlessLevelComplete : UIPanel
 
 	public void OpenAdapt()
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		this.CategorySelectArea.SetActive(true);
 		this.ItemSelectArea.SetActive(false);
 	}
 
 	public void RefreshByItems(Item[] items)
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		this.CategorySelectArea.SetActive(false);
 		this.ItemSelectArea.SetActive(true);
 		this.TabCtrl.CleanDesc();
@@ -367,7 +367,7 @@ public class UIPanelEndlessLevelComplete : UIPanel
 			{
 				this.OnConfirmAction.Invoke();
 			}
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 		else
 		{

@@ -12,32 +12,32 @@ public class UITipLevelStart : MonoBehaviour
 	protected void Awake()
 	{
 		// Hidden until a Show call, so the banner never appears on scene load.
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	public void ShowLevel(int level)
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		LevelText.text = JsonLocalization.GetLanText("word_level") + " " + level;
 		// Fade in for 1 s, then fade out for 3 s. The banner hides after 4 s.
 		Sequence s = DOTween.Sequence();
 		s.Append(LevelText.DOFade(1f, 1f));
 		s.Append(LevelText.DOFade(0f, 3f).OnComplete(delegate
 		{
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}));
 	}
 
 	public void ShowMissionTitle(string titleKey)
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		LevelText.text = JsonLocalization.GetLanText(titleKey);
 		// Fade in for 0.5 s, hold for 1.5 s, then fade out for 3 s. The banner hides after 5 s.
 		Sequence s = DOTween.Sequence();
 		s.Append(LevelText.DOFade(1f, 0.5f));
 		s.Append(LevelText.DOFade(0f, 3f).SetDelay(1.5f).OnComplete(delegate
 		{
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}));
 	}
 

@@ -11,19 +11,19 @@ public class UITipWaveStart : MonoBehaviour
 
 	protected void Awake()
 	{
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	public void ShowWave(int wave)
 	{
 		Debug.Log("ShowWave" + wave);
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		WaveText.text = JsonLocalization.GetLanText("word_wave") + " " + wave;
 		Sequence s = DOTween.Sequence();
 		s.Append(WaveText.DOFade(1f, 0.5f));
 		s.Append(WaveText.DOFade(0f, 2f).OnComplete(delegate
 		{
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}));
 	}
 }
