@@ -67,10 +67,10 @@ public class UIPanelEndlessLevelComplete : UIPanel
 	{
 		if (this.TabCtrl == null)
 		{
-			this.TabCtrl = base.GetComponent<UIItemChooseTabCtrl>();
+			this.TabCtrl = GetComponent<UIItemChooseTabCtrl>();
 		}
 		// Selecting an already selected head confirms it.
-		this.TabCtrl.OnSelectedAgainDo = new UnityEngine.Events.UnityAction(this.ConfirmUseCurrentItem);
+		this.TabCtrl.OnSelectedAgainDo = this.ConfirmUseCurrentItem;
 		this.PanelChooseItemGunSwitch.ClosePanel();
 		this.PanelChooseItemSkillSwitch.ClosePanel();
 		this.PanelChooseItemGunUpgrade.ClosePanel();
@@ -84,10 +84,10 @@ public class UIPanelEndlessLevelComplete : UIPanel
 		this.ScoreArea.CloseMe();
 		MonoSingleton<GamePlayCtrl>.Instance.Player.StopFire();
 		MonoSingleton<UICanvas>.Instance.PanelGamePlay.ClosePanel();
-		CameraFilterPack_Drawing_Manga_FlashWhite component = Camera.main.gameObject.GetComponent<CameraFilterPack_Drawing_Manga_FlashWhite>();
-		if (component != null)
+		CameraFilterPack_Drawing_Manga_FlashWhite flashWhite = Camera.main.gameObject.GetComponent<CameraFilterPack_Drawing_Manga_FlashWhite>();
+		if (flashWhite != null)
 		{
-			component.enabled = false;
+			flashWhite.enabled = false;
 		}
 		this.Backpack.gameObject.SetActive(true);
 		this.Backpack.RefreshBackpack();
@@ -133,36 +133,28 @@ public class UIPanelEndlessLevelComplete : UIPanel
 			}
 		}
 		// Label shows the remaining restore count over the total, e.g. "(1/3)".
-		this.RestoreHPTxt.text = string.Concat(new object[]
-		{
-			JsonLocalization.GetLanText("panel_resume_hp", new string[0]),
-			" (",
-			MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.GetCanRestoreCnt(),
-			"/",
-			MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.RestoreCanUseCnt,
-			")"
-		});
+		this.RestoreHPTxt.text = JsonLocalization.GetLanText("panel_resume_hp") + " (" + MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.GetCanRestoreCnt() + "/" + MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.RestoreCanUseCnt + ")";
 		// Healing stays disabled at full HP even when restores remain.
 		if (MonoSingleton<GamePlayCtrl>.Instance.Player.CurrentHP == MonoSingleton<GamePlayCtrl>.Instance.Player.MaxHP)
 		{
-			Button component2 = this.BtnRestoreHP.GetComponent<Button>();
-			if (component2 != null)
+			Button restoreButton = this.BtnRestoreHP.GetComponent<Button>();
+			if (restoreButton != null)
 			{
-				component2.interactable = false;
+				restoreButton.interactable = false;
 			}
 		}
 		else
 		{
-			Button component3 = this.BtnRestoreHP.GetComponent<Button>();
-			if (component3 != null)
+			Button restoreButton = this.BtnRestoreHP.GetComponent<Button>();
+			if (restoreButton != null)
 			{
 				if (MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.CanUseRestoreHP())
 				{
-					component3.interactable = true;
+					restoreButton.interactable = true;
 				}
 				else
 				{
-					component3.interactable = false;
+					restoreButton.interactable = false;
 				}
 			}
 		}
@@ -171,8 +163,7 @@ public class UIPanelEndlessLevelComplete : UIPanel
 
 	public void RefreshScore()
 	{
-		string s = string.Empty;
-		this.ScoreBase.text = "+" + MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.BaseScoreThisLevel + s;
+		this.ScoreBase.text = "+" + MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.BaseScoreThisLevel;
 		this.ScoreBonus.text = "+" + MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.BonusScoreThisLevel;
 		this.ScoreNoDamageCombo.text = "+" + MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.NoDamageComboScoreThisLevel;
 		this.ScoreTotal.text = string.Empty + MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.ScoreGotInRuntime;
@@ -197,14 +188,14 @@ public class UIPanelEndlessLevelComplete : UIPanel
 
 	public void OpenAdapt()
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		this.CategorySelectArea.SetActive(true);
 		this.ItemSelectArea.SetActive(false);
 	}
 
 	public void RefreshByItems(Item[] items)
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		this.CategorySelectArea.SetActive(false);
 		this.ItemSelectArea.SetActive(true);
 		this.TabCtrl.CleanDesc();
@@ -213,11 +204,11 @@ public class UIPanelEndlessLevelComplete : UIPanel
 		{
 			// Each item gets a fresh head instance under the tab parent; old heads were destroyed
 			// just above.
-			UIItem uiitem = Resources.Load<UIItem>("Prefabs/UI/UIItem");
-			uiitem = UnityEngine.Object.Instantiate<UIItem>(uiitem);
-			uiitem.transform.SetParent(this.TabCtrl.HeadItemParent);
-			uiitem.theItem = items[i];
-			uiitem.transform.localScale = Vector3.one;
+			UIItem head = Resources.Load<UIItem>("Prefabs/UI/UIItem");
+			head = UnityEngine.Object.Instantiate<UIItem>(head);
+			head.transform.SetParent(this.TabCtrl.HeadItemParent);
+			head.theItem = items[i];
+			head.transform.localScale = Vector3.one;
 		}
 		this.TabCtrl.ReloadAllHeads();
 	}
@@ -243,7 +234,7 @@ public class UIPanelEndlessLevelComplete : UIPanel
 		// instead.
 		if (abilityCategoryItems == null)
 		{
-			MonoSingleton<UICanvas>.Instance.TipAlert.ShowAlertInfo(JsonLocalization.GetLanText("alert_not_enough_ability", new string[0]), 2.2f);
+			MonoSingleton<UICanvas>.Instance.TipAlert.ShowAlertInfo(JsonLocalization.GetLanText("alert_not_enough_ability"), 2.2f);
 			return;
 		}
 		this.RefreshByItems(abilityCategoryItems);
@@ -257,31 +248,31 @@ public class UIPanelEndlessLevelComplete : UIPanel
 		Item[] gunCategoryItems = MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.GetGunCategoryItems(3);
 		Item[] skillCategoryItems = MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.GetSkillCategoryItems(3);
 		Item[] abilityCategoryItems = MonoSingleton<GamePlayCtrl>.Instance.EndlessLevelMode.GetAbilityCategoryItems(3);
-		Item[] array = new Item[3];
-		List<Item> list = new List<Item>();
+		Item[] picked = new Item[3];
+		List<Item> pool = new List<Item>();
 		for (int i = 0; i < gunCategoryItems.Length; i++)
 		{
-			list.Add(gunCategoryItems[i]);
+			pool.Add(gunCategoryItems[i]);
 		}
 		for (int j = 0; j < skillCategoryItems.Length; j++)
 		{
-			list.Add(skillCategoryItems[j]);
+			pool.Add(skillCategoryItems[j]);
 		}
 		if (abilityCategoryItems != null)
 		{
 			for (int k = 0; k < abilityCategoryItems.Length; k++)
 			{
-				list.Add(abilityCategoryItems[k]);
+				pool.Add(abilityCategoryItems[k]);
 			}
 		}
 		for (int l = 0; l < 3; l++)
 		{
 			// Removing each pick prevents the same item from appearing twice among the three.
-			int index = RandomUtil.RandomIdx(list.Count, false);
-			array[l] = list[index];
-			list.RemoveAt(index);
+			int index = RandomUtil.RandomIdx(pool.Count, false);
+			picked[l] = pool[index];
+			pool.RemoveAt(index);
 		}
-		this.RefreshByItems(array);
+		this.RefreshByItems(picked);
 		this.Backpack.gameObject.SetActive(false);
 	}
 
@@ -359,12 +350,12 @@ public class UIPanelEndlessLevelComplete : UIPanel
 
 	public void DoConfirmUseCurrentItem()
 	{
-		UIItem uiitem = (UIItem)this.TabCtrl.CurrentSelected;
+		UIItem selected = (UIItem)this.TabCtrl.CurrentSelected;
 		// The tab selection wins over a card-set item; if neither is set, only the close logic
 		// runs.
 		if (this.TabCtrl.CurrentSelected != null)
 		{
-			uiitem.theItem.RunEffect();
+			selected.theItem.RunEffect();
 		}
 		else if (this._tmpUseItem != null)
 		{
@@ -376,7 +367,7 @@ public class UIPanelEndlessLevelComplete : UIPanel
 			{
 				this.OnConfirmAction.Invoke();
 			}
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 		else
 		{
