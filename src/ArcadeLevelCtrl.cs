@@ -82,177 +82,177 @@ public class ArcadeLevelCtrl : LevelCtrl
 				}
 				// The number of enemy types is random and inclusive of PickMaxTypes, capped at the
 				// pool size.
-				int num = UnityEngine.Random.Range(arcadeLevelPickConf.PickMinTypes, arcadeLevelPickConf.PickMaxTypes + 1);
-				if (num > arcadeLevelPickConf.EnemyPool.Length)
+				int typeCount = UnityEngine.Random.Range(arcadeLevelPickConf.PickMinTypes, arcadeLevelPickConf.PickMaxTypes + 1);
+				if (typeCount > arcadeLevelPickConf.EnemyPool.Length)
 				{
-					num = arcadeLevelPickConf.EnemyPool.Length;
+					typeCount = arcadeLevelPickConf.EnemyPool.Length;
 				}
-				ArcadeLevelPickConf.EnemyPickRow[] array = new ArcadeLevelPickConf.EnemyPickRow[num];
-				int num2 = 0;
+				ArcadeLevelPickConf.EnemyPickRow[] pickedRows = new ArcadeLevelPickConf.EnemyPickRow[typeCount];
+				int pickedCount = 0;
 				// Weighted draw without replacement. Each round rebuilds the candidates from the
 				// pool entries not yet chosen.
-				for (int j = 0; j < num; j++)
+				for (int j = 0; j < typeCount; j++)
 				{
-					int num3 = arcadeLevelPickConf.EnemyPool.Length - num2;
-					if (num3 <= 0)
+					int candidateCount = arcadeLevelPickConf.EnemyPool.Length - pickedCount;
+					if (candidateCount <= 0)
 					{
 						break;
 					}
-					int[] array2 = new int[num3];
-					ArcadeLevelPickConf.EnemyPickRow[] array3 = new ArcadeLevelPickConf.EnemyPickRow[num3];
-					int num4 = 0;
-					int[] array4 = new int[arcadeLevelPickConf.EnemyPool.Length];
-					for (int k = 0; k < array4.Length; k++)
+					int[] candidateWeights = new int[candidateCount];
+					ArcadeLevelPickConf.EnemyPickRow[] candidateRows = new ArcadeLevelPickConf.EnemyPickRow[candidateCount];
+					int addedCount = 0;
+					int[] addedPoolIdxs = new int[arcadeLevelPickConf.EnemyPool.Length];
+					for (int k = 0; k < addedPoolIdxs.Length; k++)
 					{
-						array4[k] = -1;
+						addedPoolIdxs[k] = -1;
 					}
 					for (int l = 0; l < arcadeLevelPickConf.EnemyPool.Length; l++)
 					{
-						bool flag = false;
+						bool alreadyTaken = false;
 						// The scan of chosen rows stops at the first null slot, because slots fill
 						// in order.
-						for (int m = 0; m < array.Length && array[m] != null; m++)
+						for (int m = 0; m < pickedRows.Length && pickedRows[m] != null; m++)
 						{
-							if (array[m] == arcadeLevelPickConf.EnemyPool[l])
+							if (pickedRows[m] == arcadeLevelPickConf.EnemyPool[l])
 							{
-								flag = true;
+								alreadyTaken = true;
 								break;
 							}
 						}
-						// array4 holds the pool indexes already added this round. A -1 marks the
+						// addedPoolIdxs holds the pool indexes already added this round. A -1 marks the
 						// end of the used part.
-						for (int n = 0; n < array4.Length; n++)
+						for (int n = 0; n < addedPoolIdxs.Length; n++)
 						{
-							if (array4[n] == l)
+							if (addedPoolIdxs[n] == l)
 							{
-								flag = true;
+								alreadyTaken = true;
 								break;
 							}
-							if (array4[n] == -1)
+							if (addedPoolIdxs[n] == -1)
 							{
 								break;
 							}
 						}
-						if (!flag)
+						if (!alreadyTaken)
 						{
-							array3[num4] = arcadeLevelPickConf.EnemyPool[l];
-							array2[num4] = arcadeLevelPickConf.EnemyPool[l].RandomWeight;
-							array4[num4] = l;
-							num4++;
+							candidateRows[addedCount] = arcadeLevelPickConf.EnemyPool[l];
+							candidateWeights[addedCount] = arcadeLevelPickConf.EnemyPool[l].RandomWeight;
+							addedPoolIdxs[addedCount] = l;
+							addedCount++;
 						}
 					}
 					// Entries with all-zero weights would leave the draw to RandomIdxUseWeight.
-					int num5 = RandomUtil.RandomIdxUseWeight(array2);
-					array[num2] = array3[num5];
-					num2++;
+					int pickedIdx = RandomUtil.RandomIdxUseWeight(candidateWeights);
+					pickedRows[pickedCount] = candidateRows[pickedIdx];
+					pickedCount++;
 				}
 				if (DevDebug)
 				{
-					string text = string.Empty;
-					for (int num6 = 0; num6 < array.Length; num6++)
+					string pickedNames = string.Empty;
+					for (int j = 0; j < pickedRows.Length; j++)
 					{
-						text = text + array[num6].EnemyWrap.name + ", ";
+						pickedNames = pickedNames + pickedRows[j].EnemyWrap.name + ", ";
 					}
-					Debug.Log("RealPicked : " + text);
+					Debug.Log("RealPicked : " + pickedNames);
 				}
-				EnemyTypeList.EnemyRuntimeData[] array5 = new EnemyTypeList.EnemyRuntimeData[num];
-				for (int num7 = 0; num7 < array.Length; num7++)
+				EnemyTypeList.EnemyRuntimeData[] pickedRuntimeData = new EnemyTypeList.EnemyRuntimeData[typeCount];
+				for (int j = 0; j < pickedRows.Length; j++)
 				{
-					EnemyTypeList.EnemyRuntimeData runtimeDataByWrapName = MonoSingleton<GamePlayCtrl>.Instance.EnemyList.GetRuntimeDataByWrapName(array[num7].EnemyWrap.gameObject.name);
+					EnemyTypeList.EnemyRuntimeData runtimeDataByWrapName = MonoSingleton<GamePlayCtrl>.Instance.EnemyList.GetRuntimeDataByWrapName(pickedRows[j].EnemyWrap.gameObject.name);
 					if (runtimeDataByWrapName == null)
 					{
-						Debug.LogError("can not find enemy runtime data:" + array[num7].EnemyWrap.gameObject.name);
-						// A missing runtime entry leaves the remaining array5 slots null.
+						Debug.LogError("can not find enemy runtime data:" + pickedRows[j].EnemyWrap.gameObject.name);
+						// A missing runtime entry leaves the remaining pickedRuntimeData slots null.
 						break;
 					}
-					array5[num7] = runtimeDataByWrapName;
+					pickedRuntimeData[j] = runtimeDataByWrapName;
 				}
 				// Default wave length in seconds: 4 per level plus 18 to 36. Normal and Hard
 				// replace this below.
-				float num8 = (float)(Level * 4) + UnityEngine.Random.Range(18f, 36f);
+				float waveDuration = (float)(Level * 4) + UnityEngine.Random.Range(18f, 36f);
 				if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Normal)
 				{
 					if (Level <= 7)
 					{
 						// On Normal levels 1 to 7 the length is 22 + 3.2 × level. Level 5, for
 						// example, gives 38 seconds.
-						num8 = 22f + (float)Level * 3.2f;
+						waveDuration = 22f + (float)Level * 3.2f;
 						if (Level == 3)
 						{
-							num8 += 7f;
+							waveDuration += 7f;
 						}
 						else if (Level == 6)
 						{
-							num8 += 10f;
+							waveDuration += 10f;
 						}
 					}
 					else if (Level == 8)
 					{
-						num8 = 70f;
+						waveDuration = 70f;
 					}
 					else if (Level >= 9 && Level < 12)
 					{
-						num8 = 40f + (float)(Level - 8) * 6f;
+						waveDuration = 40f + (float)(Level - 8) * 6f;
 					}
 					else if (Level == 12)
 					{
-						num8 = 40f;
+						waveDuration = 40f;
 					}
 					else if (Level == 13)
 					{
-						num8 = 80f;
+						waveDuration = 80f;
 					}
 				}
 				else if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Hard)
 				{
-					num8 = UnityEngine.Random.Range(18f, 42f) + (float)Level;
+					waveDuration = UnityEngine.Random.Range(18f, 42f) + (float)Level;
 					if (Level == 6)
 					{
-						num8 = 45f;
+						waveDuration = 45f;
 					}
 					else if (Level == MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.HugeHardWave1Level)
 					{
-						num8 = 65f;
+						waveDuration = 65f;
 					}
 					else if (Level == MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.HugeHardWave2Level)
 					{
-						num8 = 80f;
+						waveDuration = 80f;
 					}
 					else if (Level == 16)
 					{
-						num8 = 65f;
+						waveDuration = 65f;
 					}
 				}
-				int num9 = arcadeLevelPickConf.Difficulty;
+				int currentDifficulty = arcadeLevelPickConf.Difficulty;
 				// Earlier waves are shorter and easier. With 3 waves, wave 0 keeps 40% of the
 				// length and 30% of the difficulty, and wave 1 keeps 70% and 65%.
 				if (i < Waves.Length - 1)
 				{
 					if (Waves.Length == 3)
 					{
-						num8 -= (float)(Waves.Length - 1 - i) * 0.3f * num8;
-						num9 = (int)((float)arcadeLevelPickConf.Difficulty - (float)(Waves.Length - 1 - i) * 0.35f * (float)arcadeLevelPickConf.Difficulty);
+						waveDuration -= (float)(Waves.Length - 1 - i) * 0.3f * waveDuration;
+						currentDifficulty = (int)((float)arcadeLevelPickConf.Difficulty - (float)(Waves.Length - 1 - i) * 0.35f * (float)arcadeLevelPickConf.Difficulty);
 					}
 					else
 					{
 						// With any other wave count, each step before the last cuts 40% of the
 						// length. Difficulty is halved for every earlier wave.
-						num8 -= (float)(Waves.Length - 1 - i) * 0.4f * num8;
-						num9 = (int)((float)arcadeLevelPickConf.Difficulty - 0.5f * (float)arcadeLevelPickConf.Difficulty);
+						waveDuration -= (float)(Waves.Length - 1 - i) * 0.4f * waveDuration;
+						currentDifficulty = (int)((float)arcadeLevelPickConf.Difficulty - 0.5f * (float)arcadeLevelPickConf.Difficulty);
 					}
 				}
 				// The wave never lasts under 18 seconds, and the difficulty is at least 1.
-				if (num8 < 18f)
+				if (waveDuration < 18f)
 				{
-					num8 = 18f;
+					waveDuration = 18f;
 				}
-				if (num9 <= 0)
+				if (currentDifficulty <= 0)
 				{
-					num9 = 1;
+					currentDifficulty = 1;
 				}
 				// Idle time is spread between spawns. At difficulty 1 it is 66% of the length, at
 				// 100 it is 22%, so a 40 second wave at difficulty 50 gets 17.6 seconds.
-				float num10 = GetFreeTimePercentByDifficulty(num9) * num8;
+				float freeTimeDuration = GetFreeTimePercentByDifficulty(currentDifficulty) * waveDuration;
 				// Each wave scales its own copy of the assumed DPS, so the shared pick conf keeps its
 				// value for the next wave.
 				float guessDPS = arcadeLevelPickConf.GuessDPS;
@@ -261,37 +261,37 @@ public class ArcadeLevelCtrl : LevelCtrl
 				if (MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.MilkLv1.IsUsing() && !MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.MilkLv1.HasTokenAward())
 				{
 					ArcadeLevelPickConf milkPickConf = MonoSingleton<GamePlayCtrl>.Instance.WaveCategory.GetMilkPickConf();
-					num9 = milkPickConf.Difficulty;
+					currentDifficulty = milkPickConf.Difficulty;
 					// The milk conf's assumed DPS replaces this wave's copy and is scaled below.
 					guessDPS = milkPickConf.GuessDPS;
 					if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Normal)
 					{
-						num8 = 50f;
+						waveDuration = 50f;
 					}
 					else if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Hard)
 					{
-						num8 = 60f;
+						waveDuration = 60f;
 					}
-					array = new ArcadeLevelPickConf.EnemyPickRow[1];
-					array[0] = milkPickConf.EnemyPool[0];
-					array5 = new EnemyTypeList.EnemyRuntimeData[1];
-					array5[0] = MonoSingleton<GamePlayCtrl>.Instance.EnemyList.GetRuntimeDataByWrapName(array[0].EnemyWrap.gameObject.name);
+					pickedRows = new ArcadeLevelPickConf.EnemyPickRow[1];
+					pickedRows[0] = milkPickConf.EnemyPool[0];
+					pickedRuntimeData = new EnemyTypeList.EnemyRuntimeData[1];
+					pickedRuntimeData[0] = MonoSingleton<GamePlayCtrl>.Instance.EnemyList.GetRuntimeDataByWrapName(pickedRows[0].EnemyWrap.gameObject.name);
 				}
 				guessDPS *= 0.9f;
-				int statNumber = GameStatistic.GetStatNumber(GameStatistic.EItem.PlayTimes);
-				statNumber--;
-				if (statNumber < 0)
+				int priorPlays = GameStatistic.GetStatNumber(GameStatistic.EItem.PlayTimes);
+				priorPlays--;
+				if (priorPlays < 0)
 				{
-					statNumber = 0;
+					priorPlays = 0;
 				}
-				int statNumber2 = GameStatistic.GetStatNumber(GameStatistic.EItem.NLv13ArriveCnt);
+				int lv13Arrivals = GameStatistic.GetStatNumber(GameStatistic.EItem.NLv13ArriveCnt);
 				// New Normal players who have not reached level 13 get up to 30% less assumed DPS.
 				// After 0 prior plays the cut is 30%; after 9 it is 3%.
-				if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Normal && statNumber2 == 0 && statNumber < 10)
+				if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Normal && lv13Arrivals == 0 && priorPlays < 10)
 				{
-					float num11 = 0.03f * (float)(10 - statNumber);
-					guessDPS -= num11 * guessDPS;
-					Debug.Log("beginner reduce = " + num11 * guessDPS);
+					float beginnerReduce = 0.03f * (float)(10 - priorPlays);
+					guessDPS -= beginnerReduce * guessDPS;
+					Debug.Log("beginner reduce = " + beginnerReduce * guessDPS);
 				}
 				// From level 5, the Thug character adds 160 assumed DPS.
 				if (Level > 4 && MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Charactor == ArcadeLevelModeCtrl.ECharactor.Thug)
@@ -302,131 +302,131 @@ public class ArcadeLevelCtrl : LevelCtrl
 				{
 					Debug.Log("开始计算敌方情况, Level " + Level);
 					Debug.Log("Difficulty=" + arcadeLevelPickConf.Difficulty + ", GuessDPS=" + guessDPS);
-					string text2 = string.Empty;
-					for (int num12 = 0; num12 < arcadeLevelPickConf.EnemyPool.Length; num12++)
+					string poolNames = string.Empty;
+					for (int j = 0; j < arcadeLevelPickConf.EnemyPool.Length; j++)
 					{
-						text2 = text2 + arcadeLevelPickConf.EnemyPool[num12].EnemyWrap.name + ", ";
+						poolNames = poolNames + arcadeLevelPickConf.EnemyPool[j].EnemyWrap.name + ", ";
 					}
-					Debug.Log("ToPick : " + text2);
-					Debug.Log("PickCount : " + num);
-					Debug.Log("Wave Duration : " + num8 + ", currentDifficulty:" + num9 + ", freeTimeDuration:" + num10);
+					Debug.Log("ToPick : " + poolNames);
+					Debug.Log("PickCount : " + typeCount);
+					Debug.Log("Wave Duration : " + waveDuration + ", currentDifficulty:" + currentDifficulty + ", freeTimeDuration:" + freeTimeDuration);
 				}
-				for (int num13 = 0; num13 < array.Length; num13++)
+				for (int j = 0; j < pickedRows.Length; j++)
 				{
 					// A spawn weight is drawn once per chosen type for this wave, inclusive of the
 					// max.
-					array[num13].SpawnRandomWeightResult = UnityEngine.Random.Range(array[num13].SpawnRandomWeightMin, array[num13].SpawnRandomWeightMax + 1);
+					pickedRows[j].SpawnRandomWeightResult = UnityEngine.Random.Range(pickedRows[j].SpawnRandomWeightMin, pickedRows[j].SpawnRandomWeightMax + 1);
 				}
-				List<ComputerEnemyPick> list = new List<ComputerEnemyPick>();
-				float num14 = 0f;
+				List<ComputerEnemyPick> enemyPicks = new List<ComputerEnemyPick>();
+				float filledDuration = 0f;
 				// Enemies are added until their death times would run past the length minus the
 				// idle time. Only types that still fit are candidates.
-				while (num14 <= num8 - num10)
+				while (filledDuration <= waveDuration - freeTimeDuration)
 				{
-					List<ComputerEnemyPick> list2 = new List<ComputerEnemyPick>();
-					for (int num15 = 0; num15 < array.Length; num15++)
+					List<ComputerEnemyPick> fittingPicks = new List<ComputerEnemyPick>();
+					for (int j = 0; j < pickedRows.Length; j++)
 					{
-						if (num14 + array5[num15].GetDeathDuration(guessDPS) + num10 > num8)
+						if (filledDuration + pickedRuntimeData[j].GetDeathDuration(guessDPS) + freeTimeDuration > waveDuration)
 						{
-							Debug.Log("over duation: " + array5[num15].WrapGOName);
+							Debug.Log("over duation: " + pickedRuntimeData[j].WrapGOName);
 							continue;
 						}
 						ComputerEnemyPick computerEnemyPick = new ComputerEnemyPick();
-						computerEnemyPick.RuntimeData = array5[num15];
-						computerEnemyPick.PickRow = array[num15];
-						list2.Add(computerEnemyPick);
+						computerEnemyPick.RuntimeData = pickedRuntimeData[j];
+						computerEnemyPick.PickRow = pickedRows[j];
+						fittingPicks.Add(computerEnemyPick);
 					}
 					// Stops when no type fits, which keeps the loop from running forever.
-					if (list2.Count == 0)
+					if (fittingPicks.Count == 0)
 					{
 						break;
 					}
-					int[] array6 = new int[list2.Count];
-					for (int num16 = 0; num16 < list2.Count; num16++)
+					int[] fittingWeights = new int[fittingPicks.Count];
+					for (int j = 0; j < fittingPicks.Count; j++)
 					{
-						array6[num16] = list2[num16].PickRow.SpawnRandomWeightResult;
+						fittingWeights[j] = fittingPicks[j].PickRow.SpawnRandomWeightResult;
 					}
-					int num17 = RandomUtil.RandomIdxUseWeight(array6);
-					list.Add(list2[num17]);
-					num14 += list2[num17].RuntimeData.GetDeathDuration(guessDPS);
+					int pickedIdx = RandomUtil.RandomIdxUseWeight(fittingWeights);
+					enemyPicks.Add(fittingPicks[pickedIdx]);
+					filledDuration += fittingPicks[pickedIdx].RuntimeData.GetDeathDuration(guessDPS);
 				}
 				if (DevDebug)
 				{
-					Debug.Log("filledDuration : " + num14 + ", filledEnemyCount = " + list.Count);
+					Debug.Log("filledDuration : " + filledDuration + ", filledEnemyCount = " + enemyPicks.Count);
 				}
-				int num18 = 0;
-				List<float> list3 = new List<float>();
-				if (num18 == 0)
+				int freeTimeSplitMode = 0;
+				List<float> freeTimeGaps = new List<float>();
+				if (freeTimeSplitMode == 0)
 				{
-					for (int num19 = 0; num19 < list.Count; num19++)
+					for (int j = 0; j < enemyPicks.Count; j++)
 					{
 						// Idle time is split evenly between enemies. For example, 12 seconds over
 						// 6 enemies gives a 2 second gap before each one.
-						list3.Add(num10 / (float)list.Count);
+						freeTimeGaps.Add(freeTimeDuration / (float)enemyPicks.Count);
 					}
 					if (DevDebug)
 					{
-						Debug.Log("free time space : " + num10 / (float)list.Count);
+						Debug.Log("free time space : " + freeTimeDuration / (float)enemyPicks.Count);
 					}
 				}
-				float num20 = 0f;
-				for (int num21 = 0; num21 < list.Count; num21++)
+				float timeCursor = 0f;
+				for (int j = 0; j < enemyPicks.Count; j++)
 				{
 					// TimeStartAt is when an enemy is expected to become active. Each one follows
 					// the previous enemy's death time plus its gap.
-					list[num21].TimeStartAt = num20 + list3[num21];
-					num20 += list3[num21] + list[num21].RuntimeData.GetDeathDuration(guessDPS);
+					enemyPicks[j].TimeStartAt = timeCursor + freeTimeGaps[j];
+					timeCursor += freeTimeGaps[j] + enemyPicks[j].RuntimeData.GetDeathDuration(guessDPS);
 				}
-				for (int num22 = 0; num22 < list.Count; num22++)
+				for (int j = 0; j < enemyPicks.Count; j++)
 				{
 					// BoxStartAt is the actual spawn time. It comes earlier by the enemy's no-act
 					// time and is clamped at 0.
-					float noActDuration = list[num22].RuntimeData.GetNoActDuration(guessDPS);
-					if (num22 == 0)
+					float noActDuration = enemyPicks[j].RuntimeData.GetNoActDuration(guessDPS);
+					if (j == 0)
 					{
-						if (noActDuration > list[num22].TimeStartAt)
+						if (noActDuration > enemyPicks[j].TimeStartAt)
 						{
-							list[num22].BoxStartAt = 0f;
+							enemyPicks[j].BoxStartAt = 0f;
 						}
 						else
 						{
-							list[num22].BoxStartAt = list[num22].TimeStartAt - noActDuration;
+							enemyPicks[j].BoxStartAt = enemyPicks[j].TimeStartAt - noActDuration;
 						}
 						continue;
 					}
-					float num23 = 0f;
-					float b = list[num22].TimeStartAt;
-					if (noActDuration > list[num22].TimeStartAt)
+					float boxStartMin = 0f;
+					float boxStartMax = enemyPicks[j].TimeStartAt;
+					if (noActDuration > enemyPicks[j].TimeStartAt)
 					{
-						num23 = 0f;
+						boxStartMin = 0f;
 					}
 					else
 					{
-						num23 = list[num22].TimeStartAt - noActDuration;
+						boxStartMin = enemyPicks[j].TimeStartAt - noActDuration;
 					}
 					// The upper bound is pulled in so the enemy reaches the player before the wave
 					// ends.
-					if (list[num22].TimeStartAt + list[num22].RuntimeData.TouchPlayerDuration > num8)
+					if (enemyPicks[j].TimeStartAt + enemyPicks[j].RuntimeData.TouchPlayerDuration > waveDuration)
 					{
-						b = list[num22].TimeStartAt - (list[num22].TimeStartAt + list[num22].RuntimeData.TouchPlayerDuration - num8);
+						boxStartMax = enemyPicks[j].TimeStartAt - (enemyPicks[j].TimeStartAt + enemyPicks[j].RuntimeData.TouchPlayerDuration - waveDuration);
 					}
 					// If the bound falls below the lower bound, the window becomes 0.1 seconds
 					// after it, so Random.Range gets an ordered range.
-					if (b < num23)
+					if (boxStartMax < boxStartMin)
 					{
-						b = num23 + 0.1f;
+						boxStartMax = boxStartMin + 0.1f;
 					}
-					list[num22].BoxStartAt = UnityEngine.Random.Range(num23, b);
+					enemyPicks[j].BoxStartAt = UnityEngine.Random.Range(boxStartMin, boxStartMax);
 				}
 				if (DevDebug)
 				{
-					string text3 = string.Empty;
-					for (int num24 = 0; num24 < list.Count; num24++)
+					string enemyNames = string.Empty;
+					for (int j = 0; j < enemyPicks.Count; j++)
 					{
-						string text4 = text3;
-						text3 = text4 + list[num24].RuntimeData.WrapGOName + "(" + list[num24].BoxStartAt + ", " + list[num24].TimeStartAt + "), ";
+						string text4 = enemyNames;
+						enemyNames = text4 + enemyPicks[j].RuntimeData.WrapGOName + "(" + enemyPicks[j].BoxStartAt + ", " + enemyPicks[j].TimeStartAt + "), ";
 					}
-					Debug.Log("enemies:  " + text3);
+					Debug.Log("enemies:  " + enemyNames);
 				}
 				WaveCtrl computerWaveCtrlFromTemplate = MonoSingleton<GamePlayCtrl>.Instance.WaveCategory.GetComputerWaveCtrlFromTemplate(base.transform);
 				if (!(computerWaveCtrlFromTemplate != null))
@@ -436,7 +436,7 @@ public class ArcadeLevelCtrl : LevelCtrl
 					break;
 				}
 				EnemySpawnerComputerStyle01 component = computerWaveCtrlFromTemplate.Steps[0].Spawner.GetComponent<EnemySpawnerComputerStyle01>();
-				component.InitSetFromLevelCtrl(list);
+				component.InitSetFromLevelCtrl(enemyPicks);
 				Waves[i] = computerWaveCtrlFromTemplate;
 				break;
 			}
