@@ -450,140 +450,140 @@ public class ArcadeLevelCtrl : LevelCtrl
 	/// </summary>
 	public float GetFreeTimePercentByDifficulty(int difficulty)
 	{
-		float num = 0.22f;
-		float num2 = 0.66f;
+		float minPercent = 0.22f;
+		float maxPercent = 0.66f;
 		if (difficulty == 100)
 		{
-			return num;
+			return minPercent;
 		}
 		if (difficulty == 1)
 		{
-			return num2;
+			return maxPercent;
 		}
-		return num2 - (num2 - num) * ((float)difficulty / 100f);
+		return maxPercent - (maxPercent - minPercent) * ((float)difficulty / 100f);
 	}
 
 	public void FillBossWave()
 	{
 		Waves = new WaveCtrl[1];
-		string text = string.Empty;
+		string bossName = string.Empty;
 		if (Level == MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Boss1Level || Level == MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.BossHard1Level)
 		{
 			// A player with a free gun slot always faces the Lizard boss.
 			if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.GetFreeSlotIdx() >= 0)
 			{
-				text = "Lizard";
+				bossName = "Lizard";
 			}
 			else
 			{
-				bool flag = false;
-				bool flag2 = false;
-				bool flag3 = false;
-				bool flag4 = false;
-				string[] array = new string[4] { "WIAssaultRifleGun", "WIMachineGun", "WISuperHeavyMachinegun", "WICrossbow" };
-				string[] array2 = new string[3] { "WIShotGun", "WISniperGun", "WITriCrossbow" };
-				string[] array3 = new string[5] { "WIBazukaGun", "WILandMine", "WIFlameGun", "WILaserGun", "WILaserMachineGun" };
+				bool holdsLizardGun = false;
+				bool holdsWolfKingGun = false;
+				bool holdsMillipedeGun = false;
+				bool holdsBazuka = false;
+				string[] lizardGuns = new string[4] { "WIAssaultRifleGun", "WIMachineGun", "WISuperHeavyMachinegun", "WICrossbow" };
+				string[] wolfKingGuns = new string[3] { "WIShotGun", "WISniperGun", "WITriCrossbow" };
+				string[] millipedeGuns = new string[5] { "WIBazukaGun", "WILandMine", "WIFlameGun", "WILaserGun", "WILaserMachineGun" };
 				// This reads both slots' item types. It assumes both slots are filled, since a
 				// free slot was ruled out above.
 				if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0Item.GetType().Name == "WIBazukaGun" || MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item.GetType().Name == "WIBazukaGun")
 				{
-					flag4 = true;
+					holdsBazuka = true;
 				}
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < lizardGuns.Length; i++)
 				{
-					if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0Item.GetType().Name == array[i])
+					if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0Item.GetType().Name == lizardGuns[i])
 					{
-						flag = true;
+						holdsLizardGun = true;
 						break;
 					}
-					if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item.GetType().Name == array[i])
+					if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item.GetType().Name == lizardGuns[i])
 					{
-						flag = true;
-						break;
-					}
-				}
-				for (int j = 0; j < array2.Length; j++)
-				{
-					if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0Item.GetType().Name == array2[j])
-					{
-						flag2 = true;
-						break;
-					}
-					if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item.GetType().Name == array2[j])
-					{
-						flag2 = true;
+						holdsLizardGun = true;
 						break;
 					}
 				}
-				for (int k = 0; k < array3.Length; k++)
+				for (int j = 0; j < wolfKingGuns.Length; j++)
 				{
-					if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0Item.GetType().Name == array3[k])
+					if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0Item.GetType().Name == wolfKingGuns[j])
 					{
-						flag3 = true;
+						holdsWolfKingGun = true;
 						break;
 					}
-					if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item.GetType().Name == array3[k])
+					if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item.GetType().Name == wolfKingGuns[j])
 					{
-						flag3 = true;
+						holdsWolfKingGun = true;
+						break;
+					}
+				}
+				for (int k = 0; k < millipedeGuns.Length; k++)
+				{
+					if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0Item.GetType().Name == millipedeGuns[k])
+					{
+						holdsMillipedeGun = true;
+						break;
+					}
+					if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item.GetType().Name == millipedeGuns[k])
+					{
+						holdsMillipedeGun = true;
 						break;
 					}
 				}
 				// The boss is chosen from which weapon groups the player holds. Mixed groups
 				// resolve by the branch order below.
-				if (flag && !flag2 && !flag3)
+				if (holdsLizardGun && !holdsWolfKingGun && !holdsMillipedeGun)
 				{
-					text = "Lizard";
+					bossName = "Lizard";
 				}
-				else if (!flag && flag2 && !flag3)
+				else if (!holdsLizardGun && holdsWolfKingGun && !holdsMillipedeGun)
 				{
-					text = "WolfKing";
+					bossName = "WolfKing";
 				}
-				else if (!flag && !flag2 && flag3)
+				else if (!holdsLizardGun && !holdsWolfKingGun && holdsMillipedeGun)
 				{
-					text = "Millipede";
+					bossName = "Millipede";
 				}
-				else if (flag && flag2)
+				else if (holdsLizardGun && holdsWolfKingGun)
 				{
-					text = "Lizard";
+					bossName = "Lizard";
 					if (RandomUtil.RandomIdx(1, true) == 0)
 					{
-						text = "WolfKing";
+						bossName = "WolfKing";
 					}
 				}
-				else if (flag && flag3)
+				else if (holdsLizardGun && holdsMillipedeGun)
 				{
-					text = "Millipede";
+					bossName = "Millipede";
 				}
-				else if (flag2 && flag3)
+				else if (holdsWolfKingGun && holdsMillipedeGun)
 				{
-					if (flag4)
+					if (holdsBazuka)
 					{
-						text = "Millipede";
+						bossName = "Millipede";
 					}
 					else
 					{
-						text = "Millipede";
+						bossName = "Millipede";
 						if (RandomUtil.RandomIdx(100) < 66)
 						{
-							text = "WolfKing";
+							bossName = "WolfKing";
 						}
 					}
 				}
 				else
 				{
-					text = "Lizard";
+					bossName = "Lizard";
 				}
 			}
 		}
 		else if (Level == MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Boss2Level || Level == MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.BossHard2Level)
 		{
-			text = "Punk";
+			bossName = "Punk";
 		}
 		else if (Level == MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.BossHard3Level)
 		{
-			text = "Chaos";
+			bossName = "Chaos";
 		}
-		WaveCtrl bossWaveCtrl = MonoSingleton<GamePlayCtrl>.Instance.WaveCategory.GetBossWaveCtrl(base.transform, text);
+		WaveCtrl bossWaveCtrl = MonoSingleton<GamePlayCtrl>.Instance.WaveCategory.GetBossWaveCtrl(base.transform, bossName);
 		if (bossWaveCtrl != null)
 		{
 			Waves[0] = bossWaveCtrl;
