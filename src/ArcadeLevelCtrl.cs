@@ -169,14 +169,14 @@ public class ArcadeLevelCtrl : LevelCtrl
 				}
 				// Default wave length in seconds: 4 per level plus 18 to 36. Normal and Hard
 				// replace this below.
-				float waveDuration = (float)(Level * 4) + UnityEngine.Random.Range(18f, 36f);
+				float waveDuration = Level * 4 + UnityEngine.Random.Range(18f, 36f);
 				if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Normal)
 				{
 					if (Level <= 7)
 					{
 						// On Normal levels 1 to 7 the length is 22 + 3.2 × level. Level 5, for
 						// example, gives 38 seconds.
-						waveDuration = 22f + (float)Level * 3.2f;
+						waveDuration = 22f + Level * 3.2f;
 						if (Level == 3)
 						{
 							waveDuration += 7f;
@@ -192,7 +192,7 @@ public class ArcadeLevelCtrl : LevelCtrl
 					}
 					else if (Level >= 9 && Level < 12)
 					{
-						waveDuration = 40f + (float)(Level - 8) * 6f;
+						waveDuration = 40f + (Level - 8) * 6f;
 					}
 					else if (Level == 12)
 					{
@@ -205,7 +205,7 @@ public class ArcadeLevelCtrl : LevelCtrl
 				}
 				else if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Hard)
 				{
-					waveDuration = UnityEngine.Random.Range(18f, 42f) + (float)Level;
+					waveDuration = UnityEngine.Random.Range(18f, 42f) + Level;
 					if (Level == 6)
 					{
 						waveDuration = 45f;
@@ -230,15 +230,15 @@ public class ArcadeLevelCtrl : LevelCtrl
 				{
 					if (Waves.Length == 3)
 					{
-						waveDuration -= (float)(Waves.Length - 1 - i) * 0.3f * waveDuration;
-						currentDifficulty = (int)((float)arcadeLevelPickConf.Difficulty - (float)(Waves.Length - 1 - i) * 0.35f * (float)arcadeLevelPickConf.Difficulty);
+						waveDuration -= (Waves.Length - 1 - i) * 0.3f * waveDuration;
+						currentDifficulty = (int)(arcadeLevelPickConf.Difficulty - (Waves.Length - 1 - i) * 0.35f * arcadeLevelPickConf.Difficulty);
 					}
 					else
 					{
 						// With any other wave count, each step before the last cuts 40% of the
 						// length. Difficulty is halved for every earlier wave.
-						waveDuration -= (float)(Waves.Length - 1 - i) * 0.4f * waveDuration;
-						currentDifficulty = (int)((float)arcadeLevelPickConf.Difficulty - 0.5f * (float)arcadeLevelPickConf.Difficulty);
+						waveDuration -= (Waves.Length - 1 - i) * 0.4f * waveDuration;
+						currentDifficulty = (int)(arcadeLevelPickConf.Difficulty - 0.5f * arcadeLevelPickConf.Difficulty);
 					}
 				}
 				// The wave never lasts under 18 seconds, and the difficulty is at least 1.
@@ -289,7 +289,7 @@ public class ArcadeLevelCtrl : LevelCtrl
 				// After 0 prior plays the cut is 30%; after 9 it is 3%.
 				if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Normal && lv13Arrivals == 0 && priorPlays < 10)
 				{
-					float beginnerReduce = 0.03f * (float)(10 - priorPlays);
+					float beginnerReduce = 0.03f * (10 - priorPlays);
 					guessDPS -= beginnerReduce * guessDPS;
 					Debug.Log("beginner reduce = " + beginnerReduce * guessDPS);
 				}
@@ -362,11 +362,11 @@ public class ArcadeLevelCtrl : LevelCtrl
 					{
 						// Idle time is split evenly between enemies. For example, 12 seconds over
 						// 6 enemies gives a 2 second gap before each one.
-						freeTimeGaps.Add(freeTimeDuration / (float)enemyPicks.Count);
+						freeTimeGaps.Add(freeTimeDuration / enemyPicks.Count);
 					}
 					if (DevDebug)
 					{
-						Debug.Log("free time space : " + freeTimeDuration / (float)enemyPicks.Count);
+						Debug.Log("free time space : " + freeTimeDuration / enemyPicks.Count);
 					}
 				}
 				float timeCursor = 0f;
@@ -423,8 +423,7 @@ public class ArcadeLevelCtrl : LevelCtrl
 					string enemyNames = string.Empty;
 					for (int j = 0; j < enemyPicks.Count; j++)
 					{
-						string text4 = enemyNames;
-						enemyNames = text4 + enemyPicks[j].RuntimeData.WrapGOName + "(" + enemyPicks[j].BoxStartAt + ", " + enemyPicks[j].TimeStartAt + "), ";
+						enemyNames = enemyNames + enemyPicks[j].RuntimeData.WrapGOName + "(" + enemyPicks[j].BoxStartAt + ", " + enemyPicks[j].TimeStartAt + "), ";
 					}
 					Debug.Log("enemies:  " + enemyNames);
 				}
@@ -435,8 +434,7 @@ public class ArcadeLevelCtrl : LevelCtrl
 					// next wave.
 					break;
 				}
-				EnemySpawnerComputerStyle01 component = computerWaveCtrlFromTemplate.Steps[0].Spawner.GetComponent<EnemySpawnerComputerStyle01>();
-				component.InitSetFromLevelCtrl(enemyPicks);
+				computerWaveCtrlFromTemplate.Steps[0].Spawner.GetComponent<EnemySpawnerComputerStyle01>().InitSetFromLevelCtrl(enemyPicks);
 				Waves[i] = computerWaveCtrlFromTemplate;
 				break;
 			}
@@ -460,7 +458,7 @@ public class ArcadeLevelCtrl : LevelCtrl
 		{
 			return maxPercent;
 		}
-		return maxPercent - (maxPercent - minPercent) * ((float)difficulty / 100f);
+		return maxPercent - (maxPercent - minPercent) * (difficulty / 100f);
 	}
 
 	public void FillBossWave()
