@@ -39,7 +39,7 @@ public class ArcadeLevelCtrl : LevelCtrl
 	{
 		if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.IsTutorial)
 		{
-			WaveCtrl tutorialWaveCtrlClone = MonoSingleton<GamePlayCtrl>.Instance.WaveCategory.GetTutorialWaveCtrlClone(Level, 1, base.transform);
+			WaveCtrl tutorialWaveCtrlClone = MonoSingleton<GamePlayCtrl>.Instance.WaveCategory.GetTutorialWaveCtrlClone(Level, 1, transform);
 			if (tutorialWaveCtrlClone != null)
 			{
 				Waves[0] = tutorialWaveCtrlClone;
@@ -62,7 +62,7 @@ public class ArcadeLevelCtrl : LevelCtrl
 			{
 			case EWaveFillType.Manual:
 			{
-				WaveCtrl randomWaveCtrlClone = MonoSingleton<GamePlayCtrl>.Instance.WaveCategory.GetRandomWaveCtrlClone(Level, i + 1, base.transform);
+				WaveCtrl randomWaveCtrlClone = MonoSingleton<GamePlayCtrl>.Instance.WaveCategory.GetRandomWaveCtrlClone(Level, i + 1, transform);
 				if (randomWaveCtrlClone != null)
 				{
 					Waves[i] = randomWaveCtrlClone;
@@ -427,7 +427,7 @@ public class ArcadeLevelCtrl : LevelCtrl
 					}
 					Debug.Log("enemies:  " + enemyNames);
 				}
-				WaveCtrl computerWaveCtrlFromTemplate = MonoSingleton<GamePlayCtrl>.Instance.WaveCategory.GetComputerWaveCtrlFromTemplate(base.transform);
+				WaveCtrl computerWaveCtrlFromTemplate = MonoSingleton<GamePlayCtrl>.Instance.WaveCategory.GetComputerWaveCtrlFromTemplate(transform);
 				if (!(computerWaveCtrlFromTemplate != null))
 				{
 					// Without a template, this break leaves the wave unset and moves on to the
@@ -581,7 +581,7 @@ public class ArcadeLevelCtrl : LevelCtrl
 		{
 			bossName = "Chaos";
 		}
-		WaveCtrl bossWaveCtrl = MonoSingleton<GamePlayCtrl>.Instance.WaveCategory.GetBossWaveCtrl(base.transform, bossName);
+		WaveCtrl bossWaveCtrl = MonoSingleton<GamePlayCtrl>.Instance.WaveCategory.GetBossWaveCtrl(transform, bossName);
 		if (bossWaveCtrl != null)
 		{
 			Waves[0] = bossWaveCtrl;
