@@ -433,36 +433,36 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 		}
 		ArcadeLevelRewardConf levelRewardConf = MonoSingleton<GamePlayCtrl>.Instance.WaveCategory.GetLevelRewardConf(LevelNumber);
 		ArcadeLevelRewardConf.ItemRewardConf[] guns = levelRewardConf.Guns;
-		string[] array = new string[2];
+		string[] equippedGunNames = new string[2];
 		if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0Item != null)
 		{
-			array[0] = MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0Item.GetType().Name;
+			equippedGunNames[0] = MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0Item.GetType().Name;
 		}
 		if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item != null)
 		{
-			array[1] = MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item.GetType().Name;
+			equippedGunNames[1] = MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item.GetType().Name;
 		}
 		for (int i = 0; i < 2; i++)
 		{
-			if (string.IsNullOrEmpty(array[i]))
+			if (string.IsNullOrEmpty(equippedGunNames[i]))
 			{
 				continue;
 			}
 			for (int j = 0; j < guns.Length; j++)
 			{
-				if (guns[j].ItemClassName == array[i])
+				if (guns[j].ItemClassName == equippedGunNames[i])
 				{
 					guns[j].ItemClassName = string.Empty;
 					break;
 				}
 			}
 		}
-		List<ArcadeLevelRewardConf.ItemRewardConf> list = new List<ArcadeLevelRewardConf.ItemRewardConf>();
+		List<ArcadeLevelRewardConf.ItemRewardConf> readyGuns = new List<ArcadeLevelRewardConf.ItemRewardConf>();
 		for (int k = 0; k < guns.Length; k++)
 		{
 			if (!string.IsNullOrEmpty(guns[k].ItemClassName))
 			{
-				list.Add(guns[k]);
+				readyGuns.Add(guns[k]);
 			}
 		}
 		// The extra gun is added only after level 13 of Normal has been reached at least twice, or
@@ -472,91 +472,91 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 			ArcadeLevelRewardConf.ItemRewardConf itemRewardConf = new ArcadeLevelRewardConf.ItemRewardConf();
 			itemRewardConf.ItemClassName = "WIDrillGun";
 			itemRewardConf.RandomWeight = 600;
-			list.Add(itemRewardConf);
+			readyGuns.Add(itemRewardConf);
 		}
-		string text = string.Empty;
-		for (int l = 0; l < list.Count; l++)
+		string readyGunNames = string.Empty;
+		for (int l = 0; l < readyGuns.Count; l++)
 		{
-			text = text + list[l].ItemClassName + ", ";
+			readyGunNames = readyGunNames + readyGuns[l].ItemClassName + ", ";
 		}
-		Debug.Log("readyGuns = " + text);
+		Debug.Log("readyGuns = " + readyGunNames);
 		int rewardPrepareCound = GetRewardPrepareCound();
 		// Each pick removes the chosen entry from the pool, so the same gun is never offered twice
 		// in one set. The pool must hold at least GetRewardPrepareCound() entries (2, or 3 for
 		// Gambler and the first Hacker pick); with fewer, the later draws run on an empty list.
-		string[] array2 = new string[rewardPrepareCound];
+		string[] pickedGunNames = new string[rewardPrepareCound];
 		for (int m = 0; m < rewardPrepareCound; m++)
 		{
-			int[] array3 = new int[list.Count];
-			for (int n = 0; n < list.Count; n++)
+			int[] weights = new int[readyGuns.Count];
+			for (int n = 0; n < readyGuns.Count; n++)
 			{
-				array3[n] = list[n].RandomWeight;
+				weights[n] = readyGuns[n].RandomWeight;
 			}
-			int index = RandomUtil.RandomIdxUseWeight(array3);
-			array2[m] = list[index].ItemClassName;
-			list.RemoveAt(index);
+			int index = RandomUtil.RandomIdxUseWeight(weights);
+			pickedGunNames[m] = readyGuns[index].ItemClassName;
+			readyGuns.RemoveAt(index);
 		}
-		int num = 0;
-		Gun slot = MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0;
-		Gun slot2 = MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1;
-		if (slot != null && slot.UpgradeLevel > num)
+		int bestUpgradeLv = 0;
+		Gun slot0 = MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0;
+		Gun slot1 = MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1;
+		if (slot0 != null && slot0.UpgradeLevel > bestUpgradeLv)
 		{
-			num = slot.UpgradeLevel;
+			bestUpgradeLv = slot0.UpgradeLevel;
 		}
-		if (slot2 != null && slot2.UpgradeLevel > num)
+		if (slot1 != null && slot1.UpgradeLevel > bestUpgradeLv)
 		{
-			num = slot2.UpgradeLevel;
+			bestUpgradeLv = slot1.UpgradeLevel;
 		}
 		// The offered upgrade range runs from the highest equipped upgrade minus two up to that
 		// upgrade, with 1 as the floor at both ends. For example, a best equipped level of 5 gives
 		// Random.Range(3, 6), so 3 to 5; a best level of 0 gives Random.Range(1, 2), which is
 		// always 1.
-		int num2 = num - 2;
-		if (num2 < 1)
+		int minUpgradeLv = bestUpgradeLv - 2;
+		if (minUpgradeLv < 1)
 		{
-			num2 = 1;
+			minUpgradeLv = 1;
 		}
-		if (num < 1)
+		if (bestUpgradeLv < 1)
 		{
-			num = 1;
+			bestUpgradeLv = 1;
 		}
-		Item[] array4 = new Item[rewardPrepareCound];
-		for (int num3 = 0; num3 < array2.Length; num3++)
+		Item[] items = new Item[rewardPrepareCound];
+		for (int i = 0; i < pickedGunNames.Length; i++)
 		{
-			array4[num3] = DevCtrl.GetWeaponItemByNameString(array2[num3]);
+			items[i] = DevCtrl.GetWeaponItemByNameString(pickedGunNames[i]);
 			// Upgrade levels are rolled only on Hard from level 6 on. This cast assumes
 			// GetWeaponItemByNameString returns a WeaponItem for every name in the pool.
 			if (Difficulty == EDifficulty.Hard && LevelNumber >= 6)
 			{
-				WeaponItem weaponItem = (WeaponItem)array4[num3];
-				weaponItem.SetUpgradeLv(UnityEngine.Random.Range(num2, num + 1));
+				WeaponItem weaponItem = (WeaponItem)items[i];
+				weaponItem.SetUpgradeLv(UnityEngine.Random.Range(minUpgradeLv, bestUpgradeLv + 1));
 			}
 		}
-		return array4;
+		return items;
 	}
 
 	public Item[] GetSkillCategoryItems()
 	{
 		ArcadeLevelRewardConf levelRewardConf = MonoSingleton<GamePlayCtrl>.Instance.WaveCategory.GetLevelRewardConf(LevelNumber);
 		ArcadeLevelRewardConf.ItemRewardConf[] skills = levelRewardConf.Skills;
-		string[] array = new string[2];
+		string[] equippedSkillNames = new string[2];
 		if (MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot0Item != null)
 		{
-			array[0] = MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot0Item.GetType().Name;
+			equippedSkillNames[0] = MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot0Item.GetType().Name;
 		}
 		if (MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot1Item != null)
 		{
-			array[1] = MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot1Item.GetType().Name;
+			equippedSkillNames[1] = MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot1Item.GetType().Name;
 		}
 		for (int i = 0; i < 2; i++)
 		{
-			if (string.IsNullOrEmpty(array[i]))
+			if (string.IsNullOrEmpty(equippedSkillNames[i]))
 			{
 				continue;
 			}
 			for (int j = 0; j < skills.Length; j++)
 			{
-				if (skills[j].ItemClassName == array[i])
+				if (skills[j].ItemClassName == equippedSkillNames[i])
 				{
 					skills[j].ItemClassName = string.Empty;
 					break;
@@ -568,10 +568,10 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 		{
 			if (!allSkillItem[k].HasUnlocked() || !allSkillItem[k].IsEnabled())
 			{
-				string text = allSkillItem[k].GetType().Name;
+				string lockedSkillName = allSkillItem[k].GetType().Name;
 				for (int l = 0; l < skills.Length; l++)
 				{
-					if (skills[l].ItemClassName == text)
+					if (skills[l].ItemClassName == lockedSkillName)
 					{
 						skills[l].ItemClassName = string.Empty;
 						break;
@@ -579,46 +579,46 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 				}
 			}
 		}
-		List<ArcadeLevelRewardConf.ItemRewardConf> list = new List<ArcadeLevelRewardConf.ItemRewardConf>();
+		List<ArcadeLevelRewardConf.ItemRewardConf> readySkills = new List<ArcadeLevelRewardConf.ItemRewardConf>();
 		for (int m = 0; m < skills.Length; m++)
 		{
 			if (!string.IsNullOrEmpty(skills[m].ItemClassName))
 			{
-				list.Add(skills[m]);
+				readySkills.Add(skills[m]);
 			}
 		}
 		int rewardPrepareCound = GetRewardPrepareCound();
 		// With fewer skills left than choices, only those left are offered.
-		if (list.Count < rewardPrepareCound)
+		if (readySkills.Count < rewardPrepareCound)
 		{
-			rewardPrepareCound = list.Count;
+			rewardPrepareCound = readySkills.Count;
 		}
-		string[] array2 = new string[rewardPrepareCound];
+		string[] pickedSkillNames = new string[rewardPrepareCound];
 		for (int n = 0; n < rewardPrepareCound; n++)
 		{
-			int[] array3 = new int[list.Count];
-			for (int num = 0; num < list.Count; num++)
+			int[] weights = new int[readySkills.Count];
+			for (int i = 0; i < readySkills.Count; i++)
 			{
-				array3[num] = list[num].RandomWeight;
+				weights[i] = readySkills[i].RandomWeight;
 				// Newly unlocked items get 100 times their configured weight, so they dominate the
 				// draw. The weights are rebuilt on every pick because the list shrinks after each
 				// one.
-				if (UpgradeAbleItem.IsNewUnlockedItem(list[num].ItemClassName))
+				if (UpgradeAbleItem.IsNewUnlockedItem(readySkills[i].ItemClassName))
 				{
-					array3[num] = 100 * array3[num];
-					Debug.Log("new item:" + list[num].ItemClassName);
+					weights[i] = 100 * weights[i];
+					Debug.Log("new item:" + readySkills[i].ItemClassName);
 				}
 			}
-			int index = RandomUtil.RandomIdxUseWeight(array3);
-			array2[n] = list[index].ItemClassName;
-			list.RemoveAt(index);
+			int index = RandomUtil.RandomIdxUseWeight(weights);
+			pickedSkillNames[n] = readySkills[index].ItemClassName;
+			readySkills.RemoveAt(index);
 		}
-		Item[] array4 = new Item[rewardPrepareCound];
-		for (int num2 = 0; num2 < array2.Length; num2++)
+		Item[] items = new Item[rewardPrepareCound];
+		for (int i = 0; i < pickedSkillNames.Length; i++)
 		{
-			array4[num2] = DevCtrl.GetSkillItemByNameString(array2[num2]);
+			items[i] = DevCtrl.GetSkillItemByNameString(pickedSkillNames[i]);
 		}
-		return array4;
+		return items;
 	}
 
 	public Item[] GetAbilityCategoryItems()
@@ -627,9 +627,9 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 		// Copies, so that the names rewritten below never alter the shared config that the next
 		// offer of this level reads again.
 		ArcadeLevelRewardConf.ItemRewardConf[] abilities = new ArcadeLevelRewardConf.ItemRewardConf[levelRewardConf.Abilities.Length];
-		for (int num2 = 0; num2 < abilities.Length; num2++)
+		for (int i = 0; i < abilities.Length; i++)
 		{
-			abilities[num2] = levelRewardConf.Abilities[num2].Clone();
+			abilities[i] = levelRewardConf.Abilities[i].Clone();
 		}
 		// Engineer has DefenseBall swapped for LightningStrike at double weight. This edit goes
 		// into the copied entries, which the lookups and filtering below also read.
@@ -647,8 +647,8 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 		AbilityRelationMgr.Init();
 		for (int j = 0; j < abilities.Length; j++)
 		{
-			Ability usingByName = MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.GetUsingByName(abilities[j].ItemClassName);
-			if (usingByName == null)
+			Ability usingAbility = MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.GetUsingByName(abilities[j].ItemClassName);
+			if (usingAbility == null)
 			{
 				string firstLvNameByAbilityName = AbilityRelationMgr.GetFirstLvNameByAbilityName(abilities[j].ItemClassName);
 				if (!string.IsNullOrEmpty(firstLvNameByAbilityName))
@@ -661,16 +661,16 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 							abilities[j].ItemClassName = string.Empty;
 							continue;
 						}
-						string text = firstLvNameByAbilityName.Replace("Ability", "AI");
-						abilities[j].ItemClassName = text;
+						string firstLvItemName = firstLvNameByAbilityName.Replace("Ability", "AI");
+						abilities[j].ItemClassName = firstLvItemName;
 						// Barbarian gets no offer for this first-level ability, and Thug gets none
 						// for the skill-CD one below, because SetCharactor already sets their
 						// starting HP or stats.
-						if (Charactor == ECharactor.Barbarrian && text == "AIMaxHPLv1")
+						if (Charactor == ECharactor.Barbarrian && firstLvItemName == "AIMaxHPLv1")
 						{
 							abilities[j].ItemClassName = string.Empty;
 						}
-						if (Charactor == ECharactor.Thug && text == "AISkillCDLv1")
+						if (Charactor == ECharactor.Thug && firstLvItemName == "AISkillCDLv1")
 						{
 							abilities[j].ItemClassName = string.Empty;
 						}
@@ -678,56 +678,56 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 				}
 				continue;
 			}
-			string nextLvNameByAbilityName = AbilityRelationMgr.GetNextLvNameByAbilityName(usingByName.GetType().Name);
+			string nextLvNameByAbilityName = AbilityRelationMgr.GetNextLvNameByAbilityName(usingAbility.GetType().Name);
 			if (string.IsNullOrEmpty(nextLvNameByAbilityName))
 			{
 				abilities[j].ItemClassName = string.Empty;
 				continue;
 			}
-			string text2 = nextLvNameByAbilityName.Replace("Ability", "AI");
-			abilities[j].ItemClassName = text2;
+			string nextLvItemName = nextLvNameByAbilityName.Replace("Ability", "AI");
+			abilities[j].ItemClassName = nextLvItemName;
 		}
-		List<ArcadeLevelRewardConf.ItemRewardConf> list = new List<ArcadeLevelRewardConf.ItemRewardConf>();
+		List<ArcadeLevelRewardConf.ItemRewardConf> readyAbilities = new List<ArcadeLevelRewardConf.ItemRewardConf>();
 		for (int k = 0; k < abilities.Length; k++)
 		{
 			if (!string.IsNullOrEmpty(abilities[k].ItemClassName))
 			{
-				list.Add(abilities[k]);
+				readyAbilities.Add(abilities[k]);
 			}
 		}
 		// Special abilities are added after filtering, so the empty-name filter never sees them.
 		// Each one needs its matching gun or skill equipped, a minimum level, and the ability not
 		// already in use.
-		FillSpAbilityToPool(list);
-		string text3 = string.Empty;
-		for (int l = 0; l < list.Count; l++)
+		FillSpAbilityToPool(readyAbilities);
+		string readyAbilityNames = string.Empty;
+		for (int l = 0; l < readyAbilities.Count; l++)
 		{
-			text3 = text3 + list[l].ItemClassName + ", ";
+			readyAbilityNames = readyAbilityNames + readyAbilities[l].ItemClassName + ", ";
 		}
-		Debug.Log("ready abilities = " + text3);
+		Debug.Log("ready abilities = " + readyAbilityNames);
 		int rewardPrepareCound = GetRewardPrepareCound();
-		string[] array = new string[rewardPrepareCound];
+		string[] pickedAbilityNames = new string[rewardPrepareCound];
 		for (int m = 0; m < rewardPrepareCound; m++)
 		{
-			int[] array2 = new int[list.Count];
-			for (int n = 0; n < list.Count; n++)
+			int[] weights = new int[readyAbilities.Count];
+			for (int n = 0; n < readyAbilities.Count; n++)
 			{
-				array2[n] = list[n].RandomWeight;
-				if (UpgradeAbleItem.IsNewUnlockedItem(list[n].ItemClassName))
+				weights[n] = readyAbilities[n].RandomWeight;
+				if (UpgradeAbleItem.IsNewUnlockedItem(readyAbilities[n].ItemClassName))
 				{
-					array2[n] = 100 * array2[n];
+					weights[n] = 100 * weights[n];
 				}
 			}
-			int index = RandomUtil.RandomIdxUseWeight(array2);
-			array[m] = list[index].ItemClassName;
-			list.RemoveAt(index);
+			int index = RandomUtil.RandomIdxUseWeight(weights);
+			pickedAbilityNames[m] = readyAbilities[index].ItemClassName;
+			readyAbilities.RemoveAt(index);
 		}
-		Item[] array3 = new Item[rewardPrepareCound];
-		for (int num = 0; num < array.Length; num++)
+		Item[] items = new Item[rewardPrepareCound];
+		for (int i = 0; i < pickedAbilityNames.Length; i++)
 		{
-			array3[num] = DevCtrl.GetAbilityItemByNameString(array[num]);
+			items[i] = DevCtrl.GetAbilityItemByNameString(pickedAbilityNames[i]);
 		}
-		return array3;
+		return items;
 	}
 
 	public void FillSpAbilityToPool(List<ArcadeLevelRewardConf.ItemRewardConf> readyConfList)
@@ -783,22 +783,22 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 		abilityItemByNameString = DevCtrl.GetAbilityItemByNameString("AIGunFireLv1");
 		if (abilityItemByNameString != null && abilityItemByNameString.HasUnlocked() && LevelNumber >= 6 && !MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.GunFireLv1.IsUsing())
 		{
-			bool flag = true;
+			bool bothGunsCanFire = true;
 			// GunFire is offered only when both gun slots are filled and neither gun has a fire
 			// type of None.
 			if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0 == null || MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1 == null)
 			{
-				flag = false;
+				bothGunsCanFire = false;
 			}
 			if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0 != null && MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0.GunFireType == Gun.EGunFireType.None)
 			{
-				flag = false;
+				bothGunsCanFire = false;
 			}
 			if (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1 != null && MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1.GunFireType == Gun.EGunFireType.None)
 			{
-				flag = false;
+				bothGunsCanFire = false;
 			}
-			if (flag)
+			if (bothGunsCanFire)
 			{
 				ArcadeLevelRewardConf.ItemRewardConf itemRewardConf7 = new ArcadeLevelRewardConf.ItemRewardConf();
 				itemRewardConf7.ItemClassName = "AIGunFireLv1";
@@ -902,10 +902,10 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 			{
 				// The Hacker's starting pick uses the normal ability draw at the current
 				// LevelNumber, with 3 choices, and applies every item offered.
-				Item[] array = GetAbilityCategoryItems();
-				for (int j = 0; j < array.Length; j++)
+				Item[] hackerItems = GetAbilityCategoryItems();
+				for (int j = 0; j < hackerItems.Length; j++)
 				{
-					array[j].RunEffect();
+					hackerItems[j].RunEffect();
 				}
 				_hackerAbilityAtBegin = false;
 			}
