@@ -82,11 +82,10 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 		// LevelNumber is not reset here, so a fresh run assumes it starts at 0 and the first call
 		// creates level 1.
 		GoNextLevel();
-		UIPanelChooseItem pCI = MonoSingleton<UICanvas>.Instance.PanelChooseItem;
 		// GoNextLevel is subscribed so that confirming a reward starts the next level. OnDestroy
 		// removes the same delegate; without that, a destroyed controller would keep receiving
 		// confirms.
-		pCI.OnItemConfirmAction = (UnityAction)Delegate.Combine(pCI.OnItemConfirmAction, new UnityAction(GoNextLevel));
+		MonoSingleton<UICanvas>.Instance.PanelChooseItem.OnItemConfirmAction += GoNextLevel;
 		_hasStartArcade = true;
 		if (IsTutorial)
 		{
@@ -112,8 +111,7 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 	{
 		if (_hasStartArcade && MonoSingleton<UICanvas>.Instance != null && MonoSingleton<UICanvas>.Instance.PanelChooseItem != null && MonoSingleton<UICanvas>.Instance.PanelChooseItem.OnItemConfirmAction != null)
 		{
-			UIPanelChooseItem pCI = MonoSingleton<UICanvas>.Instance.PanelChooseItem;
-			pCI.OnItemConfirmAction = (UnityAction)Delegate.Remove(pCI.OnItemConfirmAction, new UnityAction(GoNextLevel));
+			MonoSingleton<UICanvas>.Instance.PanelChooseItem.OnItemConfirmAction -= GoNextLevel;
 		}
 	}
 
