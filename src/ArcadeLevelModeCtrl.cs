@@ -178,7 +178,7 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 	public ArcadeLevelCtrl CreateLevel(int levelNumber)
 	{
 		GameObject levelObject = new GameObject("ArcadeLevelCtrl");
-		levelObject.transform.SetParent(base.transform);
+		levelObject.transform.SetParent(transform);
 		ArcadeLevelCtrl arcadeLevelCtrl = levelObject.AddComponent<ArcadeLevelCtrl>();
 		arcadeLevelCtrl.Level = levelNumber;
 		int waveCountByLevelNumber = GetWaveCntByLevelNumber(levelNumber);
@@ -423,11 +423,10 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 		if (MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.MilkLv1.IsUsing() && !MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.MilkLv1.HasTokenAward())
 		{
 			MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.MilkLv1.TakeAward();
-			Item[] obj = new Item[1]
+			return new Item[1]
 			{
 				DevCtrl.GetWeaponItemByNameString(MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.MilkLv1.AwardGunItemName)
 			};
-			return obj;
 		}
 		ArcadeLevelRewardConf levelRewardConf = MonoSingleton<GamePlayCtrl>.Instance.WaveCategory.GetLevelRewardConf(LevelNumber);
 		ArcadeLevelRewardConf.ItemRewardConf[] guns = levelRewardConf.Guns;
@@ -910,8 +909,7 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 		}
 		else if (Charactor == ECharactor.Engineer)
 		{
-			AILightningStrikeLv1 aILightningStrikeLv = new AILightningStrikeLv1();
-			aILightningStrikeLv.RunEffect();
+			new AILightningStrikeLv1().RunEffect();
 		}
 	}
 }
