@@ -19,21 +19,21 @@ public class WaveCategoryList : MonoBehaviour
 	/// </summary>
 	public ArcadeLevelPickConf GetPickConf(int level)
 	{
-		string name = "ArcadeLevelPickConf";
+		string rootName = "ArcadeLevelPickConf";
 		if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Hard)
 		{
-			name = "ArcadeLevelPickConf_Hard";
+			rootName = "ArcadeLevelPickConf_Hard";
 		}
 
-		Transform parent = base.transform.Find(name);
-		string name2 = "Level_" + level;
-		Transform transform = parent.Find(name2);
-		if (transform != null)
+		Transform parent = transform.Find(rootName);
+		string levelName = "Level_" + level;
+		Transform levelTransform = parent.Find(levelName);
+		if (levelTransform != null)
 		{
-			ArcadeLevelPickConf component = transform.GetComponent<ArcadeLevelPickConf>();
-			if (component != null)
+			ArcadeLevelPickConf pickConf = levelTransform.GetComponent<ArcadeLevelPickConf>();
+			if (pickConf != null)
 			{
-				return component;
+				return pickConf;
 			}
 		}
 		return null;
@@ -45,20 +45,20 @@ public class WaveCategoryList : MonoBehaviour
 	/// </summary>
 	public ArcadeLevelPickConf GetMilkPickConf()
 	{
-		string name = "MilkPickConf";
-		Transform parent = base.transform.Find(name);
-		string name2 = "Normal";
+		string rootName = "MilkPickConf";
+		Transform parent = transform.Find(rootName);
+		string difficultyName = "Normal";
 		if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Hard)
 		{
-			name2 = "Hard";
+			difficultyName = "Hard";
 		}
-		Transform transform = parent.Find(name2);
-		if (transform != null)
+		Transform difficultyTransform = parent.Find(difficultyName);
+		if (difficultyTransform != null)
 		{
-			ArcadeLevelPickConf component = transform.GetComponent<ArcadeLevelPickConf>();
-			if (component != null)
+			ArcadeLevelPickConf pickConf = difficultyTransform.GetComponent<ArcadeLevelPickConf>();
+			if (pickConf != null)
 			{
-				return component;
+				return pickConf;
 			}
 		}
 		return null;
@@ -69,21 +69,21 @@ public class WaveCategoryList : MonoBehaviour
 	/// </summary>
 	public ArcadeLevelRewardConf GetLevelRewardConf(int level)
 	{
-		string name = "ArcadeLevelRewardConf";
+		string rootName = "ArcadeLevelRewardConf";
 		if (MonoSingleton<GamePlayCtrl>.Instance.ArcadeLevelMode.Difficulty == ArcadeLevelModeCtrl.EDifficulty.Hard)
 		{
-			name = "ArcadeLevelRewardConf_Hard";
+			rootName = "ArcadeLevelRewardConf_Hard";
 		}
 
-		Transform parent = base.transform.Find(name);
-		string name2 = "Level_" + level;
-		Transform transform = parent.Find(name2);
-		if (transform != null)
+		Transform parent = transform.Find(rootName);
+		string levelName = "Level_" + level;
+		Transform levelTransform = parent.Find(levelName);
+		if (levelTransform != null)
 		{
-			ArcadeLevelRewardConf component = transform.GetComponent<ArcadeLevelRewardConf>();
-			if (component != null)
+			ArcadeLevelRewardConf rewardConf = levelTransform.GetComponent<ArcadeLevelRewardConf>();
+			if (rewardConf != null)
 			{
-				return component;
+				return rewardConf;
 			}
 		}
 		return null;
@@ -95,11 +95,10 @@ public class WaveCategoryList : MonoBehaviour
 	/// </summary>
 	public WaveCtrl GetComputerWaveCtrlFromTemplate(Transform parent)
 	{
-		GameObject gameObject = Object.Instantiate<GameObject>(ComputerWaveCtrlTemplate.gameObject, parent);
-		gameObject.name = ComputerWaveCtrlTemplate.gameObject.name;
-		gameObject.SetActive(true);
-		WaveCtrl component = gameObject.GetComponent<WaveCtrl>();
-		return component;
+		GameObject clone = Object.Instantiate<GameObject>(ComputerWaveCtrlTemplate.gameObject, parent);
+		clone.name = ComputerWaveCtrlTemplate.gameObject.name;
+		clone.SetActive(true);
+		return clone.GetComponent<WaveCtrl>();
 	}
 
 	/// <summary>
@@ -109,13 +108,12 @@ public class WaveCategoryList : MonoBehaviour
 	public WaveCtrl GetBossWaveCtrl(Transform parent, string bossName)
 	{
 		Debug.Log("boss is Boss_" + bossName);
-		Transform transform = base.transform.Find("BossWaves");
-		Transform transform2 = transform.Find("Boss_" + bossName);
-		GameObject gameObject = Object.Instantiate<GameObject>(transform2.gameObject, parent);
-		gameObject.name = transform2.gameObject.name;
-		gameObject.SetActive(true);
-		WaveCtrl component = gameObject.GetComponent<WaveCtrl>();
-		return component;
+		Transform bossWaves = transform.Find("BossWaves");
+		Transform bossTemplate = bossWaves.Find("Boss_" + bossName);
+		GameObject clone = Object.Instantiate<GameObject>(bossTemplate.gameObject, parent);
+		clone.name = bossTemplate.gameObject.name;
+		clone.SetActive(true);
+		return clone.GetComponent<WaveCtrl>();
 	}
 
 	/// <summary>
@@ -124,38 +122,37 @@ public class WaveCategoryList : MonoBehaviour
 	/// </summary>
 	public WaveCtrl GetRandomWaveCtrlClone(int level, int wave, Transform parent)
 	{
-		string name = level + "_" + wave;
-		Transform transform = base.transform.Find(name);
-		if (transform == null)
+		string dirName = level + "_" + wave;
+		Transform waveDir = transform.Find(dirName);
+		if (waveDir == null)
 		{
-			Debug.LogError("no dir error!!!" + name);
+			Debug.LogError("no dir error!!!" + dirName);
 			return null;
 		}
 		// The random pick is made first, so it stays in use whenever the dev override below is off
 		// or names no existing child.
-		int index = RandomUtil.RandomIdx(transform.childCount, false);
-		Transform child = transform.GetChild(index);
+		int index = RandomUtil.RandomIdx(waveDir.childCount, false);
+		Transform child = waveDir.GetChild(index);
 		if (MonoSingleton<GamePlayCtrl>.Instance.Dev.DevMode == DevCtrl.EDevMode.ArcadeModeDev && !string.IsNullOrEmpty(MonoSingleton<GamePlayCtrl>.Instance.Dev.ArcadeWaveName))
 		{
-			Transform transform2 = transform.Find(MonoSingleton<GamePlayCtrl>.Instance.Dev.ArcadeWaveName);
-			if (transform2 != null)
+			Transform devWave = waveDir.Find(MonoSingleton<GamePlayCtrl>.Instance.Dev.ArcadeWaveName);
+			if (devWave != null)
 			{
-				child = transform2;
+				child = devWave;
 			}
 		}
-		WaveCtrl component = child.GetComponent<WaveCtrl>();
-		if (component == null)
+		WaveCtrl template = child.GetComponent<WaveCtrl>();
+		if (template == null)
 		{
-			Debug.LogError("no WaveCtrl component error!!!" + name);
+			Debug.LogError("no WaveCtrl component error!!!" + dirName);
 			return null;
 		}
 		// The clone, not the stored prefab child, is returned. The caller's changes therefore
 		// never touch the setups.
-		GameObject gameObject = Object.Instantiate<GameObject>(component.gameObject, parent);
-		gameObject.name = component.gameObject.name;
-		gameObject.SetActive(true);
-		WaveCtrl component2 = gameObject.GetComponent<WaveCtrl>();
-		return component2;
+		GameObject clone = Object.Instantiate<GameObject>(template.gameObject, parent);
+		clone.name = template.gameObject.name;
+		clone.SetActive(true);
+		return clone.GetComponent<WaveCtrl>();
 	}
 
 	/// <summary>
@@ -163,18 +160,17 @@ public class WaveCategoryList : MonoBehaviour
 	/// </summary>
 	public WaveCtrl GetTutorialWaveCtrlClone(int level, int wave, Transform parent)
 	{
-		Transform transform = base.transform.Find("ArcadeTutorialLevels");
-		string name = level + "_" + wave;
-		Transform transform2 = transform.Find(name);
-		if (transform2 == null)
+		Transform tutorialLevels = transform.Find("ArcadeTutorialLevels");
+		string waveName = level + "_" + wave;
+		Transform waveTemplate = tutorialLevels.Find(waveName);
+		if (waveTemplate == null)
 		{
-			Debug.LogError("no transform error!!!" + name);
+			Debug.LogError("no transform error!!!" + waveName);
 			return null;
 		}
-		GameObject gameObject = Object.Instantiate<GameObject>(transform2.gameObject, parent);
-		gameObject.name = transform2.gameObject.name;
-		gameObject.SetActive(true);
-		WaveCtrl component = gameObject.GetComponent<WaveCtrl>();
-		return component;
+		GameObject clone = Object.Instantiate<GameObject>(waveTemplate.gameObject, parent);
+		clone.name = waveTemplate.gameObject.name;
+		clone.SetActive(true);
+		return clone.GetComponent<WaveCtrl>();
 	}
 }
