@@ -85,26 +85,26 @@ public class EnemySpawnerComputerStyle01 : MonoBehaviour, IEnemySpawner
 			{
 				enemyWrapBase = enemyWrapBase.EXOne;
 			}
-			GameObject gameObject = Object.Instantiate(enemyWrapBase.gameObject, MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.transform);
-			gameObject.name = enemyWrapBase.name;
-			gameObject.gameObject.SetActive(true);
+			GameObject clone = Object.Instantiate(enemyWrapBase.gameObject, MonoSingleton<GamePlayCtrl>.Instance.EnemyParent.transform);
+			clone.name = enemyWrapBase.name;
+			clone.SetActive(true);
 			// The spawn angle is SpawnCircleOffset plus a random value in [0, SpawnCircleRange),
 			// in degrees.
-			int num = RandomUtil.RandomIdx(SpawnCircleRange);
-			gameObject.transform.Rotate(new Vector3(0f, 0f, SpawnCircleOffset + num));
-			EnemyWrapBase component = gameObject.GetComponent<EnemyWrapBase>();
-			if (component != null)
+			int randomAngle = RandomUtil.RandomIdx(SpawnCircleRange);
+			clone.transform.Rotate(new Vector3(0f, 0f, SpawnCircleOffset + randomAngle));
+			EnemyWrapBase wrap = clone.GetComponent<EnemyWrapBase>();
+			if (wrap != null)
 			{
-				component.TheEnemy.gameObject.SetActive(true);
+				wrap.TheEnemy.gameObject.SetActive(true);
 				if (WithDifferentiation)
 				{
-					component.TheEnemy.MakeDifference();
+					wrap.TheEnemy.MakeDifference();
 				}
 				// Sorting order follows the spawn index, so later enemies draw on top.
-				component.TheEnemy.Idx = IdxMgr.GetNextMonsterIdx();
-				if (component.TheEnemy.SR != null)
+				wrap.TheEnemy.Idx = IdxMgr.GetNextMonsterIdx();
+				if (wrap.TheEnemy.SR != null)
 				{
-					component.TheEnemy.SR.sortingOrder = component.TheEnemy.Idx;
+					wrap.TheEnemy.SR.sortingOrder = wrap.TheEnemy.Idx;
 				}
 			}
 			HasSpawnCount++;

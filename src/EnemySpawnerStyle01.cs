@@ -11,9 +11,9 @@ public class EnemySpawnerStyle01 : GamePlayObjPool
 		base.Awake();
 		if (PlayRuntimeParent == null)
 		{
-			GameObject gameObject = new GameObject("PlayRuntimeParent");
-			gameObject.transform.SetParent(base.transform);
-			PlayRuntimeParent = gameObject.transform;
+			GameObject runtimeParentObj = new GameObject("PlayRuntimeParent");
+			runtimeParentObj.transform.SetParent(transform);
+			PlayRuntimeParent = runtimeParentObj.transform;
 		}
 		// 500 enemies are pooled and placed up front at random angles. Each is pushed outward by
 		// up to 40 units.
@@ -24,23 +24,23 @@ public class EnemySpawnerStyle01 : GamePlayObjPool
 	{
 		for (int i = 0; i < totalAmount; i++)
 		{
-			Transform transform = Fetch(PlayRuntimeParent);
-			int num = RandomUtil.RandomIdx(360);
-			transform.Rotate(new Vector3(0f, 0f, num));
-			EnemyWrapBase component = transform.GetComponent<EnemyWrapBase>();
-			if (!(component != null))
+			Transform enemyWrapTrans = Fetch(PlayRuntimeParent);
+			int angle = RandomUtil.RandomIdx(360);
+			enemyWrapTrans.Rotate(new Vector3(0f, 0f, angle));
+			EnemyWrapBase wrap = enemyWrapTrans.GetComponent<EnemyWrapBase>();
+			if (wrap == null)
 			{
 				continue;
 			}
 			if (additionYRange > 0f)
 			{
-				Vector3 localPosition = component.TheEnemy.transform.localPosition;
+				Vector3 localPosition = wrap.TheEnemy.transform.localPosition;
 				// Random.Range with floats includes both ends, so the offset falls in [y, y +
 				// additionYRange].
-				component.TheEnemy.transform.localPosition = new Vector3(localPosition.x, Random.Range(localPosition.y, localPosition.y + additionYRange), localPosition.z);
+				wrap.TheEnemy.transform.localPosition = new Vector3(localPosition.x, Random.Range(localPosition.y, localPosition.y + additionYRange), localPosition.z);
 			}
-			component.TheEnemy.Idx = IdxMgr.GetNextMonsterIdx();
-			component.TheEnemy.SR.sortingOrder = component.TheEnemy.Idx;
+			wrap.TheEnemy.Idx = IdxMgr.GetNextMonsterIdx();
+			wrap.TheEnemy.SR.sortingOrder = wrap.TheEnemy.Idx;
 			_idx++;
 		}
 	}
