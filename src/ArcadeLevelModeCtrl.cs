@@ -740,42 +740,42 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 		abilityItemByNameString = DevCtrl.GetAbilityItemByNameString("AIMachinegunCmpntLv1");
 		if (abilityItemByNameString != null && abilityItemByNameString.HasUnlocked() && LevelNumber >= 4 && ((MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0Item != null && MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0Item.GetType().Name == "WIMachineGun") || (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item != null && MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item.GetType().Name == "WIMachineGun")) && !MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.MachinegunCmpntLv1.IsUsing())
 		{
-			ArcadeLevelRewardConf.ItemRewardConf itemRewardConf2 = new ArcadeLevelRewardConf.ItemRewardConf();
-			itemRewardConf2.ItemClassName = "AIMachinegunCmpntLv1";
-			itemRewardConf2.RandomWeight = 1600;
-			readyConfList.Add(itemRewardConf2);
+			ArcadeLevelRewardConf.ItemRewardConf itemRewardConf = new ArcadeLevelRewardConf.ItemRewardConf();
+			itemRewardConf.ItemClassName = "AIMachinegunCmpntLv1";
+			itemRewardConf.RandomWeight = 1600;
+			readyConfList.Add(itemRewardConf);
 		}
 		abilityItemByNameString = DevCtrl.GetAbilityItemByNameString("AITriCrossbowLv1");
 		if (abilityItemByNameString != null && abilityItemByNameString.HasUnlocked() && LevelNumber >= 4 && ((MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0Item != null && MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot0Item.GetType().Name == "WICrossbow") || (MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item != null && MonoSingleton<GamePlayCtrl>.Instance.Player.GunPackage.Slot1Item.GetType().Name == "WICrossbow")) && !MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.TriCrossbowLv1.IsUsing())
 		{
-			ArcadeLevelRewardConf.ItemRewardConf itemRewardConf3 = new ArcadeLevelRewardConf.ItemRewardConf();
-			itemRewardConf3.ItemClassName = "AITriCrossbowLv1";
-			itemRewardConf3.RandomWeight = 1600;
-			readyConfList.Add(itemRewardConf3);
+			ArcadeLevelRewardConf.ItemRewardConf itemRewardConf = new ArcadeLevelRewardConf.ItemRewardConf();
+			itemRewardConf.ItemClassName = "AITriCrossbowLv1";
+			itemRewardConf.RandomWeight = 1600;
+			readyConfList.Add(itemRewardConf);
 		}
 		abilityItemByNameString = DevCtrl.GetAbilityItemByNameString("AIFlareShockLv1");
 		if (abilityItemByNameString != null && abilityItemByNameString.HasUnlocked() && LevelNumber >= 3 && ((MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot0Item != null && MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot0Item.GetType().Name == "SIFlashLight") || (MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot1Item != null && MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot1Item.GetType().Name == "SIFlashLight")) && !MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.FlareShockLv1.IsUsing())
 		{
-			ArcadeLevelRewardConf.ItemRewardConf itemRewardConf4 = new ArcadeLevelRewardConf.ItemRewardConf();
-			itemRewardConf4.ItemClassName = "AIFlareShockLv1";
-			itemRewardConf4.RandomWeight = 1600;
-			readyConfList.Add(itemRewardConf4);
+			ArcadeLevelRewardConf.ItemRewardConf itemRewardConf = new ArcadeLevelRewardConf.ItemRewardConf();
+			itemRewardConf.ItemClassName = "AIFlareShockLv1";
+			itemRewardConf.RandomWeight = 1600;
+			readyConfList.Add(itemRewardConf);
 		}
 		abilityItemByNameString = DevCtrl.GetAbilityItemByNameString("AIBackLightDamageLv1");
 		if (abilityItemByNameString != null && abilityItemByNameString.HasUnlocked() && LevelNumber >= 3 && ((MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot0Item != null && MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot0Item.GetType().Name == "SIBackLight") || (MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot1Item != null && MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot1Item.GetType().Name == "SIBackLight")) && !MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.BackLightDamageLv1.IsUsing())
 		{
-			ArcadeLevelRewardConf.ItemRewardConf itemRewardConf5 = new ArcadeLevelRewardConf.ItemRewardConf();
-			itemRewardConf5.ItemClassName = "AIBackLightDamageLv1";
-			itemRewardConf5.RandomWeight = 1600;
-			readyConfList.Add(itemRewardConf5);
+			ArcadeLevelRewardConf.ItemRewardConf itemRewardConf = new ArcadeLevelRewardConf.ItemRewardConf();
+			itemRewardConf.ItemClassName = "AIBackLightDamageLv1";
+			itemRewardConf.RandomWeight = 1600;
+			readyConfList.Add(itemRewardConf);
 		}
 		abilityItemByNameString = DevCtrl.GetAbilityItemByNameString("AIShadowAutoAimLv1");
 		if (abilityItemByNameString != null && abilityItemByNameString.HasUnlocked() && LevelNumber >= 4 && ((MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot0Item != null && MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot0Item.GetType().Name == "SIShadowGun") || (MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot1Item != null && MonoSingleton<GamePlayCtrl>.Instance.Player.SkillPackage.Slot1Item.GetType().Name == "SIShadowGun")) && !MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.ShadowAutoAimLv1.IsUsing())
 		{
-			ArcadeLevelRewardConf.ItemRewardConf itemRewardConf6 = new ArcadeLevelRewardConf.ItemRewardConf();
-			itemRewardConf6.ItemClassName = "AIShadowAutoAimLv1";
-			itemRewardConf6.RandomWeight = 2000;
-			readyConfList.Add(itemRewardConf6);
+			ArcadeLevelRewardConf.ItemRewardConf itemRewardConf = new ArcadeLevelRewardConf.ItemRewardConf();
+			itemRewardConf.ItemClassName = "AIShadowAutoAimLv1";
+			itemRewardConf.RandomWeight = 2000;
+			readyConfList.Add(itemRewardConf);
 		}
 		abilityItemByNameString = DevCtrl.GetAbilityItemByNameString("AIGunFireLv1");
 		if (abilityItemByNameString != null && abilityItemByNameString.HasUnlocked() && LevelNumber >= 6 && !MonoSingleton<GamePlayCtrl>.Instance.Player.AbilityPacakge.GunFireLv1.IsUsing())
@@ -797,10 +797,10 @@ public class ArcadeLevelModeCtrl : MonoBehaviour
 			}
 			if (bothGunsCanFire)
 			{
-				ArcadeLevelRewardConf.ItemRewardConf itemRewardConf7 = new ArcadeLevelRewardConf.ItemRewardConf();
-				itemRewardConf7.ItemClassName = "AIGunFireLv1";
-				itemRewardConf7.RandomWeight = 2000;
-				readyConfList.Add(itemRewardConf7);
+				ArcadeLevelRewardConf.ItemRewardConf itemRewardConf = new ArcadeLevelRewardConf.ItemRewardConf();
+				itemRewardConf.ItemClassName = "AIGunFireLv1";
+				itemRewardConf.RandomWeight = 2000;
+				readyConfList.Add(itemRewardConf);
 			}
 		}
 	}
