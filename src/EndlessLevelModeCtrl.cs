@@ -302,7 +302,7 @@ public class EndlessLevelModeCtrl : MonoBehaviour
         if (EXScoreRate > 0)
         {
             // Truncated percentage of base score. Example: base 400 at rate 7 adds (int)28.0 = 28.
-            int more_score = (int)((float)BaseScoreThisLevel * ((float)EXScoreRate / 100f));
+            int more_score = (int)(BaseScoreThisLevel * (EXScoreRate / 100f));
             BaseScoreThisLevel += more_score;
             ScoreGotInRuntime += more_score;
             UnityEngine.Debug.Log("EXScoreRate:" + EXScoreRate + ", extra score: " + more_score);

@@ -47,7 +47,7 @@ public class MissionWaveList : MonoBehaviour {
         for (int i = 0; i < trans.childCount; i++)
         {
             Transform childTrans = trans.GetChild(i);
-            GameObject go = GameObject.Instantiate(childTrans.gameObject, parent) as GameObject;
+            GameObject go = GameObject.Instantiate(childTrans.gameObject, parent);
             // Instantiate adds "(Clone)" to the name. Setting the name back keeps the original
             // child's name.
             go.name = childTrans.gameObject.name;
