@@ -10,9 +10,9 @@ public class CardItem : Item
 		Negative
 	}
 
-	public virtual CardItem.ECategory GetCategory()
+	public virtual ECategory GetCategory()
 	{
-		return CardItem.ECategory.Neutral;
+		return ECategory.Neutral;
 	}
 
 	public virtual bool ShouldPutIn()
