@@ -12,9 +12,9 @@ public class HoleImage : Image
         // 如果需要 更新 StencilValue, 则找到父物体的 mask, 获取其 StencilValue
         if (m_ShouldRecalculateStencil)
         {
-            Transform transform = MaskUtilities.FindRootSortOverrideCanvas(this.transform);
+            Transform rootCanvas = MaskUtilities.FindRootSortOverrideCanvas(this.transform);
             //获取层级
-            m_StencilValue = maskable ? MaskUtilities.GetStencilDepth(this.transform, transform) : 0;
+            m_StencilValue = maskable ? MaskUtilities.GetStencilDepth(this.transform, rootCanvas) : 0;
             m_ShouldRecalculateStencil = false;
         }
 
