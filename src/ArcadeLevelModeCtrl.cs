@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
 
 public class ArcadeLevelModeCtrl : MonoBehaviour
 {
