@@ -53,7 +53,7 @@ public class ArcadeLevelCtrl : LevelCtrl
 		ArcadeLevelPickConf arcadeLevelPickConf = (APC = MonoSingleton<GamePlayCtrl>.Instance.WaveCategory.GetPickConf(Level));
 		for (int i = 0; i < Waves.Length; i++)
 		{
-			if (!(Waves[i] == null))
+			if (Waves[i] != null)
 			{
 				continue;
 			}
@@ -428,7 +428,7 @@ public class ArcadeLevelCtrl : LevelCtrl
 					Debug.Log("enemies:  " + enemyNames);
 				}
 				WaveCtrl computerWaveCtrlFromTemplate = MonoSingleton<GamePlayCtrl>.Instance.WaveCategory.GetComputerWaveCtrlFromTemplate(transform);
-				if (!(computerWaveCtrlFromTemplate != null))
+				if (computerWaveCtrlFromTemplate == null)
 				{
 					// Without a template, this break leaves the wave unset and moves on to the
 					// next wave.
