@@ -20,10 +20,10 @@ public class UIPanelGuardSubMode : UIPanel {
 		{
 			// Banner shows only after more than ten counted plays, using the same PlayTimes minus
 			// one as the other menus.
-			var ttc = GameStatistic.GetStatNumber(GameStatistic.EItem.PlayTimes);
-			ttc--;
+			var finishedPlays = GameStatistic.GetStatNumber(GameStatistic.EItem.PlayTimes);
+			finishedPlays--;
 
-			if(ttc>10)
+			if(finishedPlays>10)
 			{
 				MonoSingleton<ADUtil>.Instance.ShowBannerAD();
 			}
