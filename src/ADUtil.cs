@@ -224,7 +224,7 @@ public class ADUtil : MonoSingleton<ADUtil> {
     }
 
     AdsDispResultRun adrr = new AdsDispResultRun();
-    adrr.OnFinish = new UnityAction(this.ReceiveTGift);
+    adrr.OnFinish = this.ReceiveTGift;
     ShowAwardVideo(adrr);
   }
   #endregion
@@ -239,7 +239,7 @@ public class ADUtil : MonoSingleton<ADUtil> {
     this._nextMultiAwardAmt = newAwardAmt;
 
     AdsDispResultRun adrr = new AdsDispResultRun();
-    adrr.OnFinish = new UnityAction(this.ReceiveMultiAward);
+    adrr.OnFinish = this.ReceiveMultiAward;
     ShowAwardVideo(adrr);
   }
 
@@ -260,7 +260,7 @@ public class ADUtil : MonoSingleton<ADUtil> {
     this._nextEndlessMultiAwardAmt = newAwardAmt;
 
     AdsDispResultRun adrr = new AdsDispResultRun();
-    adrr.OnFinish = new UnityAction(this.ReceiveEndlessMultiAward);
+    adrr.OnFinish = this.ReceiveEndlessMultiAward;
     ShowAwardVideo(adrr);
   }
 
@@ -275,7 +275,7 @@ public class ADUtil : MonoSingleton<ADUtil> {
   public void ShowFreeAwardVideo() {
     AdsDispResultRun adrr = new AdsDispResultRun();
     // The video grants nothing. The empty handler only fills OnFinish.
-    adrr.OnFinish = new UnityAction(this.Nothing);
+    adrr.OnFinish = this.Nothing;
     ShowAwardVideo(adrr);
   }
 
@@ -287,7 +287,7 @@ public class ADUtil : MonoSingleton<ADUtil> {
   #region Power Panel 功能按钮点击后的广告相关
   public void ShowPowerVideoAD() {
     AdsDispResultRun adrr = new AdsDispResultRun();
-    adrr.OnFinish = new UnityAction(this.ReceivePower);
+    adrr.OnFinish = this.ReceivePower;
     ShowAwardVideo(adrr);
   }
 
@@ -311,7 +311,7 @@ public class ADUtil : MonoSingleton<ADUtil> {
 
   public void ShowFreeClassVideoAD() {
     AdsDispResultRun adrr = new AdsDispResultRun();
-    adrr.OnFinish = new UnityAction(this.ReceiveFreeClass);
+    adrr.OnFinish = this.ReceiveFreeClass;
     ShowAwardVideo(adrr);
   }
 
