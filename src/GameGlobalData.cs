@@ -10,11 +10,11 @@ public class GameGlobalData  {
         get
         {
             // A missing key reads as 0, so a fresh install starts with no coins.
-            return PlayerPrefs.GetInt("StarAmount");
+            return PlayerPrefs.GetInt(GameDef.SAVE_STARS);
         }
         set
         {
-            PlayerPrefs.SetInt("StarAmount", value);
+            PlayerPrefs.SetInt(GameDef.SAVE_STARS, value);
         }
     }
 

@@ -100,11 +100,11 @@ public class GameStatistic  {
     /// </summary>
     public static string GetSaveKey(EItem item)
     {
-        return "STAT_" + item.ToString();
+        return GameDef.SAVE_STAT_PREFIX + item.ToString();
     }
     public static string GetSaveKey(EMaxMinItem item)
 	{
-		return "STAT_" + item.ToString();
+		return GameDef.SAVE_STAT_PREFIX + item.ToString();
 	}
 
     /// <summary>

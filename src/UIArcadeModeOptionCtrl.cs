@@ -142,12 +142,12 @@ public class UIArcadeModeOptionCtrl : MonoBehaviour {
 
 	protected int GetLastDifficultyIdx()
 	{
-		return PlayerPrefs.GetInt ("LAST_DIFFICULT", 0);
+		return PlayerPrefs.GetInt (GameDef.SAVE_LAST_DIFFICULT, 0);
 	}
 
 	public void SaveLastDifficultyIdx(int idx)
 	{
-		PlayerPrefs.SetInt ("LAST_DIFFICULT", idx);
+		PlayerPrefs.SetInt (GameDef.SAVE_LAST_DIFFICULT, idx);
 	}
 
 	protected void FocusToTheLastDifficultIdx()

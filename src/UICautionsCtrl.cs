@@ -40,13 +40,13 @@ public class UICautionsCtrl : MonoBehaviour
     /// </summary>
     public void CheckAndShowTip(string cautionName, float delayTime = 0)
     {
-        if (PlayerPrefs.GetInt("CAUTION_" + cautionName, 0) == 0)
+        if (PlayerPrefs.GetInt(GameDef.SAVE_CAUTION_PREFIX + cautionName, 0) == 0)
         {
             ShowTutorial(cautionName, delayTime);
         }
     }
     public static void SetCautionNeverShow(string cautionName)
     {
-        PlayerPrefs.SetInt("CAUTION_" + cautionName, 1);
+        PlayerPrefs.SetInt(GameDef.SAVE_CAUTION_PREFIX + cautionName, 1);
     }
 }
